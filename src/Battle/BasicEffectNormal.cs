@@ -1,0 +1,9 @@
+namespace Battle
+{
+    /// <summary>
+    /// Has no behaviour; every hook keeps the base default.
+    /// </summary>
+    class BasicEffectNormal : AbsBasicEffect
+    {
+    }
+}

@@ -1,0 +1,12 @@
+using Client;
+using UnityEngine;
+
+namespace Battle
+{
+    /// <summary>
+    /// Adds no members of its own; all of its behaviour comes from AbsBattleBuff.
+    /// </summary>
+    class BattleBuff : AbsBattleBuff
+    {
+    }
+}

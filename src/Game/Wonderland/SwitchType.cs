@@ -1,0 +1,12 @@
+namespace Game.Wonderland
+{
+	/// <summary>
+	/// OnlyOnce fires once, Normal toggles, CountDown resets after a time.
+	/// </summary>
+	public enum SwitchType : int
+	{
+		OnlyOnce = 0,
+		Normal,
+		CountDown
+	}
+}

@@ -1,0 +1,10 @@
+namespace Game.Wonderland
+{
+	public enum VisibleMonsterType : int
+	{
+		Spiling = 1,
+		Patrol = 2,
+		Trace = 3,
+		Not_Defined = 99
+	}
+}

@@ -1,0 +1,30 @@
+using System;
+using ProtoBuf;
+using System.ComponentModel;
+
+namespace NetProtocal
+{
+    /// <summary>
+    /// Reply to a refresh that holds only a status; the new list has to come from another message.
+    /// </summary>
+    [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"s2c_mcity_refresh_rob_list")]
+    public class s2c_mcity_refresh_rob_list : global::ProtoBuf.IExtensible
+    {
+        public s2c_mcity_refresh_rob_list() {}
+        
+        /// <summary>
+        /// Success is the default and is not written, so an empty message means ok.
+        /// </summary>
+        private e_code _code = NetProtocal.e_code.ok;
+        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"code", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        [DefaultValue(NetProtocal.e_code.ok)]
+        public e_code code
+        {
+            get { return _code; }
+            set { _code = value; }
+        }
+        private global::ProtoBuf.IExtension extensionObject;
+        global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+            { return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+    }
+}

@@ -1,0 +1,12 @@
+namespace TD
+{
+    /// <summary>
+    /// Describes one column: its name, type and Index.
+    /// </summary>
+    public class FieldDefine
+    {
+        public string FieldName;
+        public FIELD_TYPE FieldType;
+        public int Index;
+    }
+}

@@ -1,0 +1,124 @@
+namespace behaviac
+{
+    [GeneratedTypeMetaInfoAttribute()]
+    internal class Action_bt_branch_BranchTask_1025_node3 : Action
+    {
+        /// <summary>
+        /// First argument to StartSubTask. Across these trees it equals the tree number minus 998,
+        /// so tree 1025 gives 27.
+        /// </summary>
+        private int method_p0;
+        private global::FENVEFEN.SubTaskType method_p1;
+        private global::System.Collections.Generic.List<int> method_p2;
+        public Action_bt_branch_BranchTask_1025_node3() :
+                base()
+        {
+            m_resultOption = EBTStatus.BT_SUCCESS;
+            method_p0 = 27;
+            method_p1 = global::FENVEFEN.SubTaskType.killMonster;
+            method_p2 = new global::System.Collections.Generic.List<int> ();
+            // Capacity matches the two entries added below, so the list never regrows.
+            // StartSubTask reads the entries by position. killMonster trees pass two values, while
+            // storyEnd and miniGame trees pass one.
+            method_p2.Capacity = 2;
+            int elem_0 = 15285;
+            method_p2.Add(elem_0);
+            int elem_1 = 3;
+            method_p2.Add(elem_1);
+        }
+
+        /// <summary>
+        /// The cast means this tree may only run on a BranchTask agent; any other agent type throws
+        /// InvalidCastException. The node always succeeds, so the Sequence moves on to the wait in
+        /// the same pass.
+        /// </summary>
+        protected override EBTStatus update_impl(Agent pAgent, EBTStatus childStatus)
+        {
+            ((global::FENVEFEN.BranchTask)(object)pAgent).StartSubTask(method_p0, method_p1, method_p2);
+            return EBTStatus.BT_SUCCESS;
+        }
+    }
+
+    [GeneratedTypeMetaInfoAttribute()]
+    internal class Condition_bt_branch_BranchTask_1025_node6 : Condition
+    {
+        public Condition_bt_branch_BranchTask_1025_node6() :
+                base()
+        {
+        }
+
+        protected override EBTStatus update_impl(Agent pAgent, EBTStatus childStatus)
+        {
+            // WaitforSignal evaluates this on every tick and keeps the sequence running for as
+            // long as it yields BT_FAILURE.
+            bool opl_p0 = (bool)((global::FENVEFEN.BranchTask)(object)pAgent).CheckSubTask();
+            bool opr_p0 = (bool)true;
+
+            bool result = (opl_p0 == opr_p0);
+
+            return result?EBTStatus.BT_SUCCESS:EBTStatus.BT_FAILURE;
+        }
+    }
+
+    [GeneratedTypeMetaInfoAttribute()]
+    internal class Action_bt_branch_BranchTask_1025_node4 : Action
+    {
+        public Action_bt_branch_BranchTask_1025_node4() :
+                base()
+        {
+            m_resultOption = EBTStatus.BT_SUCCESS;
+        }
+
+        /// <summary>
+        /// Reached only once CheckSubTask returns true, so Finish always comes after StartSubTask.
+        /// </summary>
+        protected override EBTStatus update_impl(Agent pAgent, EBTStatus childStatus)
+        {
+            ((global::FENVEFEN.BranchTask)(object)pAgent).Finish();
+            return EBTStatus.BT_SUCCESS;
+        }
+    }
+
+
+    public static class bt_branch_BranchTask_1025
+    {
+        public static bool build_behavior_tree(BehaviorTree bt)
+        {
+            bt.SetClassNameString("BehaviorTree");
+            bt.SetId(-1);
+            bt.SetName(@"branch/BranchTask_1025");
+            bt.IsFSM = (false);
+            // Child order is the quest order: start, wait, finish. Placing the wait before node3
+            // would poll a sub-task that has not been started.
+            Sequence node2 = new Sequence();
+            node2.SetClassNameString("Sequence");
+            node2.SetId(2);
+            bt.AddChild(node2);
+            Action_bt_branch_BranchTask_1025_node3 node3 = new Action_bt_branch_BranchTask_1025_node3();
+            node3.SetClassNameString("Action");
+            node3.SetId(3);
+            node2.AddChild(node3);
+            // Event flags are ORed in bottom-up. A parent merges a child only after that child's
+            // own children are attached, which is why node2 takes node5's flags last.
+            node2.SetHasEvents(node2.HasEvents() | node3.HasEvents());
+            WaitforSignal node5 = new WaitforSignal();
+            node5.SetClassNameString("WaitforSignal");
+            node5.SetId(5);
+            node2.AddChild(node5);
+            Condition_bt_branch_BranchTask_1025_node6 node6 = new Condition_bt_branch_BranchTask_1025_node6();
+            node6.SetClassNameString("Condition");
+            node6.SetId(6);
+            node5.SetCustomCondition(node6);
+            node5.SetHasEvents(node5.HasEvents() | node6.HasEvents());
+            Action_bt_branch_BranchTask_1025_node4 node4 = new Action_bt_branch_BranchTask_1025_node4();
+            node4.SetClassNameString("Action");
+            node4.SetId(4);
+            node5.AddChild(node4);
+            node5.SetHasEvents(node5.HasEvents() | node4.HasEvents());
+            node2.SetHasEvents(node2.HasEvents() | node5.HasEvents());
+            bt.SetHasEvents(bt.HasEvents() | node2.HasEvents());
+            return true;
+        }
+    }
+
+}
