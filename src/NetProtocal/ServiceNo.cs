@@ -448,10 +448,28 @@ namespace NetProtocal {
         [ProtoEnum(Name = @"s2c_choose_get_choose", Value = 36003)] s2c_choose_get_choose = 36003,
         [ProtoEnum(Name = @"c2s_get_choose_get_history", Value = 36004)] c2s_get_choose_get_history = 36004,
         /// <summary>
-        /// This is the highest number in the enum. A new functional area would conventionally take
-        /// the next unused thousand, 37000, following the block pattern above, as long as the
-        /// server uses the same number.
+        /// This closes the 36000 block. The battle server notices below take the next thousand,
+        /// 37000, following the block pattern above.
         /// </summary>
         [ProtoEnum(Name = @"s2c_get_choose_get_history", Value = 36005)] s2c_get_choose_get_history = 36005,
+        /// <summary>
+        /// Battle server notices, in the next free block. The client only lists these codes (see
+        /// WeTestManager.MonitorBattleMsg); no message class is registered for them.
+        /// </summary>
+        [ProtoEnum(Name = @"s2c_scene_enter", Value = 37000)] s2c_scene_enter = 37000,
+        [ProtoEnum(Name = @"s2c_battle_start", Value = 37001)] s2c_battle_start = 37001,
+        [ProtoEnum(Name = @"s2c_next_turn", Value = 37002)] s2c_next_turn = 37002,
+        [ProtoEnum(Name = @"s2c_wait_turn", Value = 37003)] s2c_wait_turn = 37003,
+        [ProtoEnum(Name = @"s2c_detail", Value = 37004)] s2c_detail = 37004,
+        [ProtoEnum(Name = @"s2c_damage", Value = 37005)] s2c_damage = 37005,
+        [ProtoEnum(Name = @"s2c_equip_tips", Value = 37006)] s2c_equip_tips = 37006,
+        [ProtoEnum(Name = @"s2c_active", Value = 37007)] s2c_active = 37007,
+        [ProtoEnum(Name = @"s2c_attack", Value = 37008)] s2c_attack = 37008,
+        [ProtoEnum(Name = @"s2c_counter_attack", Value = 37009)] s2c_counter_attack = 37009,
+        [ProtoEnum(Name = @"s2c_defence", Value = 37010)] s2c_defence = 37010,
+        [ProtoEnum(Name = @"s2c_destory", Value = 37011)] s2c_destory = 37011,
+        [ProtoEnum(Name = @"s2c_buff", Value = 37012)] s2c_buff = 37012,
+        [ProtoEnum(Name = @"s2c_cure", Value = 37013)] s2c_cure = 37013,
+        [ProtoEnum(Name = @"s2c_passive_skill_start", Value = 37014)] s2c_passive_skill_start = 37014,
     }
 }

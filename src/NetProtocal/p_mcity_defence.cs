@@ -1,5 +1,4 @@
 using System;
-using SimpleJson;
 using UnityEngine;
 using System.Collections.Generic;
 using ProtoBuf;

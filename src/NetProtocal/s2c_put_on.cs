@@ -1,0 +1,27 @@
+using System;
+using ProtoBuf;
+using System.ComponentModel;
+
+namespace NetProtocal
+{
+    /// <summary>
+    /// Reply to the placement.
+    /// </summary>
+    [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"s2c_put_on")]
+    public class s2c_put_on : global::ProtoBuf.IExtensible
+    {
+        public s2c_put_on() {}
+
+        private e_code _code = NetProtocal.e_code.ok;
+        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"code", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        [DefaultValue(NetProtocal.e_code.ok)]
+        public e_code code
+        {
+            get { return _code; }
+            set { _code = value; }
+        }
+        private global::ProtoBuf.IExtension extensionObject;
+        global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+            { return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+    }
+}

@@ -1,0 +1,157 @@
+// Stand-in for the game server: answers each c2s request of the game protocol with its s2c reply; no game rules.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
+using ProtoBuf;
+
+namespace GameServer
+{
+    public sealed class Protocol
+    {
+        private static readonly Assembly Messages = typeof(NetProtocal.serviceNo).Assembly;
+        private readonly Accounts m_Accounts;
+        private readonly string m_Ip;
+        private readonly int m_Port;
+        private readonly JObject m_Seed;
+
+        public Protocol(Accounts accounts, string ip, int port)
+        {
+            m_Accounts = accounts;
+            m_Ip = ip;
+            m_Port = port;
+            string seed = Path.Combine(Path.GetDirectoryName(typeof(Protocol).Assembly.Location), "seed.json");
+            m_Seed = File.Exists(seed) ? JObject.Parse(File.ReadAllText(seed)) : new JObject();
+        }
+
+        // One request in, its replies out (serviceNo and body each).
+        public List<KeyValuePair<ushort, object>> Answer(Session session, ushort serviceNo, byte[] body)
+        {
+            List<KeyValuePair<ushort, object>> replies = new List<KeyValuePair<ushort, object>>();
+            string name = Enum.GetName(typeof(NetProtocal.serviceNo), (int)serviceNo);
+            if (name == null || !name.StartsWith("c2s_"))
+            {
+                Console.Error.WriteLine("[game server] unknown request " + serviceNo);
+                return replies;
+            }
+            Type requestType = Messages.GetType("NetProtocal." + name);
+            object request = requestType == null ? null : Serializer.NonGeneric.Deserialize(requestType, new MemoryStream(body));
+            string replyName = "s2c_" + name.Substring(4);
+            Type replyType = Messages.GetType("NetProtocal." + replyName);
+            NetProtocal.serviceNo replyNo;
+            if (replyType == null || !Enum.TryParse(replyName, out replyNo))
+            {
+                Console.Error.WriteLine("[game server] no reply for " + name);
+                return replies;
+            }
+            object reply = Activator.CreateInstance(replyType);
+            Fill(reply, m_Seed[replyName] as JObject);
+            Account account = session.Account;
+            if (account != null)
+            {
+                foreach (KeyValuePair<string, string> saved in account.Saved)
+                {
+                    if (saved.Key != name && Topic(saved.Key) == Topic(name))
+                    {
+                        Copy(JsonConvert.DeserializeObject(saved.Value, Messages.GetType("NetProtocal." + saved.Key)), reply);
+                    }
+                }
+            }
+            if (request != null)
+            {
+                Copy(request, reply);
+            }
+            Set(reply, "code", NetProtocal.e_code.ok);
+            switch (name)
+            {
+                case "c2s_get_login_host":
+                    Set(reply, "ip", m_Ip);
+                    Set(reply, "port", m_Port);
+                    Set(reply, "sign", "sign");
+                    break;
+                case "c2s_login":
+                    account = m_Accounts.ByToken((string)Get(request, "token"));
+                    session.Account = account;
+                    if (account == null || !account.Registered)
+                    {
+                        Set(reply, "code", NetProtocal.e_code.e_user_not_found);
+                    }
+                    break;
+                case "c2s_register":
+                    account = m_Accounts.ByToken((string)Get(request, "accessToken") ?? (string)Get(request, "token")) ?? account;
+                    if (account != null)
+                    {
+                        account.Registered = true;
+                        account.Nickname = (string)Get(request, "nickname");
+                    }
+                    break;
+                case "c2s_heart_check":
+                    Set(reply, "long_time", DateTimeOffset.UtcNow.ToUnixTimeSeconds());
+                    break;
+                case "c2s_game_loaded":
+                    Set(reply, "is_wait", 0);
+                    break;
+            }
+            if (account != null)
+            {
+                if (account.Nickname != null)
+                {
+                    Set(reply, "nickname", account.Nickname);
+                }
+                if (request != null && name != "c2s_login")
+                {
+                    account.Saved[name] = JsonConvert.SerializeObject(request);
+                }
+                m_Accounts.Save();
+            }
+            replies.Add(new KeyValuePair<ushort, object>((ushort)replyNo, reply));
+            return replies;
+        }
+
+        // c2s_save_pve_task and c2s_load_pve_task share the topic pve_task: what one saves, the other reads.
+        private static string Topic(string name)
+        {
+            string rest = name.Substring(4);
+            int cut = rest.IndexOf('_');
+            return cut < 0 ? rest : rest.Substring(cut + 1);
+        }
+
+        private static void Fill(object message, JObject values)
+        {
+            if (values != null)
+            {
+                JsonConvert.PopulateObject(values.ToString(), message);
+            }
+        }
+
+        // Same-named properties of the same type go from one message to the other.
+        private static void Copy(object from, object to)
+        {
+            foreach (PropertyInfo p in from.GetType().GetProperties())
+            {
+                PropertyInfo q = to.GetType().GetProperty(p.Name);
+                if (q != null && q.CanWrite && q.PropertyType == p.PropertyType && p.GetIndexParameters().Length == 0)
+                {
+                    q.SetValue(to, p.GetValue(from));
+                }
+            }
+        }
+
+        private static void Set(object message, string property, object value)
+        {
+            PropertyInfo p = message.GetType().GetProperty(property);
+            if (p != null && p.CanWrite)
+            {
+                p.SetValue(message, Convert.ChangeType(value, p.PropertyType.IsEnum ? typeof(object) : p.PropertyType));
+            }
+        }
+
+        private static object Get(object message, string property)
+        {
+            PropertyInfo p = message == null ? null : message.GetType().GetProperty(property);
+            return p == null ? null : p.GetValue(message);
+        }
+    }
+}

@@ -1,0 +1,116 @@
+// Stand-in for the game server: one client connection, in the client's framing (big-endian length, id, serviceNo, body).
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Net.Sockets;
+using ProtoBuf;
+
+namespace GameServer
+{
+    public sealed class Session
+    {
+        private readonly TcpClient m_Client;
+        private readonly Protocol m_Protocol;
+
+        public Account Account { get; set; }
+
+        public Session(TcpClient client, Protocol protocol)
+        {
+            m_Client = client;
+            m_Protocol = protocol;
+        }
+
+        public void Run()
+        {
+            try
+            {
+                NetworkStream stream = m_Client.GetStream();
+                while (true)
+                {
+                    byte[] head = Read(stream, 4);
+                    if (head == null)
+                    {
+                        break;
+                    }
+                    byte[] rest = Read(stream, BigEndian(head, 0, 4));
+                    if (rest == null || rest.Length < 6)
+                    {
+                        break;
+                    }
+                    int id = BigEndian(rest, 0, 4);
+                    ushort serviceNo = (ushort)BigEndian(rest, 4, 2);
+                    byte[] body = new byte[rest.Length - 6];
+                    Array.Copy(rest, 6, body, 0, body.Length);
+                    foreach (KeyValuePair<ushort, object> reply in m_Protocol.Answer(this, serviceNo, body))
+                    {
+                        Send(stream, id, reply.Key, reply.Value);
+                    }
+                }
+            }
+            catch (Exception e)
+            {
+                if (!(e is IOException || e is ObjectDisposedException || e is SocketException))
+                {
+                    Console.Error.WriteLine("[game server] session: " + e);
+                }
+            }
+            Close();
+        }
+
+        public void Close()
+        {
+            m_Client.Close();
+        }
+
+        private static void Send(NetworkStream stream, int id, ushort serviceNo, object body)
+        {
+            MemoryStream payload = new MemoryStream();
+            Serializer.NonGeneric.Serialize(payload, body);
+            int length = 6 + (int)payload.Length;
+            byte[] frame = new byte[4 + length];
+            Put(frame, 0, length, 4);
+            Put(frame, 4, id, 4);
+            Put(frame, 8, serviceNo, 2);
+            payload.ToArray().CopyTo(frame, 10);
+            lock (stream)
+            {
+                stream.Write(frame, 0, frame.Length);
+            }
+        }
+
+        private static byte[] Read(Stream stream, int count)
+        {
+            byte[] buffer = new byte[count];
+            int done = 0;
+            while (done < count)
+            {
+                int n = stream.Read(buffer, done, count - done);
+                if (n <= 0)
+                {
+                    return null;
+                }
+                done += n;
+            }
+            return buffer;
+        }
+
+        private static int BigEndian(byte[] bytes, int offset, int count)
+        {
+            int value = 0;
+            for (int i = 0; i < count; i++)
+            {
+                value = (value << 8) | bytes[offset + i];
+            }
+            return value;
+        }
+
+        private static void Put(byte[] bytes, int offset, int value, int count)
+        {
+            for (int i = count - 1; i >= 0; i--)
+            {
+                bytes[offset + i] = (byte)value;
+                value >>= 8;
+            }
+        }
+    }
+}
