@@ -84,7 +84,7 @@ public class BattleInfo
     //Common
     public static TDStruct.BattleScene GetBattleScene(int sceneCfgId)
     {
-        return Singleton<Battle.BattleSceneConfig>.instance.GetBattleScene(sceneCfgId);
+        return Singleton<BattleSceneConfig>.instance.GetBattleScene(sceneCfgId);
     }
 
 }
@@ -189,7 +189,7 @@ public class BattleActorInfo
         cfgId = monster.Monster_id;
         name = monster.Name;
         icon = monster.Name_icon;//useless
-        TDStruct.BattleActor battleActorCfg = Singleton<Battle.BattleActorConfig>.instance.Get(monster.Battleactor_id);
+        TDStruct.BattleActor battleActorCfg = Singleton<BattleActorConfig>.instance.Get(monster.Battleactor_id);
         AB = battleActorCfg.Ab;
         Model = battleActorCfg.Model;
         chushouIcon = battleActorCfg.Icon;

@@ -3,7 +3,6 @@ using Battle;
 using Game.Graph;
 using Game.MiniGame;
 using Game.PVE;
-using Newtonsoft.Json.Linq;
 using NetProtocal;
 using System.Collections.Generic;
 using TDStruct;

@@ -22,7 +22,7 @@ public class CScreenShoter
 
         return rtTemp;
     }
-    public static RenderTexture ScreenShot(int width, int height,Camera[] camera)
+    public static RenderTexture ScreenShot(int width, int height,params Camera[] camera)
     {
         // A width or height of zero or less falls back to the screen size.
         RenderTexture rtTemp = new RenderTexture(width > 0 ? width : Screen.width, height > 0 ? height : Screen.height, 16, RenderTextureFormat.ARGB32);

@@ -1,14 +1,8 @@
 using Assets.Game.Proxy.Player;
-using Assets.Script.Game.Temp;
 using Battle;
-using Common.Data;
 using Game;
-using Game.Battle;
 using Game.Graph;
-using Game.Item;
-using Game.Proxy;
 using Game.PVE;
-using Game.Role;
 using Game.Trial;
 using Newtonsoft.Json;
 using NetProtocal;
@@ -1340,7 +1334,7 @@ public class CTrialManager : Singleton<CTrialManager>
         Singleton<TimerManager>.instance.AddFrameTimerAction(1,
             (object obj) =>
             {
-                Proxy<TriggerProxy>.Instance.CheckTrigger(TDStruct.TriggerType.TrialState, TDStruct.TriggerType.TrialState, null);
+                Proxy<TriggerProxy>.Instance.CheckTrigger(TriggerProxy.cTrialExit, TDStruct.TriggerType.TrialState, null);
             }, null);
         Proxy<LoginProxy>.Instance.NeedNetwork = false;
         Singleton<NotificationCenter>.instance.RemoveObserver(this);
@@ -1638,7 +1632,7 @@ public class CTrialManager : Singleton<CTrialManager>
         for (int i = 0; i < event_list.Count; i++)
         {
             eventInfo = event_list[i];
-            if (eventInfo.event_type == e_trail_event_type.undefined)
+            if (eventInfo.event_type == e_trail_event_type.e_trail_event_type_none)
             {
                 continue;
             }

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using ilru;
 using UnityEngine;
 using NetProtocal;
 

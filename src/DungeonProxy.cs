@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Game.Proxy;
-using PureMVC.Interfaces;
 using UnityEngine;
 
 /// <summary>

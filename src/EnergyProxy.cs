@@ -1,8 +1,5 @@
 using System;
-using PureMVC.Interfaces;
-using PureMVC.Patterns;
 using NetProtocal;
-using Game.Proxy;
 
 
 public class EnergyProxy : Proxy<EnergyProxy>

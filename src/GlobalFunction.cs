@@ -4,12 +4,11 @@ using System.Linq;
 using System.Collections.Generic;
 using Assets.Game.Proxy.Player;
 using DG.Tweening;
-using Assets.Game.Proxy.Def;
 using AssetBundles;
 using UnityEngine.UI;
 
 
-public class GlobalFunction {
+public static class GlobalFunction {
 
 	private static System.Action<string> m_stringAction;
 	/// <summary>
@@ -288,12 +287,17 @@ public class GlobalFunction {
 		return string.Format("{0}秒", s);
 	}
 
+	// Shorthand for string.Format, written "fmt".F(args).
+	public static string F(this string format , params object[] args){
+		return string.Format (format, args);
+	}
+
 	/// <summary>
 	/// When the Image already shows a sprite with the requested name, nothing is loaded. Only the
 	/// size, grey state and visibility are reapplied, and changeCallback is not invoked on that
 	/// path.
 	/// </summary>
-	public static void ChangeSprite( Image sprite , string newspritename , string abname = null , bool isgray = false , bool neednativesize = true, Action<Image> changeCallback = null){
+	public static void ChangeSprite( this Image sprite , string newspritename , string abname = null , bool isgray = false , bool neednativesize = true, Action<Image> changeCallback = null){
 		if (null != sprite.sprite && sprite.sprite.name == newspritename) {
 			if (neednativesize) {
 				sprite.SetNativeSize ();
@@ -368,7 +372,7 @@ public class GlobalFunction {
 		return true;
 	}
 
-	public static void ChangeRawImage(RawImage rawimage , string texturename , bool isgray = false , bool neednativesize = false ){
+	public static void ChangeRawImage(this RawImage rawimage , string texturename , bool isgray = false , bool neednativesize = false ){
 		if (null == rawimage) {
 			Debug.LogError ("rawing is null");
 			return ;
@@ -511,7 +515,7 @@ public class GlobalFunction {
 		}
 	}
 
-	public static void SetImgGrayToNormal(Image sprite) {
+	public static void SetImgGrayToNormal(this Image sprite) {
 		if(null!=sprite && null!=sprite.material){
 			sprite.material = null;
 		}
@@ -526,7 +530,7 @@ public class GlobalFunction {
 		textrue.material = ResourceManager.Instance.GetMaterial ("UI/Default Grey");
 	}
 
-	public static void SetImgToGray(Image sprite)
+	public static void SetImgToGray(this Image sprite)
 	{
 		if (!sprite) {
 			DebugLog.LogError ("SetImgToGray sprite is null");

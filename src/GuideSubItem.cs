@@ -1,8 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
-using SysUtils;
 using TDStruct;
-using SimpleStats;
 using GuideStruct;
 using GameStory;
 using DG.Tweening;

@@ -4,10 +4,8 @@ using System.Collections.Generic;
 using UnityEngine.Networking;
 using UnityEngine.UI;
 using Game;
-using Game.Net;
 using Game.PVE;
 using Game.Loading;
-using Game.Render;
 
 /// <summary>
 /// Drives one loader at a time through curtain in, unload of the previous loader, scene load,

@@ -1,13 +1,6 @@
 using Battle;
 using Game.PVE;
 using Game.Wonderland;
-using Newtonsoft.Json.Linq;
-using NTemplate;
-using NTemplate.Common.Command;
-using NTemplate.Common.Model;
-using NTemplate.Common.View;
-using NTemplate.StaticTable;
-using NTemplate.Tools;
 using ProtoBuf;
 using System.Collections.Generic;
 using System.Text;

@@ -3,14 +3,7 @@ using UnityEngine;
 using System.Collections.Generic;
 using NetProtocal;
 using Assets.Game.Proxy.Player;
-using Assets.Framework.AssemblyManager;
 using Assets.Game.Proxy;
-using Assets.Game.Proxy.Arena;
-using Assets.Script.Common.Message;
-using Assets.Game.UI;
-using Assets.Game.Config;
-using Assets.Game.Constant;
-using Assets.Game.Proxy.Dungen;
 using System.Platform;
 
 public class PlayerProxy : Proxy<PlayerProxy>

@@ -3,10 +3,8 @@ using System.Collections.Generic;
 using System.Text;
 using UnityEngine;
 using DG.Tweening;
-using Config;
 using NetProtocal;
 using ProtoBuf;
-using DataUtils;
 /// <summary>
 /// Proxy for the live ranked mode. It caches the last info, result and opponent replies, and a rank
 /// list that merges rank pages as they arrive.

@@ -3,9 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using NetProtocal;
 using DG.Tweening;
-using Config;
 using ProtoBuf;
-using DataUtils;
 
 /// <summary>
 /// Alert-marker state for one feature. _state is 1 when it is on and 0 when it is off. _list holds

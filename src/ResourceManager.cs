@@ -238,7 +238,7 @@ public class ResourceManager : MonoBehaviour
         AssetManager.Collect(request);
     }
 
-    public void LoadCommonRes<T>(string assetbundleName, string assetName, Action<string, T> loadComplete, Action<string> loadError) where T : UnityEngine.Object
+    public void LoadCommonRes<T>(string assetbundleName, string assetName, Action<string, T> loadComplete, Action<string> loadError = null) where T : UnityEngine.Object
     {
         StartCoroutine(LoadCommonResAsync(assetbundleName, assetName, loadComplete, loadError));
     }
@@ -317,7 +317,7 @@ public class ResourceManager : MonoBehaviour
     }
 
     #region 框架暂时不使用unity WWW做资源加载
-    public void LoadBytesAsync(string flilename, Action<LoadedWWW> onloaded, Action<string> errorload)
+    public void LoadBytesAsync(string flilename, Action<LoadedWWW> onloaded, Action<string> errorload = null)
     {
         StartCoroutine(LoadNormalResAsync(flilename, EResType.E_BYTES, onloaded, errorload));
     }

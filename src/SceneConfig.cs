@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using TD;
-using TDComFunc;
 using TDStruct;
 // 副本地图表
 internal class SceneConfig : Singleton<SceneConfig>, IConfig

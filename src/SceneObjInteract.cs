@@ -31,7 +31,7 @@ public class SceneObjInteract : MonoBehaviour {
 
 		// Drags that start on the prop are passed to the camera controller, but only if a graph
 		// manager exists.
-		var handle = gameObject.AddComponent<EventHandler>();
+		var handle = gameObject.AddComponent<Game.Graph.EventHandler>();
 		if (GraphManager.CurGraphManager != null)
 		{
 			handle.SetDragCallback(GraphManager.CurGraphManager.CameraController.OnBeginDrag, GraphManager.CurGraphManager.CameraController.OnDrag, GraphManager.CurGraphManager.CameraController.OnEndDrag);

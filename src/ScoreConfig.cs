@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using TD;
-using TDComFunc;
 using TDStruct;
 /// <summary>
 /// One row per Score_type. The type value, not an Id, is the key.

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using TD;
-using TDComFunc;
 using TDStruct;
 /// <summary>
 /// Shop rows are indexed by their own Id. Shop_id groups several rows into one shop.

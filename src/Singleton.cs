@@ -17,6 +17,9 @@ public class Singleton<T> where T:class,new()
 		}
 	}
 
+    // The name TD.Singleton uses, for the configs that write Singleton<TDRoot>.Instance.
+    public static T Instance { get { return instance; } }
+
     public static void Destory()
     {
         m_instance = null;

@@ -1266,7 +1266,7 @@ class SqliteProxy : Proxy<SqliteProxy>
         sqlite.DeleteTable("trigger", false);
 
         // The trigger table is refilled from TriggerProxy's global list, not from this message.
-        var list = TriggerProxy.Instance.GetGlobalAlreadyTriggered(Game.PVE.TriggerType.END_COUNT);
+        var list = TriggerProxy.Instance.GetGlobalAlreadyTriggered(TriggerProxy.globalThread);
         stat = GetTriggerStatement();
 
         for (int i = 0; i < list.Count; i++)

@@ -229,9 +229,9 @@ internal class SubTaskThread : BaseTaskThread
         TaskSecret secret = TaskNewsConfig.instance.GetTaskNews(info.Cfg.Secret_id);
         string[] strs = secret.Section_task.Split('$');
         // Writes onto the TaskSecret object returned by config before passing it to the panel.
-        // State is finish when this task ends the story, else notifiy.
+        // State is complete when this task ends the story, else update.
         secret.taskId = info.task_id;
-        secret.state = secret.Finish_task_id == info.task_id ? TaskSecret.TaskNewsState.finish : TaskSecret.TaskNewsState.notifiy;
+        secret.state = secret.Finish_task_id == info.task_id ? TaskSecret.TaskNewsState.complete : TaskSecret.TaskNewsState.update;
         GlobalFunction.SendNotification(ENotificationIDs.OPEN_PANEL, new OpenPanelMsg("ui_task_news_notifiy", true, null, secret));
     }
 

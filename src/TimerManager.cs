@@ -232,20 +232,20 @@ class TimerManager : Singleton<TimerManager>
         return AddTimerAction(nowactime, act, obj, ignoregamestop);
     }
 
-    public int AddTimerAction(float ftime, Action<object> act, object obj, bool ignoregamestop = false)
+    public int AddTimerAction(float ftime, Action<object> act, object obj = null, bool ignoregamestop = false)
     {
         return AddLoopTimerAction(ftime, act, obj, 1, ignoregamestop);
     }
 
-    public int AddLoopTimerAction(float intervaltime, Action<object> act, object obj, int loopcnt, bool ignoregamestop = false)
+    public int AddLoopTimerAction(float intervaltime, Action<object> act, object obj = null, int loopcnt = -1, bool ignoregamestop = false)
     {
         return AddTimer(intervaltime, act, obj, loopcnt, TimerInfo.ETimerType.E_time, ignoregamestop);
     }
-    public int AddFrameTimerAction(int frame, Action<object> act, object obj, bool ignoregamestop = false)
+    public int AddFrameTimerAction(int frame, Action<object> act, object obj = null, bool ignoregamestop = false)
     {
         return AddLoopFrameTimerAction(frame, act, obj, 1, ignoregamestop);
     }
-    public int AddLoopFrameTimerAction(int frame, Action<object> act, object obj, int loopcnt, bool ignoregamestop = false)
+    public int AddLoopFrameTimerAction(int frame, Action<object> act, object obj = null, int loopcnt = -1, bool ignoregamestop = false)
     {
         return AddTimer(frame, act, obj, loopcnt, TimerInfo.ETimerType.E_frame, ignoregamestop);
     }

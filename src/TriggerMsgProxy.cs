@@ -165,7 +165,7 @@ class TriggerMsgProxy : Proxy<TriggerMsgProxy>
     /// over from the last PVE_Battle, because OnBattleEnd writes them back. A battleId missing from
     /// BattleFightsConfig would fail at the first field access.
     /// </summary>
-    public void TriggerBattle(int battleId, int triggerId, int pveAttachment)
+    public void TriggerBattle(int battleId, int triggerId, int pveAttachment = 0)
     {
         BattleFights battleFightsInfo = Singleton<BattleFightsConfig>.instance.Get(battleId);
         BattleInfo triggerBattle = new BattleInfo();

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Text;
+using Assets.Game.Proxy.Player;
 using UnityEngine;
 /// <summary>
 /// Ui跳转管理

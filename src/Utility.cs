@@ -2,10 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using AssetBundles;
-using Data;
 using Game;
 using Game.PVE;
-using Proto;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
@@ -152,10 +150,10 @@ public class Utility
     /// </summary>
     public static bool PvePlayerState()
     {
-        // Blocks the click unless the hero is in PTS_WAIT_FLYING, and shows the tip "wait for the
+        // Blocks the click unless the hero is Idle, and shows the tip "wait for the
         // character to stop before clicking". Outside PVE, when there is no PVEManager instance,
         // clicks always pass.
-        if (PVEManager.Instance != null && PVEManager.Instance.PlayerTraveller.TravellerState != pve_travel_state.PTS_WAIT_FLYING)
+        if (PVEManager.Instance != null && PVEManager.Instance.PlayerTraveller.TravellerState != Game.Graph.TravellerState.Idle)
         {
             GlobalFunction.ShowTipsWords("等待角色停下才能点击");
             return false;

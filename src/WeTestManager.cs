@@ -1,6 +1,4 @@
 using Assets.Game.Proxy.Player;
-using Game.CSViewObj;
-using Game.Message;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;

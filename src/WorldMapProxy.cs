@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Newtonsoft.Json.Linq;
 
 public class WorldMapProxy : Proxy<WorldMapProxy>
 {

@@ -1,6 +1,5 @@
 using Battle;
 using DG.Tweening;
-using Pathfinding;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.SceneManagement;

@@ -1,8 +1,6 @@
 using UnityEngine;
 using DG.Tweening;
 using System;
-using DarkTonic.MasterAudio;
-using DG.Tweening.Core;
 using PoolManager;
 using System.Linq;
 using UnityEngine.UI;

@@ -3,7 +3,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.Events;
 using NetProtocal;
-using com.game.data;
 // 竞技场战斗记录
 class ui_arena_battlerecord : BaseUIPanel
 {

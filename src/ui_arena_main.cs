@@ -5,10 +5,8 @@ using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.Rendering;
 using UnityEngine.UI;
-using PureMVC.Interfaces;
 using NetProtocal;
 using TDStruct;
-using Galretor;
 using TMPro;
 
 /// <summary>

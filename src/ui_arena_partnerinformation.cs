@@ -4,8 +4,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using TMPro;
 using Assets.Game.Proxy.Player;
-using UI.View;
-using UI.ViewData;
 using Assets.Game.Proxy.Bag;
 
 internal class ui_arena_partnerinformation : BaseUIPanel
@@ -1224,7 +1222,7 @@ internal class ui_arena_partnerinformation : BaseUIPanel
 				return;
 			}
 			Singleton<ViewControl>.instance.SetClickScreenPos(btn.transform);
-			GlobalFunction.SendNotification(ENotificationIDs.ui_tips, new OpenPanelMsg("ui_tips", false, null, new ui_tips.EquipTipsInfo
+			GlobalFunction.SendNotification(ENotificationIDs.OPEN_PANEL, new OpenPanelMsg("ui_tips", false, null, new ui_tips.EquipTipsInfo
 			{
 				partnerId = this._info.PartnerId,
 				srcEquip = srcEquip,

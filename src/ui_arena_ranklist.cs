@@ -182,8 +182,7 @@ class ui_arena_ranklist : BaseUIPanel
         {
             ui_arena_partnerinformation.PanelParam openParam = new ui_arena_partnerinformation.PanelParam()
             {
-                panel_type = cardType == ui_arena_main.partnerCardBtn.CardType.otherActor ?
-                ui_arena_partnerinformation.PanelType.readonlyActor : ui_arena_partnerinformation.PanelType.readonlyPartner,
+                panel_type = ui_arena_partnerinformation.PanelType.fabao,
                 card_type = cardType,
                 player_module_info = player_module_info,
                 other_partner = this.otherPartnerInfo

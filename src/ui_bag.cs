@@ -1,14 +1,10 @@
 using System;
 using System.Collections.Generic;
-using PureMVC.Interfaces;
 using Assets.Game.Proxy.Bag;
-using Assets.Game.Proxy.Common.common;
 using UnityEngine;
 using UnityEngine.UI;
 using TMPro;
 using DG.Tweening;
-using Assets.PureMVC.MediatorUtil.common;
-using Assets.Game.Proxy.RolePanel;
 
 class ui_bag : BaseUIPanel
 {

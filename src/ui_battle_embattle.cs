@@ -314,7 +314,7 @@ class ui_battle_embattle : BaseUIPanel
             GlobalFunction.SetPartnerStar(cardBtn.b_gou_yu, vo.stars, vo.isWake);
             GlobalFunction.ChangeSprite(cardBtn.b_quality_bg, GlobalFunction.GetHeadQualityBg(vo.quality));
             GlobalFunction.ChangeRawImage(cardBtn.b_icon, "headicon/" + vo.icon + ".png", vo.currHp <= 0);
-            Button btn = cardBtn.gameObject.GetComponentAnyway<Button>();
+            Button btn = BattleHelper.GetComponentAnyway<Button>(cardBtn.gameObject);
             // Pooled cards keep their old listeners after despawn, so they are cleared before
             // adding; otherwise one tap would fire once per earlier show.
             btn.onClick.RemoveAllListeners();

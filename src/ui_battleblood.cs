@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using Battle;
 using DG.Tweening;
-using DG.Tweening.Plugins.Options;
 using TMPro;
 using UnityEngine;
 using UnityEngine.Events;

@@ -102,7 +102,7 @@ class ui_buff_tips : BaseUIPanel
 
 		for ( int i = 0; i < cfg.skills.Count; i++ ) 
 		{
-			BattleSkill info = Singleton<BattleSkillConfig>.instance.Get(cfg.skills[i]);
+			TDStruct.BattleSkill info = Singleton<BattleSkillConfig>.instance.Get(cfg.skills[i]);
 
 			SkillType skilltype = (SkillType)(info.Skill_type);
 			skill_item t_skill = GameObject.Instantiate<skill_item>(b_t_skill_item) as skill_item;

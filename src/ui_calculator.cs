@@ -45,23 +45,23 @@ internal class ui_calculator : BaseUIPanel
 
 	public override void AddComponentEvents()
 	{
-		Utility.SetButtonEvent(b_closeBtn, delegate
+		Utility.SetButtonEvent(b_closeBtn, delegate ()
 		{
 			OnClickClose();
 		});
-		Utility.SetButtonEvent(b_minBtn, delegate
+		Utility.SetButtonEvent(b_minBtn, delegate ()
 		{
 			OnClickMinBtn();
 		});
-		Utility.SetButtonEvent(b_maxBtn, delegate
+		Utility.SetButtonEvent(b_maxBtn, delegate ()
 		{
 			OnClickMaxBtn();
 		});
-		Utility.SetButtonEvent(b_numBtnDel, delegate
+		Utility.SetButtonEvent(b_numBtnDel, delegate ()
 		{
 			OnClickDelBtn();
 		});
-		Utility.SetButtonEvent(b_numBtnConfirm, delegate
+		Utility.SetButtonEvent(b_numBtnConfirm, delegate ()
 		{
 			OnClickConfirmBtn();
 		});

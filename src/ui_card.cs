@@ -6,8 +6,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using TMPro;
 using Assets.Game.Proxy;
-using Assets.Game.Resources;
-using Spine;
 
 internal class ui_card : BaseUIPanel
 {

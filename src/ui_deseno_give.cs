@@ -1,6 +1,4 @@
 using System;
-using Game.UI;
-using NGUIOpen.Logic.UIAsyncMsg.UIGiftMsg;
 using TDStruct;
 using TMPro;
 using UnityEngine;

@@ -6,12 +6,9 @@ using System;
 using Assets.Game.Proxy.Player;
 using Newtonsoft.Json;
 using Assets.Game.Proxy;
-using Assets.Game.IOSPlugin;
-using Global;
 using DG.Tweening;
 using UnityEngine.Rendering;
 using UnityEngine.Events;
-using Cross;
 using NetProtocal;
 using PoolManager;
 

@@ -1,9 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 using NetProtocal;
-using OneJson;
 using UnityEngine.Events;
-using TallaLor.MsgBox;
 using TMPro;
 using static GlobalFunction;
 
@@ -54,7 +52,7 @@ class ui_friend_add : BaseUIPanel
         mSurBtnImage = b_btn_sure.GetComponent<Image>();
         if (mSurBtnImage != null)
         {
-            SetImgToGray(mSurBtnImage);
+            GlobalFunction.SetImgToGray(mSurBtnImage);
         }
 
         // Any edit to the input invalidates the last check, so a nickname verified earlier cannot
@@ -62,7 +60,7 @@ class ui_friend_add : BaseUIPanel
         b_InputField.onValueChanged.AddListener(delegate (string content)
         {
             mIsCanApply = false;
-            SetImgToGray(mSurBtnImage);
+            GlobalFunction.SetImgToGray(mSurBtnImage);
         });
     }
 
@@ -88,7 +86,7 @@ class ui_friend_add : BaseUIPanel
         if(code == NetProtocal.e_code.ok)
         {
             mIsCanApply = true;
-            SetImgGrayToNormal(mSurBtnImage);
+            GlobalFunction.SetImgGrayToNormal(mSurBtnImage);
             b_detect_result.color = new Color(0.14f, 0.61f, 0.15f);
         }
         else

@@ -4,10 +4,7 @@ using UnityEngine.UI;
 using System.Collections.Generic;
 using NetProtocal;
 using static NetProtocal.p_config_skin_table;
-using TallaLor.MsgBox;
-using OneJson;
 using UnityEngine.Events;
-using PathologicalGames;
 using TMPro;
 using static GlobalFunction;
 

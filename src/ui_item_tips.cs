@@ -7,6 +7,7 @@ using UnityEngine.Rendering;
 
 class ui_item_tips : BaseUIPanel
 {
+    public const string s_PanelName = "ui_item_tips";
     Transform b_reset_layer;
     Transform b_pos;
 

@@ -2,8 +2,6 @@ using System;
 using UnityEngine;
 using System.Collections.Generic;
 using TMPro;
-using Assets.Game.Script;
-using Assets.Game.Proxy.Reward;
 using UnityEngine.UI;
 
 /// <summary>

@@ -1,5 +1,4 @@
 using UnityEngine;
-using PureMVC.Interfaces;
 using DG.Tweening;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;

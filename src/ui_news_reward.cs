@@ -4,7 +4,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.Events;
 using TMPro;
-using PureMVC.Interfaces;
 using NetProtocal;
 using PoolManager;
 
@@ -326,9 +325,9 @@ class ui_news_reward : BaseUIPanel
         {
             info_branch = val;
 
-            // Unopened branch tasks hide their title, reward and buttons and keep no item
+            // Branch tasks not yet taken hide their title, reward and buttons and keep no item
             // template.
-            if (val.State == BranchTaskStuct.BranchTaskState.e_not_open)
+            if (val.State == BranchTaskStuct.BranchTaskState.e_not_get)
             {
                 b_titleTxt.text = "???";
                 b_questdesc.text = "???";

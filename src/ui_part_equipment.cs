@@ -1,4 +1,4 @@
-using System;using System.Collections.Generic;using System.Linq;using Assets.Game.Proxy;using Assets.Game.Proxy.Bag;using Assets.Game.Proxy.Player;using Assets.Scripts.Component.UI;using Assets.Component.UICustom;using NetProtocal;using DG.Tweening;using TDStruct;using UnityEngine;using UnityEngine.UI;using TMPro;using Assets.Scripts.Component;
+using System;using System.Collections.Generic;using System.Linq;using Assets.Game.Proxy;using Assets.Game.Proxy.Bag;using Assets.Game.Proxy.Player;using Assets.Component.UICustom;using NetProtocal;using DG.Tweening;using TDStruct;using UnityEngine;using UnityEngine.UI;using TMPro;using Assets.Scripts.Component;
 class ui_part_equipment : MonoBehaviour {
   public ui_role parentPanel;
   TextMeshProUGUI b_fabaoNumTxt;
@@ -642,9 +642,9 @@ class ui_part_equipment : MonoBehaviour {
     }
 
     for (int i = 0;i < lvList.Count;i++) {
-      var item = Proxy<BagProxy>.Instance.GetItemInfo(lvList[i]) as EquipmentInfo;
-      addExp += item.GetProvideExp();
-      costMoney += item.GetNeedLingShi();
+      var equip = Proxy<BagProxy>.Instance.GetItemInfo(lvList[i]) as EquipmentInfo;
+      addExp += equip.GetProvideExp();
+      costMoney += equip.GetNeedLingShi();
     }
     // Pending exp is the item's total Exp plus everything the selected fodder provides. newLevel
     // is derived from that total and also gates further selection in OnClickedLvUpBagItem.

@@ -1,6 +1,5 @@
 using System;
 using Assets.Scripts.Component;
-using Assets.Script.Serialize;
 using DG.Tweening;
 using UnityEngine;
 using UnityEngine.UI;
@@ -8,11 +7,8 @@ using System.Collections.Generic;
 using Assets.Game.Proxy.Bag;
 using Assets.Game.Proxy.Player;
 using Assets.Scripts;
-using Singleton;
-using ui_story = PartnerDemoForSPA.NGUIExtensions.ui_story;
 using UnityEngine.Events;
 using TDStruct;
-using ENotificationIDs = Assets.Game.Proxy.ENotificationIDs;
 
 class ui_partner : BaseUIPanel
 {
@@ -371,7 +367,7 @@ class ui_partner : BaseUIPanel
         GlobalFunction.ChangeRawImage(b_role_top, "bg/{0}.png".F("ui_background_linshi"), a =>
         {
             a.gameObject.SetActive(true);
-        }, dotween: false);
+        });
     }
 
     void SetData()

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using TDTools;
 using TDStruct;
 using System.Text;
 using Assets.Game.Proxy.Player;

@@ -5,7 +5,6 @@ using UnityEngine.EventSystems;
 using System.Collections.Generic;
 using Assets.Game.Proxy.Player;
 using UnityEngine.UI;
-using Assets.Main;
 using DG.Tweening;
 using TMPro;
 using AssetBundles;
@@ -174,7 +173,7 @@ class ui_partner_compose : BaseUIPanel
 
         mDissolveRT = camera.targetTexture;
 
-        EventHandler e0 = b_modelHotArea.gameObject.AddComponent<EventHandler>();
+        Game.Graph.EventHandler e0 = b_modelHotArea.gameObject.AddComponent<Game.Graph.EventHandler>();
         e0.SetDragCallback(null, OnDrag, null);
     }
 

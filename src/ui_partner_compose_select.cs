@@ -2,13 +2,8 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using Game.Table;
-using Game.UI;
 using Assets.Game.Proxy.Player;
-using Assets.Game.Module.StoryQuest;
-using SimpleJSON;
 using DG.Tweening;
-using Assets.Script;
 using TMPro;
 
 /// <summary>

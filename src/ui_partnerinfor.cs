@@ -3,11 +3,7 @@ using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;
 using DG.Tweening;
-using BRARANIX.MapEditor;
-using BRARANIX.PathAStar;
-using BRARANIX.DataConfig;
 using TMPro;
-using YYOpenSourceLib;
 
 /// <summary>
 /// Companion detail panel: shows description, name art, a 3D model and skill icons, and toggles

@@ -1,4 +1,3 @@
-using BRARANIX.DataConfig;
 using NetProtocal;
 using System;
 using System.Collections.Generic;
@@ -357,8 +356,8 @@ class ui_progress : BaseUIPanel
         {
             info_branch = val;
 
-            // Closed branch tasks show "???" with no rewards or button, and stop here.
-            if (val.State == BranchTaskStuct.BranchTaskState.e_close)
+            // Branch tasks not yet taken show "???" with no rewards or button, and stop here.
+            if (val.State == BranchTaskStuct.BranchTaskState.e_not_get)
             {
                 b_titleTxt.text = "???";
                 b_questdesc.text = "???";

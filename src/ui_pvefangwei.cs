@@ -3,7 +3,6 @@ using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Game.Graph;
 using Game.PVE;
-using Game.XUtils;
 using DG.Tweening;
 using Game;
 
@@ -182,7 +181,7 @@ class ui_pvefangwei : BaseUIPanel
     private Vector2 t_task_vec = Vector2.zero;
     private Vector3 t_view_pos = Vector3.zero;
     /// <summary>
-    /// Shows the task arrow only in Follow camera mode, on the task's own chapter, and when the
+    /// Shows the task arrow only in Tracing camera mode, on the task's own chapter, and when the
     /// target is at least 13 world units away. Every early return leaves the arrow hidden.
     /// </summary>
     private void SetTaskArrow()
@@ -193,7 +192,7 @@ class ui_pvefangwei : BaseUIPanel
 			return;
 		if (PVEManager.Instance.CameraController == null)
 			return;
-		if (PVEManager.Instance.CameraController.CameraMode != Game.Graph.CameraMode.Follow)
+		if (PVEManager.Instance.CameraController.CameraMode != Game.Graph.CameraMode.Tracing)
 			return;
 
 		var task = Proxy<TaskProxy>.Instance.GetMainTaskInfo();

@@ -93,8 +93,8 @@ class ui_pvp_entry_choose : BaseUIPanel
 	}
 	void LoadBg()
 	{
-		GlobalFunction.ChangeRawImage(b_bg1,"bg/ui_background_1.png", (YYRawImage a) => { if (a != null) a.gameObject.SetActive(true); }, false, false);
-		GlobalFunction.ChangeRawImage(b_bg2, "bg/ui_js_diban_02.png", (YYRawImage a) => { if (a != null) a.gameObject.SetActive(true); }, false, false);
+		GlobalFunction.ChangeRawImage(b_bg1,"bg/ui_background_1.png", (RawImage a) => { if (a != null) a.gameObject.SetActive(true); }, false, false);
+		GlobalFunction.ChangeRawImage(b_bg2, "bg/ui_js_diban_02.png", (RawImage a) => { if (a != null) a.gameObject.SetActive(true); }, false, false);
 	}
 	void SetPanelData()
 	{
@@ -141,7 +141,7 @@ class ui_pvp_entry_choose : BaseUIPanel
 
 				GlobalFunction.ChangeSprite(item.b_quality, GlobalFunction.GetHeadQualityBg(partnerList[cur_id].cfg.Quality), null, false, false, null);
 				TDStruct.PartnerSkin sk = Singleton<PartnerSkinConfig>.instance.Get(partnerList[cur_id]._curSkin);
-				GlobalFunction.ChangeRawImage(item.b_icon,string.Format("headicon/{0}.png", sk.Icon), (YYRawImage a) => { a.gameObject.SetActive(true); }, false, false);
+				GlobalFunction.ChangeRawImage(item.b_icon,string.Format("headicon/{0}.png", sk.Icon), (RawImage a) => { a.gameObject.SetActive(true); }, false, false);
 				item.b_chuzhan.gameObject.SetActive(GetInChooseList(partnerList[cur_id].id));
 				item.m_id = partnerList[index].id;
 				// Partner taps are routed through the long-press handler. A release before 0.5 s
@@ -180,16 +180,16 @@ class ui_pvp_entry_choose : BaseUIPanel
 				}
 				p_item.m_id = partner.id;
     			TDStruct.PartnerSkin sk = Singleton<PartnerSkinConfig>.instance.Get(partner._curSkin);
-				GlobalFunction.ChangeRawImage(p_item.b_icon, string.Format("lihui/{0}.png", sk.Imagehalf), (YYRawImage a) => { a.gameObject.SetActive(true); }, false, false);
+				GlobalFunction.ChangeRawImage(p_item.b_icon, string.Format("lihui/{0}.png", sk.Imagehalf), (RawImage a) => { a.gameObject.SetActive(true); }, false, false);
 				GlobalFunction.ChangeRawImage(p_item.b_name,string.Format("rolename/{0}.png",partner.cfg.Name_icon),false,true);
 				p_item.b_name.gameObject.SetActive(true);
 			}else
 			{
-				GlobalFunction.ChangeRawImage(p_item.b_icon, string.Format("lihui/{0}.png", "ui_image_change5"), (YYRawImage a) => { a.gameObject.SetActive(true); }, false, false);
+				GlobalFunction.ChangeRawImage(p_item.b_icon, string.Format("lihui/{0}.png", "ui_image_change5"), (RawImage a) => { a.gameObject.SetActive(true); }, false, false);
 			}
 		}else
 		{
-			GlobalFunction.ChangeRawImage(p_item.b_seal, string.Format("lihui/{0}.png", "ui_shilianmijing_jiemian_fengyin"), (YYRawImage a) => { a.gameObject.SetActive(true); }, false, false);
+			GlobalFunction.ChangeRawImage(p_item.b_seal, string.Format("lihui/{0}.png", "ui_shilianmijing_jiemian_fengyin"), (RawImage a) => { a.gameObject.SetActive(true); }, false, false);
 		}
 		// SetButtonEvent rather than Add, so respawned pooled items are rebound instead of
 		// stacking handlers.

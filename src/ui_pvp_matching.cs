@@ -1,7 +1,5 @@
 using Battle;
 using DG.Tweening;
-using Newtonsoft.Json.Linq;
-using Table;
 using UnityEngine;
 using UnityEngine.UI;
 

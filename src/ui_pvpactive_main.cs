@@ -1,8 +1,6 @@
 using System.Text;
 using UnityEngine;
 using UnityEngine.UI;
-using Table;
-using Newtonsoft.Json.Linq;
 using System;
 
 /// <summary>

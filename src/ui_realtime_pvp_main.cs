@@ -1,5 +1,4 @@
 using Assets.Game.Proxy.Player;
-using Assets.Script.Game;
 using System;
 using System.Collections.Generic;
 using UnityEngine;

@@ -91,12 +91,12 @@ class ui_realtime_pvp_matching : BaseUIPanel
 		base.OnDestroy();
 	}
 
-	void OnMathReconnect(PureMVC.Interfaces.INotification notification)
+	void OnMathReconnect(INotification notification)
 	{
 		b_duanxianchonglian.gameObject.SetActive(true);
 	}
 
-	void OnMatchRefresh(PureMVC.Interfaces.INotification notification)
+	void OnMatchRefresh(INotification notification)
 	{
 		m_match_data = notification.Body as CMatchData;
 
@@ -107,14 +107,14 @@ class ui_realtime_pvp_matching : BaseUIPanel
 	/// The notification body must be a boxed float. Any other boxed type makes the unboxing cast
 	/// throw.
 	/// </summary>
-	void OnMatchLeftBar(PureMVC.Interfaces.INotification noti)
+	void OnMatchLeftBar(INotification noti)
 	{
 		float progress = (float)noti.Body;
 
 		UpdateProgress(b_left_bar_text, progress);
 	}
 				
-	void OnMatchRightBar(PureMVC.Interfaces.INotification noti)
+	void OnMatchRightBar(INotification noti)
 	{
 		float progress = (float)noti.Body;
 

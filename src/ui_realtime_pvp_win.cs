@@ -44,7 +44,7 @@ class ui_realtime_pvp_win : BaseUIPanel
 		RegNotifacationAndHandler(ENotificationIDs.GO_TO_MAIN_MENU, OnGotoMainMenu);
 	}
 
-	void OnGotoMainMenu( PureMVC.Interfaces.INotification noti)
+	void OnGotoMainMenu( INotification noti)
 	{
 		GlobalFunction.ClosePanel(PanelName);
 	}

@@ -1,7 +1,5 @@
 using System;
-using Game.UI;
 using PoolManager;
-using Synetec;
 using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
@@ -37,7 +35,7 @@ class ui_record : BaseUIPanel
 
     TextMeshProUGUI b_text;
 
-    record b_t_record;
+    @record b_t_record;
     #endregion
 
     /// <summary>

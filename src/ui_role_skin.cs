@@ -4,7 +4,6 @@ using TDStruct;
 using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
-using Utils;
 
 class ui_role_skin : BaseUIPanel
 {

@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using System;
-using ProtoCmd;
 using DG.Tweening;
 using System.Platform;
 using Battle;

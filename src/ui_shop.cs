@@ -7,10 +7,8 @@ using TMPro;
 using PoolManager;
 using NetProtocal;
 using TDStruct;
-using PureMVC.Interfaces;
 using Assets.Game;
 using Assets.Game.Proxy.Player;
-using Assets.Game.Proxy.Activity;
 
 internal class ui_shop : BaseUIPanel
 {

@@ -3,11 +3,8 @@ using System;
 using UnityEngine;
 using UnityEngine.UI;
 using TMPro;
-using Assets.Scripts.UI;
 using NetProtocal;
 using TDStruct;
-using GameMessage;
-using TDTools;
 using Assets.Game.Proxy;
 using Assets.Game.Proxy.Player;
 

@@ -1,16 +1,11 @@
 using System;
 using UnityEngine;
 using UnityEngine.UI;
-using Assets.Game.Proxy.Login;
 using NetProtocal;
-using Assets.Game.Proxy.SignIn;
 using TDStruct;
-using Assets.Conifg;
 using UnityEngine.Events;
 using PoolManager;
-using Assets.Game.Proxy.Reward;
 using Assets.Game.Proxy.Player;
-using Assets.Game.Proxy.ItemTips;
 using Assets.Game.Proxy.Bag;
 using TMPro;
 

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Assets.Conifg;
 using Assets.Game.Proxy.Player;
 using PoolManager;
 using TDStruct;
@@ -14,6 +13,7 @@ using TMPro;
 /// </summary>
 internal class ui_skill_info : BaseUIPanel
 {
+    public const string UIName = "ui_skill_info";
     public class SkillInfoData
     {
         public int _skill_id;
@@ -251,7 +251,7 @@ internal class ui_skill_info : BaseUIPanel
 
     bool GetSkillIsLearn(int p_skill_id)
     {
-        ActorInfo actor_info = Proxy.Proxy<PlayerProxy>.Instance.PlayerInfo.CurActorInfo;
+        ActorInfo actor_info = Proxy<PlayerProxy>.Instance.PlayerInfo.CurActorInfo;
         ActorSkillInfo actor_skill = actor_info.GetEquipSkillInfo(p_skill_id);
         BattleSkill p_tdc = Singleton<BattleSkillConfig>.instance.Get(p_skill_id);
         List<ActorSkillInfo> skill_list = actor_info.GetTotalSkillList();
@@ -275,7 +275,7 @@ internal class ui_skill_info : BaseUIPanel
 
     bool GetPartnerSkillLevel(int p_skill_id)
     {
-        PartnerInfo _info = Proxy.Proxy<PlayerProxy>.Instance.GetPartnerInfo(m_partner_id);
+        PartnerInfo _info = Proxy<PlayerProxy>.Instance.GetPartnerInfo(m_partner_id);
         for (int i = 0; i < _info.SkillList.Count; i++)
         {
             BattleSkill tdc_skill = Singleton<BattleSkillConfig>.instance.Get(_info.SkillList[i]);

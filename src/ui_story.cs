@@ -1,8 +1,5 @@
-using TableConfig;
 using GameStory;
-using PureMVC.Interfaces;
 using Game;
-using Module;
 using System.Collections;
 using System.Collections.Generic;
 using System.Text;
@@ -12,7 +9,6 @@ using TDStruct;
 using PoolManager;
 using Game.PVE;
 using Newtonsoft.Json;
-using Game.WorldMapScene;
 using Game.MainMenuScene;
 using UnityEngine;
 using UnityEngine.UI;

@@ -5,10 +5,8 @@ using UnityEngine.EventSystems;
 using System;
 using UnityEngine.UI;
 using TDStruct;
-using TDResource;
 using Assets.Game.Proxy.Player;
 using Newtonsoft.Json;
-using Newtonsoft.Json.Linq;
 using DG.Tweening;
 using TMPro;
 
@@ -451,7 +449,7 @@ internal class ui_task_news : BaseUIPanel
         {
             tmpArr = statuss[i].Split(':');
             tmpTask.task_id = Convert.ToInt32(tmpArr[1]);
-            tmpTask.task_state = (Convert.ToInt32(tmpArr[0]) == 1) ? NetProtocal.e_task_state.unlocked : NetProtocal.e_task_state.locked;         
+            tmpTask.task_state = (Convert.ToInt32(tmpArr[0]) == 1) ? NetProtocal.e_task_state.not_received : NetProtocal.e_task_state.completed;         
             if (Proxy<TaskProxy>.Instance.IsTaskStateFinished(tmpTask))
             {
                 resuleList.Add(details[i]);

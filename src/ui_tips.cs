@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System;
 using UnityEngine.UI;
 using TDStruct;
-using TDResource;
 using Assets.Game.Proxy.Player;
 using Assets.Game.Proxy.Bag;
 using TMPro;
@@ -124,7 +123,7 @@ internal class ui_tips : BaseUIPanel
         {
             GlobalFunction.ChangeSprite(b_iconBg, string.Format("ui_huoban_fabao_button_suipian0{0}", srcEquip.cfg.Quaily), null, false, false);
             GlobalFunction.ChangeRawImage(b_icon, string.Format("item/{0}", srcEquip.cfg.Icon));
-            GlobalFunction.SetPartnerStar(b_gou_yu, srcEquip.cfg.Star);
+            GlobalFunction.SetPartnerStar(b_gou_yu, srcEquip.cfg.Star, false);
             b_name.text = srcEquip.cfg.Goods_name + "+" + srcEquip.Level;
 
             // Each part number rotates the icon 60° further, starting at -60° for part 1. Part 3

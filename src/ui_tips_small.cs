@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using TDStruct;
-using TDResource;
 using TMPro;
 
 internal class ui_tips_small : BaseUIPanel

@@ -1,12 +1,8 @@
-using cn.sharesdk.unity3d;
 using PoolManager;
 using UnityEngine;
-using UnityEngine.Assertions;
 using UnityEngine.Events;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
-using Spine.Unity;
-using UIWidgets;
 
 /// <summary>
 /// 契约升级界面

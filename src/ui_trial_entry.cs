@@ -1,16 +1,12 @@
 using System;
-using cn.sharesdk.unity3d;
 using System.Collections.Generic;
 using System.Platform;
 using PoolManager;
 using UnityEngine;
-using UnityEngine.Assertions;
 using UnityEngine.Events;
 using UnityEngine.EventSystems;
 using UnityEngine.Rendering;
 using UnityEngine.UI;
-using Spine.Unity;
-using UIWidgets;
 using DG.Tweening;
 using Newtonsoft.Json;
 

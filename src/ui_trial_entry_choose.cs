@@ -1,6 +1,4 @@
-using Assets.Framework;
 using Assets.Game.Proxy.Player;
-using Assets.Game.Utilities;
 using PoolManager;
 using System.Collections.Generic;
 using TMPro;

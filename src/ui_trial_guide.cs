@@ -1,4 +1,3 @@
-using Assets.Framework;
 using PoolManager;
 using System.Collections.Generic;
 using TMPro;

@@ -1,6 +1,4 @@
 using System;
-using Game.Event;
-using Game.UI;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Assets.Game;
 using Assets.Game.Proxy;
 using Assets.Game.Proxy.Player;
-using Game.Event;
 using Game.Wonderland;
 using PoolManager;
 using TMPro;

@@ -3,8 +3,7 @@ using System.Collections.Generic;
 using Game;
 using Game.Graph;
 using Game.Wonderland;
-using Game.Wonderland.LevelEdit;
-using Assets.Game.Proxy.Battle;
+using Game.PVE;
 using Assets.Game.Proxy.Player;
 using UnityEngine;
 using PoolManager;
@@ -280,7 +279,7 @@ class ui_wonder_main : BaseUIPanel
                     {
                         // Only attachments of type Key get an item. Their InstanceParam is read as
                         // the KeyType.
-                        if (key_list[j].ExcelConfig.InstanceType == (int)EAttachmentType.Key)
+                        if (key_list[j].ExcelConfig.InstanceType == (int)AttachmentType.Wonderland_Key)
                         {
                             key_item item = m_key_pool_group.Spawn(b_t_key_item.transform, b_key_Grid.transform).GetComponent<key_item>();
                             item.Init((KeyType)key_list[j].ExcelConfig.InstanceParam);

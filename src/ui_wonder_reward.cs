@@ -1,6 +1,5 @@
 using Game;
 using Game.Wonderland;
-using Game.Wonderland.LevelEdit;
 using TDStruct;
 using UnityEngine;
 using UnityEngine.UI;

@@ -2,10 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using PoolManager;
 using TDStruct;
-using Game.Engine;
-using Assets.Game.Proxy.Battle;
 using Game.PVE;
-using ScrollView;
 using TMPro;
 
 /// <summary>

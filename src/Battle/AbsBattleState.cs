@@ -1,5 +1,4 @@
 using System;
-using GameData;
 using NetProtocal;
 using UnityEngine;
 using UnityEngine.Events;

@@ -47,10 +47,10 @@ namespace Battle
             // is read directly and used as the main target.
             VOSkill skill = Singleton<BattleSkillControl>.instance.GetPrioritySkill(releaser, battleTurn.currentFocusTarget);
 
-            SkillAutoPickType skillType = SkillAutoPickType.Motal;
+            SkillAutoPickType skillType = SkillAutoPickType.Random;
             if (Singleton<BattleSkillControl>.instance.IsHealSkill(skill))
             {
-                skillType = SkillAutoPickType.Heal;
+                skillType = SkillAutoPickType.HPPercent;
             }
             List<IBattleActor> selectTargets = Singleton<BattleSkillControl>.instance.AutoSelectTarget(skill, skillType, releaser, battleTurn.currentFocusTarget);
             //执行攻击

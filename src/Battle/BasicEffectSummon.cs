@@ -1,5 +1,4 @@
 using Newtonsoft.Json;
-using Battle.ClientToServer;
 
 namespace Battle
 {

@@ -1,4 +1,3 @@
-using PureMVC.Interfaces;
 using UnityEngine;
 using System.Collections;
 using TDStruct;
@@ -6,7 +5,6 @@ using System.Collections.Generic;
 using DG.Tweening;
 using System.Linq;
 using System;
-using com.protobuf;
 using Battle;
 namespace Battle
 {

@@ -1,10 +1,8 @@
 using System;
-using FixMath.NET;
 using Newtonsoft.Json;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using TDBattleEntity;
 
 namespace Battle
 {

@@ -1,6 +1,4 @@
-using Assets.Scripts.Const;
 using Newtonsoft.Json;
-using PureMVC.Interfaces;
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -9,8 +7,6 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 
 using NetProtocal;
-using Battle.Prototols;
-using Game.UI.UIPanel.RolePanel;
 using UnityEngine.Events;
 
 namespace Battle
@@ -574,9 +570,9 @@ namespace Battle
         private List<BattleActorInfo> FilterPartnerList(ActorQualityType filterType)
         {
             List<BattleActorInfo> partnerList = BattleManager.instance.BattleInfo.partnerList;
-            // AQT_None returns the shared list itself, not a copy, and UpdatePartnerList then
+            // All returns the shared list itself, not a copy, and UpdatePartnerList then
             // keeps that reference.
-            if(filterType == ActorQualityType.AQT_None)
+            if(filterType == ActorQualityType.All)
             {
                 return partnerList;
             }

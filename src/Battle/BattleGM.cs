@@ -6,7 +6,6 @@ using System.Linq;
 
 using UnityEngine.SceneManagement;
 using System;
-using Assets.Script.Util;
 using UnityEngine.Profiling;
 using NetProtocal;
 

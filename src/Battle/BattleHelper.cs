@@ -1,13 +1,9 @@
 using UnityEngine;
 using System.Collections;
-using Assets.Game.Proto;
-using Assets.Game.Proxy.Partner;
 using System;
 using Assets.Game.Proxy.Player;
 using System.Text;
 using System.Collections.Generic;
-using Assets.Game.Common;
-using Assets.Game.Proxy.Pack;
 
 namespace Battle
 {

@@ -23,7 +23,7 @@ namespace Battle
 			}
 		}
 
-		public void HurtAnimate(IBasicEffect basicEffect, CaculateHurtResult result, VOSkill voSkill, IBattleActor releaser, IBattleActor target, string Hurt_anim, bool dontDie = false) {
+		public void HurtAnimate(IBasicEffect basicEffect, CaculateHurtResult result, VOSkill voSkill, IBattleActor releaser, IBattleActor target, string Hurt_anim = null, bool dontDie = false) {
 			// Zero damage plays no animation and leaves any running one untouched.
 			if (result.lostHp <= Fix64.Zero) {
 				return;
@@ -54,7 +54,7 @@ namespace Battle
 		/// <summary>
 		/// Kills the actor immediately, without the death animation.
 		/// </summary>
-		public void DieTargetForce(IBattleActor releaser, IBattleActor target, VOSkill voSkill) {
+		public void DieTargetForce(IBattleActor releaser, IBattleActor target, VOSkill voSkill = null) {
 			if (target.VOBattleActor.hp > Fix64.Zero) {
 				return;
 			}

@@ -1,7 +1,5 @@
 using Game;
-using Game.Data.Table;
 using Game.Loading;
-using Game.Utils;
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using NetProtocal;
 using UnityEngine.Events;
-using Client;
 
 namespace Battle{
 

@@ -1,7 +1,3 @@
-using Game.Data.Model;
-using Game.Data.Table;
-using Game.Modules;
-using Game.Utils;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;

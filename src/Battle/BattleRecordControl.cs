@@ -1,11 +1,7 @@
-using Game.Data.Table;
-using Game.Data.Model;
-using Game.Modules;
 using System;
 using System.Collections;
 using System.Collections.Generic;
 using Game.Loading;
-using Game.Utils;
 using NetProtocal;
 
 namespace Battle{

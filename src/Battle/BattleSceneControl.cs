@@ -1,7 +1,3 @@
-using Game.Data.Table;
-using Game.Data.Model;
-using Game.Modules;
-using Game.Utils;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;

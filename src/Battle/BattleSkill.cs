@@ -189,7 +189,7 @@ namespace Battle
                 {
                     continue;
                 }
-                battleActor.Hide();
+                battleActor.Hide(false);
             }
             yield return new BattleWait(voSkill.cfgSkillEx.Hide_other_duration);
             foreach (var battleActor in battleActors)
@@ -199,7 +199,7 @@ namespace Battle
                 {
                     continue;
                 }
-                battleActor.Show();
+                battleActor.Show(false);
             }
         }
 
@@ -677,11 +677,11 @@ namespace Battle
                 // example, "a,b" over 3 passes plays a, b, a.
                 if (i >= releaserAnims.Count())
                 {
-                    yield return releaser.Skill(releserAnim: releaserAnims[0]);
+                    yield return releaser.Skill(skillAnim: releaserAnims[0]);
                 }
                 else
                 {
-                    yield return releaser.Skill(releserAnim: releaserAnims[i]);
+                    yield return releaser.Skill(skillAnim: releaserAnims[i]);
                 }
             }
             // Moving back waits for every attack animation. The releaser returns to idle only if

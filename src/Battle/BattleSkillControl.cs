@@ -4,7 +4,6 @@ using Newtonsoft.Json;
 using System.Linq;
 using System.Collections;
 using UnityEngine;
-using Mono.Data;
 using DG.Tweening;
 
 namespace Battle

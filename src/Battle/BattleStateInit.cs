@@ -223,7 +223,7 @@ namespace Battle
 
     private void AddSkillEffectList(int skillId)
     {
-      BattleSkill battleSkill = BattleSkillConfig.instance.Get(skillId);
+      TDStruct.BattleSkill battleSkill = BattleSkillConfig.instance.Get(skillId);
       // Skill and super-skill extras are optional, so each one is null-checked before use.
       BattleSkillEx skillEx = BattleSkillExConfig.instance.Get(battleSkill.Skillex_id);
       BattleSuperSkillEx superEx = BattleSuperSkillExConfig.instance.Get(battleSkill.Super_skillex_id);

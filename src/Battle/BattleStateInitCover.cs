@@ -1,5 +1,3 @@
-using GameData;
-using HotFix;
 using UnityEngine;
 
 namespace Battle

@@ -1,4 +1,3 @@
-using Battle.Scripts.Manager;
 using UnityEngine;
 
 namespace Battle

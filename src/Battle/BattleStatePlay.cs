@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using TDHelperMap;
 using TDStruct;
 using UnityEngine;
 
@@ -123,7 +122,7 @@ namespace Battle
         List<VOSkill> allSkill = actor.VOBattleActor.skills;
         for (int k = 0; k < allSkill.Count; k++)
         {
-          BattleSkill cfgSkill = allSkill[k].cfgSkill;
+          TDStruct.BattleSkill cfgSkill = allSkill[k].cfgSkill;
           // Every skill that is not type 1 has its buffs applied to its owner before the fight
           // starts.
           if (cfgSkill.Skill_type != 1)

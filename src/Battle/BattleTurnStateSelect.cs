@@ -131,7 +131,7 @@ namespace Battle
                 skill.id = voSkill.cfgSkill.Id;
                 skill.cd = voSkill.cd;
                 skill.skillType = (SkillType)(voSkill.cfgSkill.Skill_type);
-                skill.reason = Singleton<BattleSkillControl>.instance.IsSkillClickable(voSkill, currentReleaseActor, isSeal);
+                skill.reason = Singleton<BattleSkillControl>.instance.IsSkillClickable(voSkill, currentReleaseActor, isSeal, null);
                 // canCast is derived from reason, so the two cannot disagree; a skill is castable
                 // only when the reason is Ok.
                 skill.canCast = skill.reason == SkillUnreleasableReason.Ok;

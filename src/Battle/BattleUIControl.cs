@@ -335,6 +335,15 @@ namespace Battle
             }
         }
 
+        /// <summary>
+        /// A world position to the blood canvas's local position, the conversion the blood bars use.
+        /// </summary>
+        private void GetScreenPoint(ref Vector3 point)
+        {
+            point = Singleton<BattleCamerControl>.instance.MainCamera.WorldToScreenPoint(point) + offset;
+            point = new Vector3(point.x * offsetScaleX, point.y * offsetScaleY, point.z);
+        }
+
         private void RemoveSkillTalk(IBattleActor target)
         {
             if (ui_battleblood == null)

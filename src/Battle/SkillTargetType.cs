@@ -9,6 +9,8 @@ namespace Battle
 		Some = 2,
 		All = 3,
 		SingleDeath = 4,
-		SingleRandom = 5
+		SingleRandom = 5,
+		ImSelf = 6,
+		ImFriendHp100 = 7
 	}
 }

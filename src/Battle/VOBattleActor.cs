@@ -1,8 +1,5 @@
-using Game.Data.Model;
-using Game.Utils;
 using System.Collections.Generic;
 using UnityEngine;
-using Game.Data.Table;
 
 namespace Battle{
 	class VOBattleActor{

@@ -1,4 +1,3 @@
-using Game.Data.Model;
 
 namespace Battle{
 	/// <summary>

@@ -1,8 +1,6 @@
 using Battle;
-using Game.Data.Model;
 using System.Collections.Generic;
 using UnityEngine;
-using Game.Data.Table;
 
 namespace Battle{
 	class VOSkill{

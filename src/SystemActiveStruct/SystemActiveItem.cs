@@ -1,5 +1,6 @@
 using System;
 using System.Text;
+using NetProtocal;
 using UnityEngine;
 
 namespace SystemActiveStruct

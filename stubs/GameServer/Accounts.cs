@@ -13,7 +13,7 @@ namespace GameServer
         public string Token;
         public bool Registered;
         public string Nickname;
-        // The last request of each kind that carried something to keep, as JSON, by message name.
+        // The last request of each kind, as its protobuf body in base64, by message name.
         public Dictionary<string, string> Saved = new Dictionary<string, string>();
     }
 

@@ -55,7 +55,7 @@ namespace GameServer
                 {
                     if (saved.Key != name && Topic(saved.Key) == Topic(name))
                     {
-                        Copy(JsonConvert.DeserializeObject(saved.Value, Messages.GetType("NetProtocal." + saved.Key)), reply);
+                        Copy(Serializer.NonGeneric.Deserialize(Messages.GetType("NetProtocal." + saved.Key), new MemoryStream(Convert.FromBase64String(saved.Value))), reply);
                     }
                 }
             }
@@ -87,6 +87,9 @@ namespace GameServer
                         account.Nickname = (string)Get(request, "nickname");
                     }
                     break;
+                case "c2s_get_player_info":
+                    Set(reply, "id", account == null ? 0 : account.Uid);
+                    break;
                 case "c2s_heart_check":
                     Set(reply, "long_time", DateTimeOffset.UtcNow.ToUnixTimeSeconds());
                     break;
@@ -102,7 +105,7 @@ namespace GameServer
                 }
                 if (request != null && name != "c2s_login")
                 {
-                    account.Saved[name] = JsonConvert.SerializeObject(request);
+                    account.Saved[name] = Convert.ToBase64String(body);
                 }
                 m_Accounts.Save();
             }

@@ -41,7 +41,17 @@ namespace GameServer
                     ushort serviceNo = (ushort)BigEndian(rest, 4, 2);
                     byte[] body = new byte[rest.Length - 6];
                     Array.Copy(rest, 6, body, 0, body.Length);
-                    foreach (KeyValuePair<ushort, object> reply in m_Protocol.Answer(this, serviceNo, body))
+                    List<KeyValuePair<ushort, object>> replies;
+                    try
+                    {
+                        replies = m_Protocol.Answer(this, serviceNo, body);
+                    }
+                    catch (Exception e)
+                    {
+                        Console.Error.WriteLine("[game server] request " + serviceNo + ": " + e.Message);
+                        continue;
+                    }
+                    foreach (KeyValuePair<ushort, object> reply in replies)
                     {
                         Send(stream, id, reply.Key, reply.Value);
                     }

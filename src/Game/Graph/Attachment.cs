@@ -421,7 +421,7 @@ namespace Game.Graph
             if (GraphManager.IsPVE())
             {
                 // In PVE the attachment is saved before Dispose tears down its view and keeper.
-                PVEProxy.SaveAttachment(this);
+                PVEProxy.SaveAttachment(this, false);
             }
             Dispose();
         }
@@ -513,7 +513,7 @@ namespace Game.Graph
 
             // The path is searched from the current owner node. Each step updates NodeId, so a
             // path that was interrupted can resume from the last node reached.
-            MovingPath = PathFinding.FindPath(GraphManager, OwnerNode.NodeId, p_target_node_id);
+            MovingPath = PathFinding.FindPath(GraphManager, OwnerNode.NodeId, p_target_node_id, AttachmentKeeper);
             StoryMoveByPath();
         }
         public virtual void Stop()

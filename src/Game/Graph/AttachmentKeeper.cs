@@ -64,10 +64,10 @@ namespace Game.Graph
                     instance_excel_cfg.InstanceType,
                     (int)instance_excel_cfg.Id,
                     instance_excel_cfg.TemplateId,
-                    p_target_node_id: p_target_node_id,
-                    xz_relative_pos_x: instance_excel_cfg.RelCoord[0],
-                    xz_relative_pos_y: instance_excel_cfg.RelCoord[1],
-                    relative_yaw_z: instance_excel_cfg.Rot);
+                    p_node_id: p_target_node_id,
+                    p_coord_x: instance_excel_cfg.RelCoord[0],
+                    p_coord_y: instance_excel_cfg.RelCoord[1],
+                    p_rot: instance_excel_cfg.Rot);
                 // Views go under the Attachment_Logic layer object of the passed manager, which
                 // need not be the manager held by this keeper.
                 attachment.CreateView(p_graph_manager.GetLayerGo(LayerEnum.Attachment_Logic));

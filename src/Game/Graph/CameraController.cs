@@ -337,7 +337,7 @@ namespace Game.Graph
 
 			//只在Idle的时候拖动地图
 			if (this.GraphManager != null &&
-				this.GraphManager.PlayerTraveller != null && this.GraphManager.PlayerTraveller.TravellerState != TravellerStateDefine.Idle)
+				this.GraphManager.PlayerTraveller != null && this.GraphManager.PlayerTraveller.TravellerState != TravellerState.Idle)
 			{
 				return true;
 			}

@@ -380,7 +380,7 @@ namespace Game.Graph
                     {
                         IAttachmentObject saved_attachment_obj = saved_attachment_list[i];
                         TDStruct.WonderlandInstanceCfg excel_cfg = saved_attachment_obj.ExcelConfig;
-                        if (excel_cfg.InstanceType == (int) Wonderland.ObjType.Gate &&
+                        if (excel_cfg.InstanceType == (int) PVE.AttachmentType.Wonderland_Key &&
                             excel_cfg.InstanceParam == (int) GateType)
                         {
                             return false;

@@ -1,4 +1,3 @@
-using Game.Singleton;
 using System;
 using UnityEngine;
 using UnityEngine.EventSystems;

@@ -1,13 +1,9 @@
-using Galdarex.UnityFx.GameDelivery.Kernel;
 
 namespace Game.Graph
 {
     using Game.Wonderland;
-    using GameData;
-    using GameDelivery;
     using System;
     using System.Collections.Generic;
-    using TableConfig;
     using UnityEngine;
 
     /// <summary>

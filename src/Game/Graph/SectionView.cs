@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using Game;
-using GamePreloadManager;
 
 namespace Game.Graph
 {

@@ -1,6 +1,5 @@
 using UnityEngine;
 using Game.PVE;
-using CraftyUtils;
 
 namespace Game.Graph
 {

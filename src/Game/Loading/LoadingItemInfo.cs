@@ -12,7 +12,7 @@ namespace Game.Loading
         /// <summary>
         /// For when the bundle and the asset have the same name.
         /// </summary>
-        public LoadingItemInfo(string p_ab_asset_name, LoadingAssetType p_asset_type)
+        public LoadingItemInfo(string p_ab_asset_name, LoadingAssetType p_asset_type = LoadingAssetType.NotDefined)
             : this(p_ab_asset_name, p_ab_asset_name, p_asset_type)
         {
         }

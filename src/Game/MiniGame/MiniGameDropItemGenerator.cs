@@ -165,7 +165,7 @@ namespace Game.MiniGame
             // collider scale together.
             playmakerDoodadGo.transform.localScale = new Vector3(targetTemplate.Scale, targetTemplate.Scale, targetTemplate.Scale);
             playmakerDoodadGo.SetActive(true);
-            PlayMakerFSM dropItemPM = playmakerDoodadGo.GetPlayMakerFsm();//掉落物fsm
+            PlayMakerFSM dropItemPM = PlayMakerHelper.GetPlayMakerFsm(playmakerDoodadGo);//掉落物fsm
             FsmInt dropTemplateId = dropItemPM.FsmVariables.GetFsmInt("DropTemplateId");
             dropTemplateId.Value = (int)targetTemplate.DropTemplateId;
             FsmBool is_target_bubble_hp = dropItemPM.FsmVariables.GetFsmBool("IsDropGold_Gold");

@@ -1,5 +1,4 @@
 using Game.Graph;
-using Tags;
 namespace Game.PVE
 {
     /// <summary>

@@ -40,7 +40,7 @@ namespace Game.PVE
             Init(Game.PVE.PVEManager.ComposeId(p_chapter_id, p_inner_id), p_coord_x, p_coord_y);
         }
 
-        protected Game.Wonderland.NodeVisibilityChangeMode m_config_visibility_change_mode = Wonderland.NodeVisibilityChangeMode.None;
+        protected Game.Wonderland.NodeVisibilityChangeMode m_config_visibility_change_mode = Wonderland.NodeVisibilityChangeMode.Always_Visible_After_Leave;
         protected bool m_config_initial_visibility = true;
         protected int m_config_visibility_param = -1;
         /// <summary>
@@ -78,7 +78,7 @@ namespace Game.PVE
                 if (this.GraphManager.IsWonderland() == true)
                 {
                     Wonderland.IWonderlandManager _wolderland_manager = (this.GraphManager as Wonderland.IWonderlandManager);
-                    if ((_wolderland_manager.TurnState != Wonderland.WonderlandTurnState.None) && (_wolderland_manager.PlayerTraveller != null) && (_wolderland_manager.PlayerTraveller.AttachedNode == this) && _wolderland_manager.WillInterruptOnStopped())
+                    if ((_wolderland_manager.TurnState != Wonderland.TurnState.WaitingForInput) && (_wolderland_manager.PlayerTraveller != null) && (_wolderland_manager.PlayerTraveller.AttachedNode == this) && _wolderland_manager.WillInterruptOnStopped())
                     {
                         //NOTE:Wonderland High Light only when not at Interrupt
                         return;

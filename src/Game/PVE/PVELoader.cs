@@ -1,5 +1,6 @@
 namespace Game.PVE
 {
+    using Graph;
     using Loading;
     using System.Collections.Generic;
 

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using Game.Graph;
-using PVE;
 
 namespace Game.PVE
 {
@@ -338,7 +337,7 @@ namespace Game.PVE
             {//Portal to Node 
                 if (t_chapter_id == DefaultSectionManager.ChapterId)
                 {//场景内传送
-                    PlayerTraveller.LinkNode(p_node_id);
+                    PlayerTraveller.LinkNode(p_node_id, false);
                     UpdateNodeState();
                 }
                 else
@@ -676,7 +675,7 @@ namespace Game.PVE
             {
                 if (PlayerTraveller != null)
                 {
-                    PlayerTraveller.MoveTo(p_target_node_id);
+                    PlayerTraveller.MoveTo(p_target_node_id, true);
                 }
                 else
                 {

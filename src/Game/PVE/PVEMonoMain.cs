@@ -3,7 +3,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using Game.Graph;
-using Game.Flee;
 
 namespace Game.PVE
 {

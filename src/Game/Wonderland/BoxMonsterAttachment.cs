@@ -31,7 +31,7 @@ namespace Game.Wonderland
             G.IAttachment p_monster_attachment, G.INode p_node)
         {
             // 盒子怪物状态下遇到显性怪物，显性怪物执行状态转移
-            if (p_monster_attachment.AttachmentType == (int)PVE.AttachmentType.Wonderland_VisibleMonster)
+            if (p_monster_attachment.AttachmentType == PVE.AttachmentType.Wonderland_VisibleMonster)
             {
                 // A visible monster meeting this box monster takes over the state change itself.
                 VisibleMonsterAttachment.ExecuteVisibleMonsterAndBoxMonster((VisibleMonsterAttachment)p_monster_attachment
@@ -81,7 +81,7 @@ namespace Game.Wonderland
             if (t_escape_target_edge.HaveGate && t_escape_target_edge.IsGateLocked(AttachmentKeeper)) { return null; }
 
             // Two box monsters never share a node, so a target that already holds one is refused.
-            var var_box_tenant = t_escape_target_node.GetAttachment((int)PVE.AttachmentType.Wonderland_BoxMonster);
+            var var_box_tenant = t_escape_target_node.GetAttachment(PVE.AttachmentType.Wonderland_BoxMonster);
             if (var_box_tenant != null) { return null; }
 
             return t_escape_target_node;

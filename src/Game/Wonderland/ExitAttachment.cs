@@ -36,7 +36,7 @@ namespace Game.Wonderland
         public void BubbleClicked()
         {
             GlobalFunction.ClosePanel("ui_wonder_main");
-            PVEManager.EnterPVE();
+            Game.PVE.PVEManager.EnterPVE();
         }
 
         public override string GetDescription()

@@ -32,7 +32,7 @@ namespace Game.Wonderland
         {
             get
             {
-                return GraphManager.DefaultSectionManager.GetNode(PVEManager.ComposeId(PVEManager.DecomposeChapterId(OwnerNode.NodeId), InstanceParam));
+                return GraphManager.DefaultSectionManager.GetNode(Game.PVE.PVEManager.ComposeId(Game.PVE.PVEManager.DecomposeChapterId(OwnerNode.NodeId), InstanceParam));
             }
         }
 

@@ -88,8 +88,8 @@ namespace Game.Wonderland
 
         public override bool OnAttachmentStopped(IAttachment p_src_attachment, INode p_node)
         {
-            if (p_src_attachment.AttachmentType == (int)PVE.AttachmentType.Wonderland_BoxMonster
-                || p_src_attachment.AttachmentType == (int)PVE.AttachmentType.Wonderland_VisibleMonster)
+            if (p_src_attachment.AttachmentType == PVE.AttachmentType.Wonderland_BoxMonster
+                || p_src_attachment.AttachmentType == PVE.AttachmentType.Wonderland_VisibleMonster)
             {
                 // A monster carries at most one object; a monster already carrying something
                 // leaves the key where it is.

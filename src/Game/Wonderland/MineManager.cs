@@ -1,7 +1,6 @@
 using UnityEngine;
 using Game.PVE;
 using Game.Graph;
-using Game.Tower;
 
 namespace Game.Wonderland
 {

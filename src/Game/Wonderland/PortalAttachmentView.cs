@@ -1,5 +1,4 @@
 using UnityEngine;
-using NewResourceSolution;
 using Game.Graph;
 
 namespace Game.Wonderland

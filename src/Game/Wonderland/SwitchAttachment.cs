@@ -1,6 +1,5 @@
 using Game.Graph;
 using Game.PVE;
-using Game.UI;
 using Game.Wonderland.Circuit;
 using UnityEngine;
 

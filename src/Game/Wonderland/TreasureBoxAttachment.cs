@@ -3,7 +3,6 @@ using Game.Graph;
 using Game.PVE;
 using DG.Tweening;
 using UnityEngine;
-using Assets.Game.Proxy.Common.Content_help_table;
 
 namespace Game.Wonderland
 {

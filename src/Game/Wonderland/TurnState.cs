@@ -1,12 +1,12 @@
 namespace Game.Wonderland
 {
 	/// <summary>
-	/// Steps of one Wonderland turn; value 1 is unused, so the steps start at 2 after
-	/// WaitingForInput.
+	/// Steps of one Wonderland turn, starting after WaitingForInput.
 	/// </summary>
 	public enum TurnState : int
 	{
 		WaitingForInput = 0,
+		TravellerMoveCommand = 1,
 		BoxMonsterStartMove = 2,
 		FirstGlobalMove,
 		TravellerCheckBattle,

@@ -2,9 +2,7 @@ using UnityEngine;
 using System.Collections.Generic;
 using Game.Graph;
 using DG.Tweening;
-using Game.Audio;
 using Game.PVE;
-using NewResourceSolution;
 
 namespace Game.Wonderland
 {
@@ -263,7 +261,7 @@ namespace Game.Wonderland
             int t_at_path_index = -1;
             // PathArray holds node ids within the chapter, so the full node id is split down
             // before comparing.
-            int t_at_path_node_id = PVEManager.DecomposeInnerId(NodeId);
+            int t_at_path_node_id = Game.PVE.PVEManager.DecomposeInnerId(NodeId);
 
             for (int i = 0; i < PathArray.Length; i++)
             {
@@ -509,7 +507,7 @@ namespace Game.Wonderland
         protected INode GetNodeByArrayIndex(int p_at_path_array_index)
         {
             int t_path_cell = PathArray[p_at_path_array_index];
-            int t_target_id = PVEManager.ComposeId(WonderlandManager.DefaultSectionManager.ChapterId, t_path_cell);
+            int t_target_id = Game.PVE.PVEManager.ComposeId(WonderlandManager.DefaultSectionManager.ChapterId, t_path_cell);
             return GraphManager.GetNode(t_target_id);
         }
 

@@ -1,12 +1,9 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using Game.Conf.Text;
 using Game.Graph;
 using Game.Loading;
-using Game.Loading.Msg;
 using Game.PVE;
-using Game.PVE.Model;
 using Game.Wonderland;
 using TDStruct;
 

@@ -2,15 +2,11 @@ using UnityEngine;
 using TDStruct;
 using System.Collections.Generic;
 using Game.Graph;
-using Game.Graph.FreeLayout;
 using Game.PVE;
 using Game.Wonderland;
 using Game.Wonderland.Circuit;
 
-using Game.Battle;
 using Assets.Game.Proxy.Player;
-using Assets.Game.Proxy.World;
-using Assets.Game.Proxy.Shop;
 
 
 namespace Game.Wonderland

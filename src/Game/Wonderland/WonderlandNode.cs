@@ -2,8 +2,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using Game.Graph;
 using Game.PVE;
-using Game.Battle;
-using Game.Conf.Text;
 using Game.Wonderland.Event;
 using TDStruct;
 
@@ -257,7 +255,7 @@ namespace Game.Wonderland
                     return;
                 }
 
-                GraphManager.PlayerTraveller.MoveTo(NodeId);
+                GraphManager.PlayerTraveller.MoveTo(NodeId, true);
             }
             else
             {
@@ -296,7 +294,7 @@ namespace Game.Wonderland
             {
                 // "Reset Visibility Count Down " 这儿涉及到时间概念, 如果是旅行家的时间,则在自己的回合
                 // 直接归零就重新开始, 但如果是怪物的时间, 则要下一回合才开始
-                case TurnState.TravellerCheckNodeInteraction:
+                case TurnState.TravellerCheckEvent:
                     VisibleUntilTurnCount = WonderlandManager.TurnCount + m_config_visibility_param;
                     break;
                 default:

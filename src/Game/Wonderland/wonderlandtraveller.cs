@@ -1,5 +1,4 @@
 using Game.Graph;
-using Game.Map;
 using Game.PVE;
 
 namespace Game.Wonderland

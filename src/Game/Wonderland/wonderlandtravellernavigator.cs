@@ -22,7 +22,7 @@ namespace Game.Wonderland
         /// </summary>
         public override void MoveTo(int p_dst_node_id, bool p_will_check_trigger)
         {
-            if (Traveller.TravellerState != TravellerState.eIdle)
+            if (Traveller.TravellerState != TravellerState.Idle)
             {
                 LogHelper.LogWarnning("Char is moving, skip new order: " + p_dst_node_id);
                 // 采用这种方式 GraphView中的方法也不会被调用
@@ -49,13 +49,13 @@ namespace Game.Wonderland
         /// </summary>
         public override bool OnCheckMoveStart(int p_dst_node_id)
         {
-            if (Traveller.TravellerState != TravellerState.eIdle)
+            if (Traveller.TravellerState != TravellerState.Idle)
             {
                 LogHelper.LogError("Traveller is moving");
                 return false;
             }
 
-            if (this.WonderlandManager.TurnState != TurnState.eIdle)
+            if (this.WonderlandManager.TurnState != TurnState.WaitingForInput)
             {
                 LogHelper.LogError("Graph is already executing: " + this.WonderlandManager.TurnState);
                 return false;

@@ -70,7 +70,7 @@ public class PlatformAPI : MonoBehaviour
 	/// held in m_msgLast and replayed by OnInit or OnLogin. Returns false when the event is ignored
 	/// in this state.
 	/// </summary>
-	public bool PostEvent(APIEvent msg, object msgBody)
+	public bool PostEvent(APIEvent msg, object msgBody = null)
 	{
 		switch (m_state) {
 		case APIState.None:

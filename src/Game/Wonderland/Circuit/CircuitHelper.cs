@@ -4,7 +4,6 @@ using Game.Wonderland;
 using Game.PVE;
 using Game.Graph;
 using Game.Wonderland.Event;
-using Game.FSMEvent;
 
 namespace Game.Wonderland.Circuit
 {

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Xft;
 
 namespace HutongGames.PlayMaker.Actions.Behavior.STORY
 {

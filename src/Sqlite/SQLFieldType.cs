@@ -1,0 +1,12 @@
+namespace Sqlite
+{
+    /// <summary>
+    /// Column types: INT and INT64 become INTEGER columns, TEXT a TEXT column.
+    /// </summary>
+    public enum SQLFieldType
+    {
+        INT,
+        INT64,
+        TEXT,
+    }
+}

@@ -1,0 +1,8 @@
+/// <summary>
+/// Background types for OpenPanelMsg.BgType. A value n above 0 shows child n - 1 of UICommonBG;
+/// panels that write a number use 1, so the dark background is 1.
+/// </summary>
+public static class UIBG_TYPE
+{
+    public const int Dark = 1;
+}
