@@ -1,4 +1,5 @@
 // The start program: sets the settings, starts the stand-ins, builds the first scene and runs the player loop, one command a line.
+// An empty line on standard output marks the end of each command's output.
 using System;
 using System.IO;
 using UnityEngine.StandIn;
@@ -19,6 +20,7 @@ public static class Program
             {
                 break;
             }
+            Console.Out.WriteLine();
         }
         Startup.Stop();
         return 0;

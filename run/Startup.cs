@@ -17,6 +17,8 @@ public static class Startup
         ConfigMaker.Make(Environment.GetEnvironmentVariable("GAME_ASSETS"));
         if (Environment.GetEnvironmentVariable("GAME_SERVER_EXTERNAL") != "1")
         {
+            // The server outlives the client: its accounts stay in the persistent folder from run to run.
+            Default("GAME_SERVER_DATA", Path.Combine(Environment.GetEnvironmentVariable("GAME_PERSISTENT_DATA"), "gameserver.json"));
             s_Server = GameServer.Server.Start(GameServer.Server.PortSetting("GAME_SERVER_HTTP_PORT", 0), GameServer.Server.PortSetting("GAME_SERVER_TCP_PORT", 0),
                 Environment.GetEnvironmentVariable("GAME_SERVER_DATA"));
             Environment.SetEnvironmentVariable("GAME_HOST_MAP", s_Server.HostMap());

@@ -4,7 +4,8 @@ using UnityEngine;
 namespace PoolManager
 {
     /// <summary>
-    /// A named set of PrefabPools sharing one holder object, under which despawned instances wait.
+    /// A named set of PrefabPools sharing one holder object, under which DespawnAll leaves the
+    /// instances.
     /// </summary>
     public class PoolGroup
     {
@@ -55,12 +56,16 @@ namespace PoolManager
             return pool.Spawn(parent);
         }
 
+        /// <summary>
+        /// The instance waits, inactive, where it is: panels give a grid's children back while
+        /// they walk them by index.
+        /// </summary>
         public void Despawn(Transform inst)
         {
             PrefabPool pool = FindPool(inst);
             if (pool != null)
             {
-                pool.Despawn(inst, pool.parent);
+                pool.Despawn(inst, inst.parent);
             }
         }
 

@@ -4,8 +4,8 @@ using UnityEngine;
 namespace PoolManager
 {
     /// <summary>
-    /// The instances of one prefab. parent is where despawned instances wait, inactive; the group
-    /// sets it in CreatePool.
+    /// The instances of one prefab. parent is where DespawnAll leaves the instances, inactive; the
+    /// group sets it in CreatePool.
     /// </summary>
     public class PrefabPool
     {
@@ -21,8 +21,8 @@ namespace PoolManager
         }
 
         /// <summary>
-        /// Reuses a waiting instance, or instantiates the prefab when none is left. Instances
-        /// destroyed from outside are skipped.
+        /// Reuses a waiting instance, or instantiates the prefab when none is left, as the last
+        /// child of spawnParent. Instances destroyed from outside are skipped.
         /// </summary>
         internal Transform Spawn(Transform spawnParent)
         {
@@ -42,6 +42,7 @@ namespace PoolManager
                 }
             }
             inst.SetParent(spawnParent, false);
+            inst.SetAsLastSibling();
             inst.gameObject.SetActive(true);
             m_Spawned.Add(inst);
             return inst;

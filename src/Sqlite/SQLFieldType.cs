@@ -1,7 +1,7 @@
 namespace Sqlite
 {
     /// <summary>
-    /// Column types: INT and INT64 become INTEGER columns, TEXT a TEXT column.
+    /// Column types: INT and INT64 become INT columns, TEXT a TEXT column.
     /// </summary>
     public enum SQLFieldType
     {

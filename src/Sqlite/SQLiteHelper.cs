@@ -62,8 +62,9 @@ namespace Sqlite
         }
 
         /// <summary>
-        /// Makes the table if it is missing: INT and INT64 fields as INTEGER, TEXT as TEXT, each
-        /// with its default, and the key fields as the primary key.
+        /// Makes the table if it is missing: INT and INT64 fields as INT (the indexer reads Int32,
+        /// GetInt64 the full value), TEXT as TEXT, each with its default, and the key fields as the
+        /// primary key.
         /// </summary>
         public void CreateTable(SQLStatement statement)
         {
@@ -71,7 +72,7 @@ namespace Sqlite
             List<string> keys = new List<string>();
             foreach (SQLField field in statement.Fields)
             {
-                string column = Quote(field.Name) + (field.Type == SQLFieldType.TEXT ? " TEXT" : " INTEGER");
+                string column = Quote(field.Name) + (field.Type == SQLFieldType.TEXT ? " TEXT" : " INT");
                 if (!string.IsNullOrEmpty(field.Default))
                 {
                     // DDL takes no parameters: a number is written as parsed, text as a quoted literal.

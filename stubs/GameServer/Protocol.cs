@@ -91,7 +91,7 @@ namespace GameServer
                     Set(reply, "id", account == null ? 0 : account.Uid);
                     break;
                 case "c2s_heart_check":
-                    Set(reply, "long_time", DateTimeOffset.UtcNow.ToUnixTimeSeconds());
+                    Set(reply, "long_time", DateTimeOffset.UtcNow.ToUnixTimeMilliseconds());
                     break;
                 case "c2s_game_loaded":
                     Set(reply, "is_wait", 0);

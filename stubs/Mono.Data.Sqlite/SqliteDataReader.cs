@@ -14,12 +14,13 @@ namespace Mono.Data.Sqlite
 
         public object this[string name]
         {
-            get { return m_inner[name]; }
+            get { return this[m_inner.GetOrdinal(name)]; }
         }
 
+        // As in Mono.Data.Sqlite, a column declared INT reads as Int32; INTEGER and the rest as SQLite stores them.
         public object this[int ordinal]
         {
-            get { return m_inner[ordinal]; }
+            get { return m_inner[ordinal] is long && string.Equals(m_inner.GetDataTypeName(ordinal), "INT", StringComparison.OrdinalIgnoreCase) ? m_inner.GetInt32(ordinal) : m_inner[ordinal]; }
         }
 
         public bool HasRows
