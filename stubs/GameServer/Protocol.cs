@@ -1,5 +1,6 @@
 // Stand-in for the game server: answers each c2s request of the game protocol with its s2c reply; no game rules.
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
@@ -12,6 +13,13 @@ namespace GameServer
     public sealed class Protocol
     {
         private static readonly Assembly Messages = typeof(NetProtocal.serviceNo).Assembly;
+        // Requests whose kept fields also answer a request of another name (what the client saved comes back at login).
+        private static readonly Dictionary<string, string[]> Feeds = new Dictionary<string, string[]>
+        {
+            { "c2s_download_guide_info", new[] { "c2s_update_system_active", "c2s_update_guides" } },
+            { "c2s_get_story_branch", new[] { "c2s_update_story_list" } },
+            { "c2s_get_arena_info", new[] { "c2s_arena_camp" } },
+        };
         private readonly Accounts m_Accounts;
         private readonly string m_Ip;
         private readonly int m_Port;
@@ -53,7 +61,7 @@ namespace GameServer
             {
                 foreach (KeyValuePair<string, string> saved in account.Saved)
                 {
-                    if (saved.Key != name && Topic(saved.Key) == Topic(name))
+                    if (saved.Key != name && (Topic(saved.Key) == Topic(name) || (Feeds.ContainsKey(name) && Array.IndexOf(Feeds[name], saved.Key) >= 0)))
                     {
                         Copy(Serializer.NonGeneric.Deserialize(Messages.GetType("NetProtocal." + saved.Key), new MemoryStream(Convert.FromBase64String(saved.Value))), reply);
                     }
@@ -135,9 +143,21 @@ namespace GameServer
             foreach (PropertyInfo p in from.GetType().GetProperties())
             {
                 PropertyInfo q = to.GetType().GetProperty(p.Name);
-                if (q != null && q.CanWrite && q.PropertyType == p.PropertyType && p.GetIndexParameters().Length == 0)
+                if (q == null || q.PropertyType != p.PropertyType || p.GetIndexParameters().Length != 0)
+                {
+                    continue;
+                }
+                if (q.CanWrite)
                 {
                     q.SetValue(to, p.GetValue(from));
+                }
+                else if (q.GetValue(to) is IList list && p.GetValue(from) is IList items)
+                {
+                    list.Clear();
+                    foreach (object item in items)
+                    {
+                        list.Add(item);
+                    }
                 }
             }
         }
