@@ -6,7 +6,7 @@ namespace UnityEngine
 {
     public static class Application
     {
-        // The stand-in plays the Android build: the device code paths and the SDK bridge are the ones used.
+        // The machine the stand-in runs on; the SDK bridge (RenreroAndroid) does not ask for the platform.
         public static RuntimePlatform platform { get { return RuntimePlatform.LinuxPlayer; } }
         public static bool isPlaying { get { return true; } }
         public static int targetFrameRate { get; set; } = -1;

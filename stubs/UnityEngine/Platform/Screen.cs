@@ -37,7 +37,7 @@ namespace UnityEngine
         public static string deviceUniqueIdentifier { get { return "standin-device-0001"; } }
         public static int graphicsDeviceID { get { return 0; } }
         public static int graphicsDeviceVendorID { get { return 0; } }
-        public static string operatingSystem { get { return "Android OS (stand-in)"; } }
+        public static string operatingSystem { get { return "Linux (stand-in)"; } }
     }
 
     public static class Handheld
