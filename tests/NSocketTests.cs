@@ -80,10 +80,7 @@ public class NSocketTests : IDisposable
     public void RefusedAttemptPostsClosedUnlessARetryReplacedIt()
     {
         NSocket socket = NSocket.GetInstance();
-        TcpListener dead = new TcpListener(IPAddress.Loopback, 0);
-        dead.Start();
-        int deadPort = ((IPEndPoint)dead.LocalEndpoint).Port;
-        dead.Stop();
+        int deadPort = GameProcess.FreePort();
 
         socket.SetIpAddress("127.0.0.1", deadPort);
         socket.ConnectServer();

@@ -1,7 +1,5 @@
 using System;
 using System.IO;
-using System.Net;
-using System.Net.Sockets;
 using System.Reflection;
 using UnityEngine;
 using UnityEngine.StandIn;
@@ -37,7 +35,7 @@ public class ReconnectTests : IDisposable
 
         // A game server that refuses: every reconnect attempt fails.
         Proxy<LoginProxy>.Instance.GameServer.ip = "127.0.0.1";
-        Proxy<LoginProxy>.Instance.GameServer.port = RefusingPort();
+        Proxy<LoginProxy>.Instance.GameServer.port = GameProcess.FreePort();
     }
 
     public void Dispose()
@@ -106,14 +104,6 @@ public class ReconnectTests : IDisposable
         Assert.Equal(state, m_tree.CurrentStateId);
     }
 
-    private static int RefusingPort()
-    {
-        TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
-        listener.Start();
-        int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-        listener.Stop();
-        return port;
-    }
 
     // What the start does before it builds the tree: config.bytes, every config, the proxies.
     private static bool InitGame()

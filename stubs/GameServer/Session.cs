@@ -1,5 +1,6 @@
 // Stand-in for the game server: one client connection, in the client's framing (big-endian length, id, serviceNo, body).
 using System;
+using System.Buffers.Binary;
 using System.Collections.Generic;
 using System.IO;
 using System.Net.Sockets;
@@ -32,13 +33,13 @@ namespace GameServer
                     {
                         break;
                     }
-                    byte[] rest = Read(stream, BigEndian(head, 0, 4));
+                    byte[] rest = Read(stream, BinaryPrimitives.ReadInt32BigEndian(head));
                     if (rest == null || rest.Length < 6)
                     {
                         break;
                     }
-                    int id = BigEndian(rest, 0, 4);
-                    ushort serviceNo = (ushort)BigEndian(rest, 4, 2);
+                    int id = BinaryPrimitives.ReadInt32BigEndian(rest);
+                    ushort serviceNo = BinaryPrimitives.ReadUInt16BigEndian(rest.AsSpan(4));
                     byte[] body = new byte[rest.Length - 6];
                     Array.Copy(rest, 6, body, 0, body.Length);
                     List<KeyValuePair<ushort, object>> replies;
@@ -78,9 +79,9 @@ namespace GameServer
             Serializer.NonGeneric.Serialize(payload, body);
             int length = 6 + (int)payload.Length;
             byte[] frame = new byte[4 + length];
-            Put(frame, 0, length, 4);
-            Put(frame, 4, id, 4);
-            Put(frame, 8, serviceNo, 2);
+            BinaryPrimitives.WriteInt32BigEndian(frame, length);
+            BinaryPrimitives.WriteInt32BigEndian(frame.AsSpan(4), id);
+            BinaryPrimitives.WriteUInt16BigEndian(frame.AsSpan(8), serviceNo);
             payload.ToArray().CopyTo(frame, 10);
             lock (stream)
             {
@@ -102,25 +103,6 @@ namespace GameServer
                 done += n;
             }
             return buffer;
-        }
-
-        private static int BigEndian(byte[] bytes, int offset, int count)
-        {
-            int value = 0;
-            for (int i = 0; i < count; i++)
-            {
-                value = (value << 8) | bytes[offset + i];
-            }
-            return value;
-        }
-
-        private static void Put(byte[] bytes, int offset, int value, int count)
-        {
-            for (int i = count - 1; i >= 0; i--)
-            {
-                bytes[offset + i] = (byte)value;
-                value >>= 8;
-            }
         }
     }
 }
