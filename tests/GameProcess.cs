@@ -5,6 +5,7 @@ using System.Net;
 using System.Net.Sockets;
 using System.Text;
 using System.Threading.Tasks;
+using Xunit;
 
 // Runs the start program (run.dll beside the tests) as a user does from a shell: on a list of commands,
 // or one command at a time (Start, Send, WaitFor, Quit). The program ends each command's output with an empty line.
@@ -33,6 +34,17 @@ public sealed class GameProcess : IDisposable
     {
         GameProcess game = new GameProcess { m_Process = Launch("run.dll", settings, ("GAME_PERSISTENT_DATA", persistent)) };
         game.m_Log = game.m_Process.StandardError.ReadToEndAsync();
+        return game;
+    }
+
+    // Signs in a new account and creates the role Hero; returns once the main menu shows the name.
+    public static GameProcess NewRole(string folder, params (string, string)[] settings)
+    {
+        GameProcess game = GameProcess.Start(folder, settings);
+        Assert.NotEqual(-1f, game.WaitFor("ui_create_role(Clone)", 15f));
+        game.Send("type UIRoot/ui_create_role(Clone)/b_InputField Hero");
+        game.Send("click UIRoot/ui_create_role(Clone)/b_btn_create");
+        Assert.NotEqual(-1f, game.WaitFor("b_name \"Hero\"", 15f));
         return game;
     }
 

@@ -11,7 +11,7 @@ public class StartTests
     [Fact]
     public void NewAccountCreatesRoleAndReachesMainMenu()
     {
-        using (GameProcess game = NewRole(GameProcess.NewFolder()))
+        using (GameProcess game = GameProcess.NewRole(GameProcess.NewFolder()))
         {
             Assert.NotEqual(-1f, game.WaitFor("ui_common_top(Clone)", 2f));
             Assert.Contains("b_text \"1000\"", game.Screen);
@@ -24,7 +24,7 @@ public class StartTests
     public void LocalAccountSignsInOrPlaysOfflineWithoutCreatingARole()
     {
         string folder = GameProcess.NewFolder();
-        using (GameProcess first = NewRole(folder))
+        using (GameProcess first = GameProcess.NewRole(folder))
         {
             first.Quit();
         }
@@ -85,7 +85,7 @@ public class StartTests
         Process server = GameProcess.StartServer(settings);
         try
         {
-            using (GameProcess game = NewRole(folder, settings))
+            using (GameProcess game = GameProcess.NewRole(folder, settings))
             {
                 game.Send("click UIRoot/ui_main_menu(Clone)/b_choose_give");
                 game.Send("wait 0.5");
@@ -109,17 +109,6 @@ public class StartTests
         {
             GameProcess.StopServer(server);
         }
-    }
-
-    // Signs in a new account and creates the role Hero; returns once the main menu shows the name.
-    private static GameProcess NewRole(string folder, params (string, string)[] settings)
-    {
-        GameProcess game = GameProcess.Start(folder, settings);
-        Assert.NotEqual(-1f, game.WaitFor("ui_create_role(Clone)", 15f));
-        game.Send("type " + Name + " Hero");
-        game.Send("click " + Create);
-        Assert.NotEqual(-1f, game.WaitFor("b_name \"Hero\"", 15f));
-        return game;
     }
 
     // The server stand-in is not running: nothing listens where the host map points.

@@ -3,6 +3,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
 
 namespace GameServer
 {
@@ -15,6 +16,8 @@ namespace GameServer
         public string Nickname;
         // The last request of each kind, as its protobuf body in base64, by message name.
         public Dictionary<string, string> Saved = new Dictionary<string, string>();
+        // The account's own copy of a seeded reply, by reply name, once a rule has changed it.
+        public Dictionary<string, JObject> Own = new Dictionary<string, JObject>();
     }
 
     public sealed class Accounts

@@ -30,8 +30,17 @@ namespace GameServer
             m_Accounts = accounts;
             m_Ip = ip;
             m_Port = port;
-            string seed = Path.Combine(Path.GetDirectoryName(typeof(Protocol).Assembly.Location), "seed.json");
+            string folder = Path.GetDirectoryName(typeof(Protocol).Assembly.Location);
+            string seed = Path.Combine(folder, "seed.json");
             m_Seed = File.Exists(seed) ? JObject.Parse(File.ReadAllText(seed)) : new JObject();
+            // The seed of each feature, beside the start's.
+            if (Directory.Exists(Path.Combine(folder, "seed")))
+            {
+                foreach (string file in Directory.GetFiles(Path.Combine(folder, "seed"), "*.json"))
+                {
+                    m_Seed.Merge(JObject.Parse(File.ReadAllText(file)));
+                }
+            }
         }
 
         // One request in, its replies out (serviceNo and body each).
@@ -49,14 +58,28 @@ namespace GameServer
             string replyName = "s2c_" + name.Substring(4);
             Type replyType = Messages.GetType("NetProtocal." + replyName);
             NetProtocal.serviceNo replyNo;
+            List<MethodInfo> rules;
+            Rules.TryGetValue(name, out rules);
             if (replyType == null || !Enum.TryParse(replyName, out replyNo))
             {
-                Console.Error.WriteLine("[game server] no reply for " + name);
+                if (rules == null)
+                {
+                    Console.Error.WriteLine("[game server] no reply for " + name);
+                    return replies;
+                }
+                replyType = null;
+                replyNo = 0;
+            }
+            Account account = session.Account;
+            object reply = replyType == null ? null : Activator.CreateInstance(replyType);
+            if (reply == null)
+            {
+                Run(rules, new Exchange(account, request, null, replies, m_Seed));
+                Keep(account, name, request, body);
                 return replies;
             }
-            object reply = Activator.CreateInstance(replyType);
-            Fill(reply, m_Seed[replyName] as JObject);
-            Account account = session.Account;
+            JObject own;
+            Fill(reply, account != null && account.Own.TryGetValue(replyName, out own) ? own : m_Seed[replyName] as JObject);
             if (account != null)
             {
                 foreach (KeyValuePair<string, string> saved in account.Saved)
@@ -105,20 +128,62 @@ namespace GameServer
                     Set(reply, "is_wait", 0);
                     break;
             }
-            if (account != null)
+            if (account != null && account.Nickname != null)
             {
-                if (account.Nickname != null)
-                {
-                    Set(reply, "nickname", account.Nickname);
-                }
-                if (request != null && name != "c2s_login")
-                {
-                    account.Saved[name] = Convert.ToBase64String(body);
-                }
-                m_Accounts.Save();
+                Set(reply, "nickname", account.Nickname);
             }
             replies.Add(new KeyValuePair<ushort, object>((ushort)replyNo, reply));
+            Run(rules, new Exchange(account, request, reply, replies, m_Seed));
+            Keep(account, name, request, body);
             return replies;
+        }
+
+        // The rules of each request: static methods marked [Answers("c2s_…")] in the files of this stand-in.
+        private static readonly Dictionary<string, List<MethodInfo>> Rules = FindRules();
+
+        private static Dictionary<string, List<MethodInfo>> FindRules()
+        {
+            Dictionary<string, List<MethodInfo>> rules = new Dictionary<string, List<MethodInfo>>();
+            foreach (Type type in typeof(Protocol).Assembly.GetTypes())
+            {
+                foreach (MethodInfo method in type.GetMethods(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+                {
+                    foreach (AnswersAttribute answers in method.GetCustomAttributes<AnswersAttribute>())
+                    {
+                        if (!rules.ContainsKey(answers.Request))
+                        {
+                            rules[answers.Request] = new List<MethodInfo>();
+                        }
+                        rules[answers.Request].Add(method);
+                    }
+                }
+            }
+            return rules;
+        }
+
+        private static void Run(List<MethodInfo> rules, Exchange exchange)
+        {
+            if (rules == null)
+            {
+                return;
+            }
+            foreach (MethodInfo rule in rules)
+            {
+                rule.Invoke(null, new object[] { exchange });
+            }
+        }
+
+        private void Keep(Account account, string name, object request, byte[] body)
+        {
+            if (account == null)
+            {
+                return;
+            }
+            if (request != null && name != "c2s_login")
+            {
+                account.Saved[name] = Convert.ToBase64String(body);
+            }
+            m_Accounts.Save();
         }
 
         // c2s_save_pve_task and c2s_load_pve_task share the topic pve_task: what one saves, the other reads.

@@ -1,0 +1,76 @@
+// Stand-in for the game server: one request as its rules see it (the account, the request, its reply), and what they push.
+using System;
+using System.Collections.Generic;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
+
+namespace GameServer
+{
+    // Marks a static method (Exchange) that runs after the reply of the named request is made.
+    [AttributeUsage(AttributeTargets.Method, AllowMultiple = true)]
+    public sealed class AnswersAttribute : Attribute
+    {
+        public readonly string Request;
+
+        public AnswersAttribute(string request)
+        {
+            Request = request;
+        }
+    }
+
+    public sealed class Exchange
+    {
+        private readonly List<KeyValuePair<ushort, object>> m_Replies;
+        private readonly JObject m_Seed;
+
+        public Account Account { get; private set; }
+        public object Request { get; private set; }
+        // Null where the request has no reply of its own.
+        public object Reply { get; private set; }
+
+        public Exchange(Account account, object request, object reply, List<KeyValuePair<ushort, object>> replies, JObject seed)
+        {
+            Account = account;
+            Request = request;
+            Reply = reply;
+            m_Replies = replies;
+            m_Seed = seed;
+        }
+
+        // Sends a message after the reply, by its class name's serviceNo.
+        public void Push(object message)
+        {
+            NetProtocal.serviceNo no = (NetProtocal.serviceNo)Enum.Parse(typeof(NetProtocal.serviceNo), message.GetType().Name);
+            m_Replies.Add(new KeyValuePair<ushort, object>((ushort)no, message));
+        }
+
+        // The account's own copy of a seeded reply: what a change is made on, and what that reply answers from then on.
+        public JObject Own(string replyName)
+        {
+            JObject own;
+            if (!Account.Own.TryGetValue(replyName, out own))
+            {
+                JObject seeded = m_Seed[replyName] as JObject;
+                own = seeded == null ? new JObject() : (JObject)seeded.DeepClone();
+                Account.Own[replyName] = own;
+            }
+            return own;
+        }
+
+        public JToken Seed(string name)
+        {
+            return m_Seed[name];
+        }
+
+        // A message made from JSON, as the seed's entries are.
+        public static T Make<T>(JToken values) where T : new()
+        {
+            T message = new T();
+            if (values != null)
+            {
+                JsonConvert.PopulateObject(values.ToString(), message);
+            }
+            return message;
+        }
+    }
+}
