@@ -67,6 +67,8 @@ public static class Startup
         GameObject eventSystem = new GameObject("EventSystem");
         eventSystem.AddComponent<EventSystem>();
 
+        // The UI camera's bloom effect, which the partner reveal panels switch off.
+        uiRoot.AddComponent(Type.GetType("CBloom, Game", true));
         uiRoot.AddComponent(Type.GetType("Main, Game", true));
         return uiRoot;
     }

@@ -59,6 +59,7 @@ namespace RenreroSdk
 
         public void Pay(string amount, string serverId, string roleName, string roleLevel, string skuId, string productName, string orderNumber, string extInfo)
         {
+            Debug.Log("[sdk] Pay " + skuId + " " + amount + (PayAnswersPaid ? " paid" : " unpaid"));
             Send("OnPay", PayAnswersPaid
                 ? "PayResult{status='success', code=0, message='paid', orderNumber='" + orderNumber + "'}"
                 : "PayResult{status='fail', code=-1, message='unpaid', orderNumber='" + orderNumber + "'}");

@@ -73,7 +73,8 @@ namespace UnityEngine
     {
         private readonly Dictionary<string, AnimationState> m_States = new Dictionary<string, AnimationState>();
 
-        public AnimationClip clip { get; set; }
+        // A prefab's Animation carries its default clip; here a blank one.
+        public AnimationClip clip { get; set; } = new AnimationClip();
         public bool playAutomatically { get; set; } = true;
         public WrapMode wrapMode { get; set; }
         public AnimationCullingType cullingType { get; set; }

@@ -44,7 +44,8 @@ namespace UnityEngine.StandIn
             return path == null ? null : BuildView(File.ReadAllLines(path), asAsset);
         }
 
-        // One node a line: two spaces of indent per level, "name" or "name: Component, Component"; the first line is the root.
+        // One node a line: two spaces of indent per level, "name" or "name: Component, Component" (a name in double quotes
+        // keeps its spaces); the first line is the root.
         public static GameObject BuildView(string[] lines)
         {
             return BuildView(lines, false);
@@ -69,6 +70,11 @@ namespace UnityEngine.StandIn
                 string line = raw.Trim();
                 int colon = line.IndexOf(':');
                 string nodeName = (colon < 0 ? line : line.Substring(0, colon)).Trim();
+                // A name in double quotes keeps its leading and trailing spaces.
+                if (nodeName.Length > 1 && nodeName[0] == '"' && nodeName[nodeName.Length - 1] == '"')
+                {
+                    nodeName = nodeName.Substring(1, nodeName.Length - 2);
+                }
                 GameObject go = new GameObject(nodeName);
                 if (root == null)
                 {
