@@ -54,7 +54,8 @@ public class BagTests
 
     // The shop job: buying two of the daily-limited pouch shows the reward and counts 2/3; the
     // feather costs more gold than the player has, so the top-up offer opens and nothing is sent;
-    // its button goes to the top-up page, whose product the billing stand-in leaves unpaid.
+    // its button goes to the top-up page, whose product the billing stand-in leaves unpaid; a
+    // long press on a gift pack's content shows the item's tips.
     [Fact]
     public void BuyingShowsTheRewardAndTooLittleGoldOrAnUnpaidTopUpBuysNothing()
     {
@@ -84,6 +85,13 @@ public class BagTests
             Assert.Contains("b_vertical_title \"Top up\"", game.Send("screen"));
             game.Send("click " + Products + "/b_click");
             game.Send("wait 1");
+
+            game.Send("click " + Shop + "/b_right/b_type_grid/b_t_type_item[3]/b_type_bt");
+            game.Send("click " + Products + "/b_click");
+            Assert.NotEqual(-1f, game.WaitFor("ui_shop_tips1(Clone)", 2f));
+            screen = game.Send("hold UIRoot/ui_shop_tips1(Clone)/b_item_grid/b_t_shop_item[2]/b_item_click 1");
+            Assert.Contains("b_desc2 \"Plain ore for tempering gear.\"", screen);
+            game.Send("click UIRoot/ui_shop_tips1(Clone)/b_close");
             game.Send("click " + Shop + "/b_close");
             game.Send("wait 1");
             screen = game.Send("screen");
