@@ -89,7 +89,7 @@ public class BagTests
             game.Send("click " + Shop + "/b_right/b_type_grid/b_t_type_item[3]/b_type_bt");
             game.Send("click " + Products + "/b_click");
             Assert.NotEqual(-1f, game.WaitFor("ui_shop_tips1(Clone)", 2f));
-            screen = game.Send("hold UIRoot/ui_shop_tips1(Clone)/b_item_grid/b_t_shop_item[2]/b_item_click 1");
+            screen = game.Send("press UIRoot/ui_shop_tips1(Clone)/b_item_grid/b_t_shop_item[2]/b_item_click 1");
             Assert.Contains("b_desc2 \"Plain ore for tempering gear.\"", screen);
             game.Send("click UIRoot/ui_shop_tips1(Clone)/b_close");
             game.Send("click " + Shop + "/b_close");
