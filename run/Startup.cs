@@ -1,6 +1,7 @@
 // The start: creates the objects of the first scene that Main looks up, as Unity does when it loads it.
 using System;
 using System.IO;
+using System.Reflection;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
@@ -67,8 +68,51 @@ public static class Startup
         GameObject eventSystem = new GameObject("EventSystem");
         eventSystem.AddComponent<EventSystem>();
 
+        // The debug panel (test): its toggle is labelled "open" and its panel is hidden, as saved in the scene.
+        Type test = Type.GetType("test, Game", true);
+        GameObject debug = UnityEngine.StandIn.Assets.LoadView("test");
+        debug.transform.SetParent(canvas.transform, false);
+        BindFields(debug.GetComponent(test));
+        debug.transform.Find("btn_debug/label").GetComponent<Text>().text = "打开调试";
+        debug.transform.Find("m_panel").gameObject.SetActive(false);
+
         uiRoot.AddComponent(Type.GetType("Main, Game", true));
         return uiRoot;
+    }
+
+    // The scene's values of a component's public object fields: the node of the field's name below it.
+    private static void BindFields(Component component)
+    {
+        foreach (FieldInfo field in component.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
+        {
+            Transform node = Find(component.transform, field.Name);
+            if (node == null)
+            {
+                continue;
+            }
+            if (field.FieldType == typeof(GameObject))
+            {
+                field.SetValue(component, node.gameObject);
+            }
+            else if (typeof(Component).IsAssignableFrom(field.FieldType))
+            {
+                field.SetValue(component, node.GetComponent(field.FieldType));
+            }
+        }
+    }
+
+    private static Transform Find(Transform parent, string name)
+    {
+        for (int i = 0; i < parent.childCount; i++)
+        {
+            Transform child = parent.GetChild(i);
+            Transform found = child.name == name ? child : Find(child, name);
+            if (found != null)
+            {
+                return found;
+            }
+        }
+        return null;
     }
 
     private static GameObject Child(GameObject parent, string name)
