@@ -282,9 +282,12 @@ public class GameStoryProxy : Proxy<GameStoryProxy>
         }
     }
 
+    /// <summary>
+    /// A line can be skipped once its no-skip time (Cant_skip_time) has passed since it started.
+    /// </summary>
     public bool GetCanSkip()
     {
-        return true;
+        return Time.timeSinceLevelLoad - m_talk_start_time >= m_talk_cant_skip_time;
     }
 
     /// <summary>
