@@ -473,8 +473,8 @@ public class GuideGroupItem : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Returns the first unfinished sub-step that is not in the skip set, or 0. Skipped ids are
-	/// passed over, not marked finished.
+	/// Returns the first unfinished sub-step, or 0; 0 also while this group is in the GM skip set.
+	/// The sub-steps of a skipped group are passed over, not marked finished.
 	/// </summary>
 	int GetNextGuideSubId()
 	{
@@ -486,7 +486,7 @@ public class GuideGroupItem : MonoBehaviour
 			{
 				t_id = t_sub_list[i]._id;
 
-                if (Proxy<SystemActiveProxy>.Instance.m_gm_skip_guide_group.Contains(t_id))
+                if (Proxy<SystemActiveProxy>.Instance.m_gm_skip_guide_group.Contains(_id))
 				{
 					t_id = 0;
 				}
