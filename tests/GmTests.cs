@@ -1,5 +1,12 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
+using Mono.Data.Sqlite;
+using Sqlite;
+using UnityEngine;
+using UnityEngine.StandIn;
 using Xunit;
 
 // The debug panel (test) of the first scene, its GM box and story box, the main menu's chat, the
@@ -142,5 +149,195 @@ public class GmTests
                 Assert.DoesNotContain("ui_guide", game.Send("screen"));
             }
         }
+    }
+}
+
+// The rules the stories and the guide rest on, in the process with the game's configs and proxies
+// as the start sets them up (ReconnectTests.s_Game); each test starts from cleared proxies.
+public class GmRulesTests : IDisposable
+{
+    private readonly string m_folder = Path.Combine(Path.GetTempPath(), "gm-" + Guid.NewGuid().ToString("N"));
+
+    public GmRulesTests()
+    {
+        Assert.True(ReconnectTests.s_Game.Value);
+        Player.Reset();
+        Proxy<GameProxy>.Instance.ClearProxy();
+        Singleton<TimerManager>.Destory();
+        Environment.SetEnvironmentVariable("GAME_PERSISTENT_DATA", m_folder);
+        SqliteTests.NewSqliteProxy();
+        Proxy<SqliteProxy>.Instance.OpenDB();
+    }
+
+    public void Dispose()
+    {
+        Proxy<SqliteProxy>.Instance.CloseDB();
+        Singleton<TimerManager>.Destory();
+        Player.Reset();
+    }
+
+    // The end of a story that a trigger started completes that trigger (its Story completion
+    // condition) and moves its thread on; the callback runs once. A story whose panel goes away
+    // (OnUIDisable) ends without completing its trigger.
+    [Fact]
+    public void StoryEndCompletesItsTriggerAndRunsTheCallbackOnce()
+    {
+        Proxy<TaskProxy>.Instance.GetMainTaskInfo();
+        GameStoryProxy story = Proxy<GameStoryProxy>.Instance;
+        Trigger.TriggerItem main = Proxy<TriggerProxy>.Instance.GetTriggerThread(0);
+        main.SetCurProgress(0);
+        main.CurTrigger = StoryTrigger(3001);
+        Assert.True(Proxy<TriggerProxy>.Instance.CheckTrigger(TDStruct.TriggerType.Story));
+        Assert.True(main.isExecuting);
+        Assert.True(story.is_story_playing);
+        Assert.Equal(10201, story.GetCurStoryId());
+        story.OnUIDisable();
+        Assert.True(main.isExecuting);
+        Assert.Equal(3001, main.CurTrigger.id);
+        Assert.False(story.is_story_playing);
+
+        main.isExecuting = false;
+        Assert.True(Proxy<TriggerProxy>.Instance.CheckTrigger(TDStruct.TriggerType.Story));
+        story.EndStory();
+        Assert.False(main.isExecuting);
+        Assert.NotEqual(3001, main.CurTrigger.id);
+
+        int ended = 0;
+        story.StartStory(10101, () => ended++);
+        story.EndStory();
+        story.EndStory();
+        Assert.Equal(1, ended);
+        Assert.Equal(0, story.GetCurStoryId());
+    }
+
+    // A tap goes on (ui_story_skip_one) only once the line's no-skip time (Story.cant_skip_time,
+    // stored by ui_story when the line starts) has passed; a tap before it is kept until then.
+    [Fact]
+    public void TapSkipsALineOnlyAfterItsNoSkipTime()
+    {
+        int skips = 0;
+        object observer = new object();
+        Singleton<NotificationCenter>.instance.AddObserver(observer, ENotificationIDs.ui_story_skip_one, n => skips++);
+        GameStoryProxy story = Proxy<GameStoryProxy>.Instance;
+        story.m_talk_start_time = Time.timeSinceLevelLoad;
+        story.m_talk_cant_skip_time = 1.5f;
+        var click = new HutongGames.PlayMaker.Actions.Behavior.STORY.StroyPlayerClick();
+        click.eventsend = new HutongGames.PlayMaker.Actions.Behavior.STORY.StroyPlayerClick.EventSend { triggerEvent = new HutongGames.PlayMaker.FsmEvent("End") };
+        click.OnEnter();
+        Run(click, 0.7f);
+        InputFeed.Tap(Vector2.zero);
+        Run(click, 0.5f);
+        Assert.Equal(0, skips);
+        Run(click, 0.7f);
+        Assert.Equal(1, skips);
+        Run(click, 0.6f);
+        InputFeed.Tap(Vector2.zero);
+        Run(click, 0.2f);
+        Assert.Equal(2, skips);
+        Singleton<NotificationCenter>.instance.RemoveObserver(observer);
+    }
+
+    // Story 10201's FSM on the story actions: it waits for ui_story (UIOpen), says each line on
+    // "End", its choice goes on by the event chosen (an unknown one is ignored), and the end
+    // (StoryEnd) ends the story and runs its callback.
+    [Fact]
+    public void StoryFsmGoesOnByItsEvents()
+    {
+        Assert.Equal("1020101 1020102 choose 1020103 closed", PlayStory("Ask"));
+        Assert.Equal("1020101 1020102 choose 1020104 closed", PlayStory("Leave"));
+    }
+
+    // The first guide group's steps are saved as they finish (c2s_update_guides and SQLite) and are
+    // loaded back: a finished group ends the linear chain. A click on another button leaves the step
+    // where it is. A group that GM skips has no step to run.
+    [Fact]
+    public void GuideStepsAreSavedAndLoadedBackAndASkippedGroupHasNoStep()
+    {
+        GuideProxy guide = Proxy<GuideProxy>.Instance;
+        guide.GMSetGuide(1);
+        Assert.True(guide.Is_guiding);
+        Click("b_menubg3");
+        Assert.Equal(string.Empty, SavedLinear());
+        Click("b_menu");
+        Assert.Equal("1:101,", SavedLinear());
+        Assert.True(guide.IsGuideGroupFinish(1, 101));
+        Assert.False(guide.IsGuideGroupFinish(1, 0));
+        Click("b_menuback");
+        Assert.Equal("1:101,102,", SavedLinear());
+        Assert.False(guide.Is_guiding);
+
+        guide.Clear();
+        Assert.False(guide.IsGuideGroupFinish(3));
+        Proxy<SqliteProxy>.Instance.LoadLinear();
+        Assert.True(guide.IsGuideGroupFinish(3));
+
+        guide.Clear();
+        Proxy<SystemActiveProxy>.Instance.GMSkipGuide(1);
+        guide.GMSetGuide(1);
+        Assert.False(guide.Is_guiding);
+    }
+
+    private static Trigger.TriggerInfo StoryTrigger(int id)
+    {
+        return new Trigger.TriggerInfo
+        {
+            id = id,
+            triggerConditions = new List<Trigger.Condition> { new Trigger.Condition { type = TDStruct.TriggerType.Story } },
+            expression = string.Empty,
+            msg = Trigger.MessageType.Story,
+            param = "10201",
+            completeConditions = new List<Trigger.Condition> { new Trigger.Condition { type = TDStruct.TriggerType.Story, int_1 = 1 } },
+        };
+    }
+
+    private static void Run(HutongGames.PlayMaker.FsmStateAction action, float seconds)
+    {
+        for (float t = 0f; t < seconds; t += Player.FrameTime)
+        {
+            Player.Frame();
+            action.OnUpdate();
+        }
+    }
+
+    // Story 10201 to its end, choosing the given answer; what it showed in ui_story.
+    private static string PlayStory(string answer)
+    {
+        string shown = string.Empty;
+        object observer = new object();
+        Singleton<NotificationCenter>.instance.AddObserver(observer, ENotificationIDs.ui_story_talk, n => shown += n.Body + " ");
+        Singleton<NotificationCenter>.instance.AddObserver(observer, ENotificationIDs.ui_story_choose, n => shown += "choose ");
+        GameStoryProxy story = Proxy<GameStoryProxy>.Instance;
+        bool ended = false;
+        story.StartStory(10201, () => ended = true);
+        for (int i = 0; i < 5; i++)
+        {
+            Player.Frame();
+        }
+        foreach (string e in new[] { "End", "UIOpen", "End", "End", "Maybe", answer, "End" })
+        {
+            story.SendCurFsmEvent(e);
+        }
+        if (ended && !story.is_story_playing)
+        {
+            shown += "closed";
+        }
+        Singleton<NotificationCenter>.instance.RemoveObserver(observer);
+        return shown.Trim();
+    }
+
+    private static void Click(string button)
+    {
+        GlobalFunction.SendNotification(ENotificationIDs.guide_sub_click_button, button);
+    }
+
+    // The linear guide as SQLite keeps it: "group:steps", or empty.
+    private static string SavedLinear()
+    {
+        SQLiteHelper db = new SQLiteHelper("LingJianShan");
+        SqliteDataReader reader = db.Execute("select guide_id, guide_state from guide_linear");
+        string saved = reader.Read() ? reader["guide_id"] + ":" + reader["guide_state"] : string.Empty;
+        db.CloseReader(reader);
+        db.CloseConnection();
+        return saved;
     }
 }
