@@ -139,10 +139,15 @@ namespace AssetBundles
 
         /// <summary>
         /// Gives back one use of the bundle and of each dependency; at no uses left it is unloaded.
-        /// Resident bundles are never unloaded.
+        /// Resident bundles are never unloaded. A nameless one (a plain Instantiate's clone of a
+        /// loaded prefab) holds none.
         /// </summary>
         public static void UnloadAssetBundle(string assetBundleName, bool unloadAllLoadedObjects)
         {
+            if (assetBundleName == null)
+            {
+                return;
+            }
             foreach (string name in WithDependencies(assetBundleName))
             {
                 LoadedWWW loaded;

@@ -19,8 +19,9 @@ namespace UnityEngine.UI
         [SerializeField] protected string m_Text = string.Empty;
         [SerializeField] private OnChangeEvent m_OnValueChanged = new OnChangeEvent();
         [SerializeField] private SubmitEvent m_OnEndEdit = new SubmitEvent();
+        [SerializeField] protected Text m_TextComponent;
 
-        // A new text fires onValueChanged.
+        // A new text fires onValueChanged, then shows in textComponent.
         public string text
         {
             get { return m_Text; }
@@ -33,7 +34,18 @@ namespace UnityEngine.UI
                 }
                 m_Text = v;
                 m_OnValueChanged.Invoke(v);
+                if (textComponent != null)
+                {
+                    textComponent.text = v;
+                }
             }
+        }
+
+        // The Text that shows the input: a prefab names it; unnamed, the first Text under the field.
+        public Text textComponent
+        {
+            get { return m_TextComponent != null ? m_TextComponent : (m_TextComponent = GetComponentInChildren<Text>()); }
+            set { m_TextComponent = value; }
         }
 
         public OnChangeEvent onValueChanged
