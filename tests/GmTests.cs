@@ -249,11 +249,22 @@ public class GmRulesTests : IDisposable
 
     // The first guide group's steps are saved as they finish (c2s_update_guides and SQLite) and are
     // loaded back: a finished group ends the linear chain. A click on another button leaves the step
-    // where it is. A group that GM skips has no step to run.
+    // where it is. A system whose condition is that guide group (e_guide) opens when it ends. A group
+    // that GM skips has no step to run.
     [Fact]
     public void GuideStepsAreSavedAndLoadedBackAndASkippedGroupHasNoStep()
     {
         GuideProxy guide = Proxy<GuideProxy>.Instance;
+        TD.Row row = new TD.Row(null, 8);
+        foreach (object value in new object[] { (int)SystemType.e_friends, 4, "1", 0, "", 0, "", 0 })
+        {
+            row.m_Fields.Add(value is int ? new TD.Field((int)value) : new TD.Field((string)value));
+        }
+        SystemActiveStruct.SystemActiveItem friends = new SystemActiveStruct.SystemActiveItem((int)SystemType.e_friends, false, false);
+        friends._cfg = new TDStruct.SystemActive();
+        friends._cfg.Init(row);
+        Proxy<SystemActiveProxy>.Instance.LoadSystemActiveData(new List<SystemActiveStruct.SystemActiveItem> { friends });
+        Assert.False(Proxy<SystemActiveProxy>.Instance.IsSystemActive(SystemType.e_friends));
         guide.GMSetGuide(1);
         Assert.True(guide.Is_guiding);
         Click("b_menubg3");
@@ -265,6 +276,7 @@ public class GmRulesTests : IDisposable
         Click("b_menuback");
         Assert.Equal("1:101,102,", SavedLinear());
         Assert.False(guide.Is_guiding);
+        Assert.True(Proxy<SystemActiveProxy>.Instance.IsSystemActive(SystemType.e_friends));
 
         guide.Clear();
         Assert.False(guide.IsGuideGroupFinish(3));
