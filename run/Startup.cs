@@ -52,6 +52,7 @@ public static class Startup
     {
         GameObject uiRoot = new GameObject("UIRoot");
         uiRoot.AddComponent<Camera>();
+        uiRoot.AddComponent(Type.GetType("CBloom, Game", true));
         GameObject canvas = Child(uiRoot, "Canvas");
         canvas.AddComponent<Canvas>();
         Child(canvas, "loading").SetActive(false);

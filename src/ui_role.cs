@@ -1067,7 +1067,8 @@ class ui_role : BaseUIPanel
             {
                  t_list = new List<RolePanelChildType>(){RolePanelChildType.E_Info, 
                     RolePanelChildType.E_Skill, 
-                    RolePanelChildType.E_Pet,};
+                    RolePanelChildType.E_Pet,
+                    RolePanelChildType.E_Skin,};
             }
             else if (m_now_type == RolePanelType.E_Partner)
             {

@@ -44,6 +44,14 @@ namespace GameServer
             m_Replies.Add(new KeyValuePair<ushort, object>((ushort)no, message));
         }
 
+        // Sends a message before the reply: the change that the client's handler of the reply shows.
+        public void Notice(object message)
+        {
+            NetProtocal.serviceNo no = (NetProtocal.serviceNo)Enum.Parse(typeof(NetProtocal.serviceNo), message.GetType().Name);
+            int at = m_Replies.FindIndex(r => r.Value == Reply);
+            m_Replies.Insert(at < 0 ? m_Replies.Count : at, new KeyValuePair<ushort, object>((ushort)no, message));
+        }
+
         // The account's own copy of a seeded reply: what a change is made on, and what that reply answers from then on.
         public JObject Own(string replyName)
         {
