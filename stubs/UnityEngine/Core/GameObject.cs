@@ -435,10 +435,7 @@ namespace UnityEngine
                 return;
             }
             bool wasActive = activeInHierarchy;
-            for (int i = m_Transform.childCount - 1; i >= 0; i--)
-            {
-                m_Transform.GetChild(i).gameObject.DestroyNow();
-            }
+            // As in Unity, the object's own scripts see their children still there in OnDestroy.
             foreach (Component c in m_Components.ToArray())
             {
                 if (c is Transform)
@@ -446,6 +443,10 @@ namespace UnityEngine
                     continue;
                 }
                 c.DestroyNow();
+            }
+            for (int i = m_Transform.childCount - 1; i >= 0; i--)
+            {
+                m_Transform.GetChild(i).gameObject.DestroyNow();
             }
             m_Transform.DetachFromParent();
             m_Transform.m_Destroyed = true;
