@@ -53,6 +53,7 @@ public static class Startup
     {
         GameObject uiRoot = new GameObject("UIRoot");
         uiRoot.AddComponent<Camera>();
+        uiRoot.AddComponent(Type.GetType("CBloom, Game", true));
         GameObject canvas = Child(uiRoot, "Canvas");
         canvas.AddComponent<Canvas>();
         Child(canvas, "loading").SetActive(false);
@@ -76,8 +77,6 @@ public static class Startup
         debug.transform.Find("btn_debug/label").GetComponent<Text>().text = "打开调试";
         debug.transform.Find("m_panel").gameObject.SetActive(false);
 
-        // The UI camera's bloom effect, which the partner reveal panels switch off.
-        uiRoot.AddComponent(Type.GetType("CBloom, Game", true));
         uiRoot.AddComponent(Type.GetType("Main, Game", true));
         return uiRoot;
     }

@@ -435,7 +435,7 @@ namespace UnityEngine
                 return;
             }
             bool wasActive = activeInHierarchy;
-            // As in Unity, an object's own components go first (their OnDestroy still reaches the children), then the children.
+            // As in Unity, the object's own scripts see their children still there in OnDestroy.
             foreach (Component c in m_Components.ToArray())
             {
                 if (c is Transform)
