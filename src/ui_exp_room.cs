@@ -106,8 +106,8 @@ class ui_exp_room : BaseUIPanel
         Proxy<LoginProxy>.Instance.DoNetworkAction(
             (object obj) =>
             {
-                // The train info request is sent before the panel opens; the panel itself builds
-                // from whatever is in the proxy cache at that moment.
+                // The train info request is sent before the panel opens; the panel builds from
+                // the proxy cache, or from the reply's refresh while the cache is still empty.
                 Proxy<ExpRoomProxy>.Instance.c2s_get_exp_train_info();
                 GlobalFunction.OpenPanel(resMsg);
             }
@@ -305,6 +305,12 @@ class ui_exp_room : BaseUIPanel
     #region{界面信息初始化}
     private void InitPanel()
     {
+        // The panel may open before the reply to the train info request fills the cache; the
+        // reply's refresh then builds it.
+        if (Proxy<ExpRoomProxy>.Instance.GetCacheData() == null)
+        {
+            return;
+        }
         InitLeftRightGrid();
         InitMidGrid();
         SetPanelData();
