@@ -89,6 +89,7 @@ public class StartTests
             {
                 game.Send("click UIRoot/ui_main_menu(Clone)/b_choose_give");
                 game.Send("wait 0.5");
+                game.Send("click UIRoot/ui_deseno_give(Clone)/b_closeBtn");
 
                 GameProcess.StopServer(server);
                 Assert.NotEqual(-1f, game.WaitFor("ui_reconnect(Clone)", 2f));
