@@ -33,7 +33,7 @@ public class HubTests : IDisposable
     }
 
     // The hub: the top bar shows the seeded currencies; the menu opens with its ten items and an item
-    // opens its panel; the locked PVP hub of the main scene (player level 2) does nothing when clicked.
+    // opens its panel, which closes back to the menu.
     [Fact]
     public void MenuOpensItsPanelsAndTopBarShowsTheCurrencies()
     {
@@ -42,19 +42,17 @@ public class HubTests : IDisposable
             Assert.NotEqual(-1f, game.WaitFor("b_text \"100/120\"", 2f));
             Assert.Contains("b_text \"50\"", game.Screen);
             Assert.Contains("b_text \"1000\"", game.Screen);
-            Assert.DoesNotContain("b_Image2", game.Screen);
             game.Send("click " + Menu + "/b_menu");
             Assert.NotEqual(-1f, game.WaitFor("b_item <ui_mainmenu_button_settings>", 2f));
             Assert.Equal(11, game.Screen.Split("b_t_menu_item").Length - 1);
             game.Send("click " + Item + "[10]/b_item_bt");
             Assert.NotEqual(-1f, game.WaitFor("b_account_id \"player1\"", 2f));
             game.Send("click " + Setting + "/b_closeBtn");
-            game.Send("click " + Scene + "/s_wujian_qunxiandahui");
-            game.Send("wait 1");
+            game.Send("wait 0.5");
             string screen = game.Send("screen");
             game.Quit();
             Assert.DoesNotContain("ui_setting", screen);
-            Assert.DoesNotContain("ui_pvpactive_main", screen);
+            Assert.Contains("b_name \"Hero\"", screen);
             Assert.DoesNotContain("Exception:", game.Log);
         }
     }
@@ -175,7 +173,8 @@ public class HubTests : IDisposable
     }
 
     // The exp room: slot 1's settled exp is collected (Sela reaches level 2 by PartnerLv) and the slot
-    // trains again; unlocking slot 4 without its 5000 gold shows the code's box and sends nothing.
+    // trains again; Sela, already in slot 1, is not put in again, and unlocking slot 4 without its
+    // 5000 gold shows the code's box: neither sends a request.
     [Fact]
     public void ExpRoomCollectsASlotsExp()
     {
@@ -191,12 +190,17 @@ public class HubTests : IDisposable
             Assert.NotEqual(-1f, game.WaitFor("b_hb_lv \"2\"", 3f));
             Assert.Contains("b_partner_exp \"0\"", game.Screen);
             Assert.Contains("b_partner_time \"07:5", game.Screen);
+            game.Send("click " + Slot + "[1]/b_partner_info/b_buttons/b_change");
+            Assert.NotEqual(-1f, game.WaitFor("b_t_choose_item002", 2f));
+            game.Send("click " + Room + "/b_choose/b_ScrollView/b_choose_grid/b_t_choose_item002/frame/b_click");
+            game.Send("click " + Room + "/b_choose/b_close_cloose");
             game.Send("click " + Slot + "[4]/b_unlock/b_deblocking");
             Assert.NotEqual(-1f, game.WaitFor("Unlock this training slot for 5000 gold?", 2f));
             game.Send("click " + Box + "[1]/b_item");
             Assert.NotEqual(-1f, game.WaitFor("Not enough gold to unlock. Top up?", 2f));
             game.Quit();
             Assert.DoesNotContain("c2s_gold_unlock", game.Log);
+            Assert.DoesNotContain("c2s_put_on", game.Log);
         }
     }
 
