@@ -1,4 +1,5 @@
 // Stand-in for the game server: what selling, using and buying goods and drawing cards change on the account's own lists, and the pushes that tell the client.
+using System.Collections.Generic;
 using System.Linq;
 using NetProtocal;
 using Newtonsoft.Json.Linq;
@@ -62,23 +63,26 @@ namespace GameServer
             Give(e, new JObject { { "reward_id", 0 }, { "rewards", rewards } });
         }
 
-        // The first one or ten partners of the seeded draw (s2c_update_partner_notice) join the account with ids
-        // of their own, the pool's tickets are spent, and the seeded broadcast names the player.
+        // The first one or ten partners of the seeded draw (s2c_draw's ids, their records in s2c_update_partner_notice) join
+        // the account with ids of their own, the pool's tickets are spent, and the seeded broadcast names the player.
         [Answers("c2s_draw")]
         static void Draw(Exchange e)
         {
             c2s_draw request = (c2s_draw)e.Request;
             int count = (int)request.type;
+            List<long> ids = ((s2c_draw)e.Reply).partner_unique_id_list;
+            List<long> seeded = ids.Take(count).ToList();
+            ids.Clear();
             JArray owned = List(e.Own("s2c_get_partner_list"), "partner_list");
             long next = owned.Count == 0 ? 1 : owned.Max(p => (long)p["id"]) + 1;
             JArray drawn = new JArray();
-            foreach (JObject seeded in e.Seed("s2c_update_partner_notice")["partner_list"].Take(count))
+            foreach (long id in seeded)
             {
-                JObject partner = (JObject)seeded.DeepClone();
+                JObject partner = (JObject)e.Seed("s2c_update_partner_notice")["partner_list"].First(p => (long)p["id"] == id).DeepClone();
                 partner["id"] = next++;
                 owned.Add(partner);
                 drawn.Add(partner.DeepClone());
-                ((s2c_draw)e.Reply).partner_unique_id_list.Add((long)partner["id"]);
+                ids.Add((long)partner["id"]);
             }
             e.Push(Exchange.Make<s2c_update_partner_notice>(new JObject { { "partner_list", drawn } }));
             Attr(e, request.pool_id == 1 ? attr_key.spell : attr_key.super_spell, -count);
@@ -145,16 +149,17 @@ namespace GameServer
             e.Push(Exchange.Make<s2c_refresh_player_attr>(new JObject { { "attrs", new JArray(new JObject { { "attr_key", key.ToString() }, { "attr_value", value.ToString() } }) } }));
         }
 
+        // A bought skin is the account's before the reply, so the skin shop's refresh shows it owned.
         private static void AddSkin(Exchange e, string type, int skinId)
         {
             List(e.Own("s2c_get_player_info"), type + "_list").Add(skinId);
             if (type == "partner_skin")
             {
-                e.Push(new s2c_partner_add_skin { skin_id = skinId });
+                e.Notice(new s2c_partner_add_skin { skin_id = skinId });
             }
             else
             {
-                e.Push(new s2c_major_add_skin { skin_id = skinId });
+                e.Notice(new s2c_major_add_skin { skin_id = skinId });
             }
         }
 
