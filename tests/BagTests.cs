@@ -102,6 +102,30 @@ public class BagTests
         }
     }
 
+    // The skin shop: from the hero's skin page a skin not owned goes to the shop's skin page, which
+    // lists the partner and hero skins on sale; buying the hero's leaves it owned (a skin sells once).
+    [Fact]
+    public void SkinShopFromTheSkinPageSellsASkinOnce()
+    {
+        using (GameProcess game = OpenMenuItem("ui_mainmenu_button_juese", "ui_role(Clone)"))
+        {
+            game.Send("click UIRoot/ui_role(Clone)/rightbg/b_right_top_bg/b_right_Grid/b_t_right_item(Clone)[4]/b_xinxi");
+            Assert.NotEqual(-1f, game.WaitFor("ui_role_skin(Clone)", 3f));
+            string skins = "UIRoot/ui_role(Clone)/ui_role_skin(Clone)";
+            game.Send("click " + skins + "/skin_sv/Viewport/b_skin_Grid/b_t_skin_item[" + Nth(game.Screen, "b_t_skin_item", "<lihui/major_1_wanderer_half.png>") + "]/b_click");
+            game.Send("click " + skins + "/b_go");
+            Assert.NotEqual(-1f, game.WaitFor("b_skin_title \"Wanderer's Robe\"", 3f));
+            Assert.Contains("b_skin_title \"Ranger Mira\"", game.Screen);
+            game.Send("click " + Shop + "/b_skin/b_skin_grid/b_t_skin_item[2]/b_lihui_icon");
+            Assert.NotEqual(-1f, game.WaitFor("ui_shop_skin(Clone)", 2f));
+            Assert.Contains("b_cost_num \"500\"", game.Screen);
+            game.Send("click UIRoot/ui_shop_skin(Clone)/b_buy");
+            Assert.NotEqual(-1f, game.WaitFor("b_text_temp \"Purchase complete.\"", 3f));
+            Assert.Contains("b_have \"Owned\"", game.Screen);
+            Assert.DoesNotContain("b_buy [button]", game.Screen);
+        }
+    }
+
     // The card draw job: one draw with a talisman reveals the seeded quality-4 partner in
     // ui_card_get, the broadcast of it shows once it is revealed, and the card stays on the page;
     // a ten-draw with two talismans and too few spirit stones for the rest is refused.
@@ -188,24 +212,29 @@ public class BagTests
     {
         GameProcess game = GameProcess.NewRole(GameProcess.NewFolder());
         game.Send("click " + Menu);
-        string[] lines = game.Send("screen").Split('\n');
-        int n = 0;
-        for (int i = 0; i < lines.Length; i++)
-        {
-            if (lines[i].Trim() == "b_t_menu_item(Clone)")
-            {
-                n++;
-            }
-            if (lines[i].Contains("<" + icon + ">"))
-            {
-                break;
-            }
-        }
-        game.Send("click " + Menu + "_Grid/b_t_menu_item(Clone)[" + n + "]/b_item_bt");
+        game.Send("click " + Menu + "_Grid/b_t_menu_item(Clone)[" + Nth(game.Send("screen"), "b_t_menu_item(Clone)", "<" + icon + ">") + "]/b_item_bt");
         Assert.NotEqual(-1f, game.WaitFor(panel, 5f));
         game.Send("wait 1");
         game.WaitFor(panel, 0f);
         return game;
+    }
+
+    // The [N] of the list item (named so) on the screen whose lines hold the marker.
+    private static int Nth(string screen, string item, string marker)
+    {
+        int n = 0;
+        foreach (string line in screen.Split('\n'))
+        {
+            if (line.Trim() == item)
+            {
+                n++;
+            }
+            if (line.Contains(marker))
+            {
+                break;
+            }
+        }
+        return n;
     }
 
     // The config tables from the test's assets, as the start reads them.
