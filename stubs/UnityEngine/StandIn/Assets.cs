@@ -99,7 +99,12 @@ namespace UnityEngine.StandIn
                             continue;
                         }
                         Type t = FindComponentType(typeName);
-                        if (t == null)
+                        if (t == null && typeName.StartsWith("tag="))
+                        {
+                            // "tag=MainCamera" among the components: the node's tag, as the prefab sets it.
+                            go.tag = typeName.Substring(4);
+                        }
+                        else if (t == null)
                         {
                             Debug.LogWarning("View component type not found: " + typeName);
                         }

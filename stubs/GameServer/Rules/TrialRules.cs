@@ -1,0 +1,131 @@
+// Stand-in for the game server: what the trial tower's events change on the account's own trial package (s2c_trial_reward:
+// score, rewards, blessings) and shop, and the package sent before the reply that shows the change.
+using System.Linq;
+using Newtonsoft.Json.Linq;
+using NetProtocal;
+
+namespace GameServer
+{
+    static class TrialRules
+    {
+        // A new run starts from the seeded package and shop, which the client is sent.
+        [Answers("c2s_trial_register")]
+        static void Register(Exchange e)
+        {
+            e.Account.Own["s2c_trial_reward"] = (JObject)e.Seed("s2c_trial_reward").DeepClone();
+            e.Account.Own.Remove("s2c_trial_shop_list");
+            Package(e);
+        }
+
+        // A new floor has a new shop.
+        [Answers("c2s_trial_next_floor")]
+        static void NextFloor(Exchange e)
+        {
+            e.Account.Own.Remove("s2c_trial_shop_list");
+        }
+
+        [Answers("c2s_trial_buji")]
+        static void Supply(Exchange e)
+        {
+            Gain(e, ((s2c_trial_buji)e.Reply).reward_list, 0);
+        }
+
+        // Opening a sealed box spends a seal charm.
+        [Answers("c2s_trial_open_box")]
+        static void OpenBox(Exchange e)
+        {
+            s2c_trial_open_box reply = (s2c_trial_open_box)e.Reply;
+            if (((c2s_trial_open_box)e.Request).use_seal == 1)
+            {
+                Add(e, "qifengfu", -1);
+            }
+            Gain(e, reply.reward_list, reply.add_score);
+        }
+
+        // The mystery area is opened with a seal charm.
+        [Answers("c2s_trial_open_jiejie")]
+        static void OpenMysteryArea(Exchange e)
+        {
+            s2c_trial_open_jiejie reply = (s2c_trial_open_jiejie)e.Reply;
+            Add(e, "qifengfu", -1);
+            Gain(e, reply.reward_list, reply.add_score);
+        }
+
+        // The chosen blessing (the request's buff_id, echoed in the reply) joins the package's blessings.
+        [Answers("c2s_trial_jiachi_select")]
+        static void SelectBlessing(Exchange e)
+        {
+            ((JArray)e.Own("s2c_trial_reward")["buff_id_list"]).Add(((c2s_trial_jiachi_select)e.Request).buff_id);
+            Package(e);
+        }
+
+        // The goods at the request's index are sold once for their seeded price in trial score: a blessing ("buff") or
+        // "num" of the reward.
+        [Answers("c2s_trial_shop_buy")]
+        static void Buy(Exchange e)
+        {
+            JObject goods = e.Own("s2c_trial_shop_list")["shop_list"].Children<JObject>().FirstOrDefault(g => (int)g["index"] == ((c2s_trial_shop_buy)e.Request).index);
+            if (goods == null || (int)goods["is_buy"] == 1)
+            {
+                ((s2c_trial_shop_buy)e.Reply).code = e_code.e_config_error;
+                return;
+            }
+            goods["is_buy"] = 1;
+            JObject package = e.Own("s2c_trial_reward");
+            package["score"] = (int)package["score"] - (int)goods["price"];
+            if (goods["buff"] != null)
+            {
+                ((JArray)package["buff_id_list"]).Add((int)goods["reward_id"]);
+            }
+            else
+            {
+                Add(e, (int)goods["reward_id"], (int)goods["num"]);
+            }
+            Package(e);
+        }
+
+        // A recover item is spent; the healed one's HP is the seeded one (trial_recover_hp, by actor or partner id).
+        [Answers("c2s_trial_use_recover")]
+        static void UseRecover(Exchange e)
+        {
+            s2c_trial_use_recover reply = (s2c_trial_use_recover)e.Reply;
+            reply.new_hp = (int)e.Seed("trial_recover_hp")[reply.id.ToString()];
+            Add(e, "recover", -1);
+            Package(e);
+        }
+
+        private static void Gain(Exchange e, System.Collections.Generic.List<p_trial_reward> rewards, int score)
+        {
+            JObject package = e.Own("s2c_trial_reward");
+            package["score"] = (int)package["score"] + score;
+            foreach (p_trial_reward reward in rewards)
+            {
+                Add(e, reward.reward_id, reward.num);
+            }
+            Package(e);
+        }
+
+        // The seeded reward id of a kind (trial_reward_ids: "recover", "qifengfu", …).
+        private static void Add(Exchange e, string kind, int num)
+        {
+            Add(e, (int)e.Seed("trial_reward_ids")[kind], num);
+        }
+
+        private static void Add(Exchange e, int rewardId, int num)
+        {
+            JArray rewards = (JArray)e.Own("s2c_trial_reward")["reward_list"];
+            JObject stack = rewards.Children<JObject>().FirstOrDefault(r => (int)r["reward_id"] == rewardId);
+            if (stack == null)
+            {
+                rewards.Add(new JObject { ["reward_id"] = rewardId, ["num"] = num });
+                return;
+            }
+            stack["num"] = (int)stack["num"] + num;
+        }
+
+        private static void Package(Exchange e)
+        {
+            e.Notice(Exchange.Make<s2c_trial_reward>(e.Own("s2c_trial_reward")));
+        }
+    }
+}
