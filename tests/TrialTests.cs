@@ -1,0 +1,167 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using NetProtocal;
+using UnityEngine.StandIn;
+using Xunit;
+
+// The trial tower (issue 28): trial 1000, two floors of ten events each from the seed; floor 1 has the
+// supply at node 10, a battle with a chest at 20, the merchant at 21, the blessing at 31, the sealed
+// barrier at 32 and the boss at 50.
+public class TrialTests : IDisposable
+{
+    private const string Main = "UIRoot/ui_trial_main(Clone)/";
+    private const string Box = "UIRoot/ui_common_box(Clone)/b_button_Grid/b_t_sure_item[1]/b_item";
+    private readonly string m_folder = Path.Combine(Path.GetTempPath(), "trial-" + Guid.NewGuid().ToString("N"));
+
+    // The GM box opens the trial's entry; the team of three recommended partners enters floor 1; the
+    // supply fills the draughts and the seal charm; a draught on a hale hero and a purchase beyond the
+    // trial score are refused with the code's words; leaving the trial goes to the PVE map.
+    [Fact]
+    public void GmEntersTheTrialWhoseFloorGivesSupplyAndLeavesToTheMap()
+    {
+        using (GameProcess game = GameProcess.NewRole(GameProcess.NewFolder()))
+        {
+            game.Send("click UIRoot/Canvas/test/btn_debug");
+            game.Send("type UIRoot/Canvas/test/m_panel/m_gm_input -进入试炼 1000");
+            game.Send("click UIRoot/Canvas/test/m_panel/m_gm");
+            Assert.NotEqual(-1f, game.WaitFor("b_title \"Moonshadow Trial\"", 2f));
+            game.Send("click UIRoot/ui_trial_entry(Clone)/main/b_entrance/b_auto");
+            Assert.NotEqual(-1f, game.WaitFor("ui_trial_entry_choose(Clone)", 2f));
+            game.Send("click UIRoot/ui_trial_entry_choose(Clone)/b_auto");
+            Assert.NotEqual(-1f, game.WaitFor("b_name <rolename/name_mira.png>", 1f));
+            Assert.Equal(3, game.Screen.Split("b_name <rolename/").Length - 1);
+            game.Send("click UIRoot/ui_trial_entry_choose(Clone)/b_challenge");
+            Assert.NotEqual(-1f, game.WaitFor("b_guide <bg/ui_yindao_shilian3.png>", 10f));
+            Assert.Contains("b_chapter \"Moonshadow Trial\"", game.Screen);
+            Assert.Contains("b_ceng \"1\"", game.Screen);
+            Tap(game, "UIRoot/ui_trial_guide(Clone)/b_rightArrow");
+            Tap(game, "UIRoot/ui_trial_guide(Clone)/b_rightArrow");
+            Tap(game, "UIRoot/ui_trial_guide(Clone)/b_confirm");
+
+            Walk(game, 10);
+            Tap(game, "s_shilian_qipao_shiqu(Clone)");
+            Assert.NotEqual(-1f, game.WaitFor("b_fengyingfu_num \"1\"", 3f));
+            Assert.Contains("b_num \"2\"", game.Screen);
+            Assert.Contains("b_jindu \"10\"", game.Screen);
+            Tap(game, Main + "b_bottom_right/b_right_yao/b_btn_yao");
+            Tap(game, Main + "b_choose/b_partner_Grid/b_t_partner_item[1]/b_click");
+            Tap(game, Main + "b_choose/b_partner_Grid/b_t_partner_item[1]/b_add_hp/b_bt_add");
+            Assert.NotEqual(-1f, game.WaitFor("b_text_temp \"HP is already full.\"", 1f));
+            Tap(game, Main + "b_choose/b_close_cloose");
+
+            Walk(game, 21);
+            Tap(game, "s_shilian_qipao_goumai(Clone)");
+            Assert.NotEqual(-1f, game.WaitFor("b_name \"Wandering Merchant\"", 2f));
+            Tap(game, "UIRoot/ui_trial_shop(Clone)/main/b_shop_Grid/b_t_shop_item[1]/b_btn_bg");
+            Assert.NotEqual(-1f, game.WaitFor("b_text \"Spend 30 score on Healing draught?\"", 1f));
+            Tap(game, Box);
+            Assert.NotEqual(-1f, game.WaitFor("b_text \"Not enough trial score.\"", 1f));
+            Tap(game, Box);
+            Tap(game, "UIRoot/ui_trial_shop(Clone)/main/b_btn_exit");
+
+            Tap(game, Main + "b_quit");
+            Assert.NotEqual(-1f, game.WaitFor("b_text \"Leave the trial? Your score so far is kept.\"", 1f));
+            Tap(game, Box);
+            Assert.NotEqual(-1f, game.WaitFor("b_sceneName \"Misty Vale\"", 10f));
+            Assert.DoesNotContain("ui_trial_main", game.Screen);
+            game.Quit();
+            Assert.DoesNotContain("Exception:", game.Log);
+        }
+    }
+
+    // A click on the node (its model shows whether it is next to the traveller), and the walk there.
+    private static void Walk(GameProcess game, int node)
+    {
+        for (int i = 0; i < 10; i++)
+        {
+            foreach (string model in new[] { "s_pve_jiediankailin", "s_pve_jiediankai" })
+            {
+                string output = game.Send("click Node " + node + "/" + model + "(Clone)");
+                if (!output.Contains("no active object") && !output.Contains("refused"))
+                {
+                    game.Send("wait 3");
+                    return;
+                }
+            }
+            game.Send("wait 0.5");
+        }
+        Assert.Fail("Node " + node + " cannot be clicked");
+    }
+
+    // A click a moment later (what the last click closed is gone), on an object once it is there and
+    // the game takes clicks again (a tip or a bubble's click holds them off a moment).
+    private static void Tap(GameProcess game, string path)
+    {
+        game.Send("wait 0.1");
+        string output = game.Send("click " + path);
+        for (int i = 0; i < 10 && (output.Contains("no active object") || output.Contains("refused")); i++)
+        {
+            game.Send("wait 0.5");
+            output = game.Send("click " + path);
+        }
+    }
+
+    public TrialTests()
+    {
+        Assert.True(ReconnectTests.s_Game.Value);
+        Player.Reset();
+        Proxy<GameProxy>.Instance.ClearProxy();
+        Singleton<CTrialManager>.instance.Clear();
+        Environment.SetEnvironmentVariable("GAME_PERSISTENT_DATA", m_folder);
+    }
+
+    public void Dispose()
+    {
+        Singleton<CTrialManager>.instance.Clear();
+        Player.Reset();
+    }
+
+    // The end's score: the package's score and exploration, the trial's clearance (100) and, while
+    // no one has fallen, its no-casualties score (50), and each reward's score times its count (the
+    // jade cup 20 twice, a draught nothing). A new package replaces the old one; without a trial
+    // there is no score.
+    [Fact]
+    public void EndScoreSumsThePackageTheTrialAndTheRewards()
+    {
+        CTrialManager trial = Singleton<CTrialManager>.instance;
+        trial.RequestEnter(1000, 1, new List<long>());
+        trial.Package.Refresh(new s2c_trial_reward
+        {
+            score = 50,
+            score_explore = 10,
+            reward_list = { new p_trial_reward { reward_id = 4, num = 2 }, new p_trial_reward { reward_id = 3, num = 1 } },
+        });
+        CTrialManager.CSettlementInfo info = trial.GetSettlementInfo();
+        Assert.Equal((50, 10, 100, 50), (info.m_iScoreBase, info.m_iScoreExplore, info.m_iScoreClearance, info.m_iRoleAlive));
+        Assert.Equal(new[] { 40, 0 }, info.m_listRewards.ConvertAll(r => r.m_iScore));
+        Assert.Equal(250, info.m_iScoreTotal);
+
+        trial.CurrentMajorIsDead = true;
+        Assert.Equal(200, trial.GetSettlementInfo().m_iScoreTotal);
+        trial.Package.Refresh(new s2c_trial_reward { score = 5 });
+        Assert.Equal(105, trial.GetSettlementInfo().m_iScoreTotal);
+
+        trial.Clear();
+        Assert.Null(trial.GetSettlementInfo());
+    }
+
+    // The blessings chosen (the package's buff ids) go into each battle as their battle buffs, an id
+    // the config lacks left out; the curios as theirs, once for each one held.
+    [Fact]
+    public void ChosenBlessingsAndCuriosBecomeBattleBuffs()
+    {
+        CTrialPackage package = Singleton<CTrialManager>.instance.Package;
+        package.Refresh(new s2c_trial_reward
+        {
+            buff_id_list = { 2, 9, 3 },
+            reward_list = { new p_trial_reward { reward_id = 4, num = 2 }, new p_trial_reward { reward_id = 2, num = 1 } },
+        });
+        Assert.Equal(new[] { 2, 9, 3 }, package.BlessingIDs);
+        Assert.Equal(new[] { 2002, 2003 }, package.GetBlessingIDsConvertBattleBuffIDs());
+        Assert.Equal(new[] { 2004, 2004 }, package.GetAntiqueBattleBuffIDs());
+        Assert.Equal(new[] { 4, 4 }, package.GetAntiquesIDs());
+        Assert.Equal(1, package.GetReward("qifengfu").m_iNum);
+        Assert.Null(package.GetReward("recover"));
+    }
+}
