@@ -17,7 +17,6 @@ namespace GameServer
         private static readonly Dictionary<string, string[]> Feeds = new Dictionary<string, string[]>
         {
             { "c2s_download_guide_info", new[] { "c2s_update_system_active", "c2s_update_guides" } },
-            { "c2s_get_story_branch", new[] { "c2s_update_story_list" } },
             { "c2s_get_arena_info", new[] { "c2s_arena_camp" } },
         };
         private readonly Accounts m_Accounts;

@@ -1,0 +1,78 @@
+using System;
+using Xunit;
+
+// The daily tasks with their activity chests, the main-quest progress with its secret chapters, and
+// the achievements.
+public class TaskTests
+{
+    private const string Menu = "UIRoot/ui_main_menu(Clone)";
+    private const string Day = "UIRoot/ui_task_day(Clone)";
+    private const string Goals = "UIRoot/ui_achievement(Clone)/b_right/b_chengjiu/b_right_scroll_view/b_chengjiu_grid";
+
+    // Opens the main menu's list and clicks the item whose icon is sprite.
+    private static void OpenMenuItem(GameProcess game, string sprite)
+    {
+        game.Send("click " + Menu + "/b_menu");
+        string[] lines = game.Send("screen").Split(Environment.NewLine);
+        int item = 0;
+        foreach (string line in lines)
+        {
+            item += line.Contains("b_t_menu_item(Clone)") ? 1 : 0;
+            if (line.Contains("<" + sprite + ">"))
+            {
+                game.Send("click " + Menu + "/b_menu_Grid/b_t_menu_item(Clone)[" + item + "]/b_item_bt");
+                return;
+            }
+        }
+        Assert.Fail("no menu item " + sprite);
+    }
+
+    // The daily job: a finished task's reward is taken (its points lift the bar to the second chest),
+    // then that chest is opened and shows its reward; an unfinished task can't be taken.
+    [Fact]
+    public void DailyTaskRewardLiftsThePointsAndTheReachedChestOpens()
+    {
+        using (GameProcess game = GameProcess.NewRole(GameProcess.NewFolder()))
+        {
+            OpenMenuItem(game, "ui_mainmenu_button_richang");
+            Assert.NotEqual(-1f, game.WaitFor("Greet the village elder(1/1)", 5f));
+            Assert.Contains("b_total_vitality \"20\"", game.Screen);
+            Assert.Contains("refused", game.Send("click " + Day + "/b_grid/b_t_task[2]/b_taskbutton"));
+
+            game.Send("click " + Day + "/b_grid/b_t_task[1]/b_taskbutton");
+            Assert.NotEqual(-1f, game.WaitFor("Task reward claimed.", 3f));
+            Assert.Contains("b_total_vitality \"40\"", game.Screen);
+            game.Send("click " + Day + "/b_reward_zone/b_t_icon(Clone)[2]/b_image");
+            Assert.NotEqual(-1f, game.WaitFor("Activity reward claimed.", 3f));
+            Assert.Contains("<item/box_open_2>", game.Screen);
+            Assert.Contains("b_title \"Activity chest II\"", game.Screen);
+            Assert.Contains("b_nameTxt \"Spirit Stone Pouch\"", game.Screen);
+            game.Quit();
+            Assert.DoesNotContain("Exception", game.Log);
+        }
+    }
+
+    // The achievement job: a reached achievement's reward is taken and marked; the update the server
+    // pushes then moves the second chapter's progress and red point; an unreached one can't be taken.
+    [Fact]
+    public void AchievementRewardIsTakenAndThePushedUpdateMovesTheProgress()
+    {
+        using (GameProcess game = GameProcess.NewRole(GameProcess.NewFolder()))
+        {
+            OpenMenuItem(game, "ui_mainmenu_button_chengjiu");
+            Assert.NotEqual(-1f, game.WaitFor("b_chengjiu_des \"Win a battle (done)\"", 5f));
+            Assert.Contains("b_leftgrid_plan \"0/2\"", game.Screen);
+            Assert.Contains("refused", game.Send("click " + Goals + "/b_t_chengjiu001/b_lingqu"));
+
+            game.Send("click " + Goals + "/b_t_chengjiu000/b_lingqu");
+            Assert.NotEqual(-1f, game.WaitFor("Achievement reward claimed.", 3f));
+            Assert.NotEqual(-1f, game.WaitFor("b_leftgrid_plan \"1/2\"", 3f));
+            string[] chapters = game.Screen.Split("b_t_left001");
+            Assert.Contains("b_red_point", chapters[1].Split("b_right")[0]);
+            Assert.DoesNotContain("b_red_point", chapters[0].Split("b_t_left000")[1]);
+            Assert.Contains("b_yilingqu", game.Screen.Split("Novice Traveller")[1].Split("b_t_chengjiu")[0]);
+            game.Quit();
+            Assert.DoesNotContain("Exception", game.Log);
+        }
+    }
+}
