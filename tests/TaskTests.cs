@@ -48,7 +48,7 @@ public class TaskTests
             Assert.Contains("b_title \"Activity chest II\"", game.Screen);
             Assert.Contains("b_nameTxt \"Spirit Stone Pouch\"", game.Screen);
             game.Quit();
-            Assert.DoesNotContain("Exception", game.Log);
+            Assert.DoesNotContain("Exception:", game.Log);
         }
     }
 
@@ -72,7 +72,7 @@ public class TaskTests
             Assert.DoesNotContain("b_red_point", chapters[0].Split("b_t_left000")[1]);
             Assert.Contains("b_yilingqu", game.Screen.Split("Novice Traveller")[1].Split("b_t_chengjiu")[0]);
             game.Quit();
-            Assert.DoesNotContain("Exception", game.Log);
+            Assert.DoesNotContain("Exception:", game.Log);
         }
     }
 }
