@@ -1,4 +1,7 @@
 using System;
+using System.IO;
+using NetProtocal;
+using UnityEngine.StandIn;
 using Xunit;
 
 // The daily tasks with their activity chests, the main-quest progress with its secret chapters, and
@@ -74,5 +77,88 @@ public class TaskTests
             game.Quit();
             Assert.DoesNotContain("Exception:", game.Log);
         }
+    }
+
+    // The chests' thresholds: a chest below the points only shows what it holds; one exactly at
+    // them is opened and then shows as opened.
+    [Fact]
+    public void ChestBelowItsPointsIsOnlyShownAndOneAtThemOpens()
+    {
+        using (GameProcess game = GameProcess.NewRole(GameProcess.NewFolder()))
+        {
+            OpenMenuItem(game, "ui_mainmenu_button_richang");
+            Assert.NotEqual(-1f, game.WaitFor("b_total_vitality \"20\"", 5f));
+            string[] chests = game.Screen.Split("b_t_icon(Clone)");
+            Assert.Contains("b_special", chests[1]);
+            Assert.DoesNotContain("b_special", chests[2]);
+
+            game.Send("click " + Day + "/b_reward_zone/b_t_icon(Clone)[2]/b_image");
+            Assert.NotEqual(-1f, game.WaitFor("b_nameTxt \"Spirit Stone Pouch\"", 3f));
+            Assert.Contains("b_ui_task_day_title_image", game.Screen);
+            Assert.DoesNotContain("Activity reward claimed.", game.Screen);
+
+            game.Send("click " + Day + "/b_reward_zone/b_t_icon(Clone)[1]/b_image");
+            Assert.NotEqual(-1f, game.WaitFor("Activity reward claimed.", 3f));
+            Assert.Contains("<item/box_open_1>", game.Screen);
+            chests = game.Screen.Split("b_t_icon(Clone)");
+            Assert.DoesNotContain("b_special", chests[1]);
+            Assert.Contains("b_image_wan", chests[1]);
+            game.Quit();
+            Assert.DoesNotContain("Exception:", game.Log);
+        }
+    }
+
+    // The main quest's states (MainTaskThread) and the secret chapter they open: task 1 is done once
+    // a trigger completes (its condition is met at once), task 2 is taken and waits for level 60;
+    // only then does chapter 1's secret count as finished and its reward as waiting; a server task
+    // behind the current one moves nothing back.
+    [Fact]
+    public void MainTaskCompletesOnATriggerAndOpensItsChaptersSecret()
+    {
+        InitGame();
+        try
+        {
+            TaskProxy tasks = Proxy<TaskProxy>.Instance;
+            Receive(new s2c_load_pve_task { main_task = new p_task { task_id = 1, task_state = e_task_state.not_completed } });
+            Receive(new s2c_get_task_secret_reward { secret_reward_list = { new p_task_secret_reward { id = 1, state = e_task_reward_state.finish_not_reward } } });
+            p_task first = new p_task { task_id = 1, task_state = e_task_state.completed };
+            Assert.False(tasks.IsTaskStateFinished(first));
+            Assert.False(Proxy<TaskNewsProxy>.Instance.HasReward);
+
+            tasks.CheckTask(0, TaskConditionType.trigger, 0);
+            Assert.Equal((2, e_task_state.not_completed), (tasks.GetMainTaskInfo().task_id, tasks.GetMainTaskInfo().task_state));
+            Assert.True(tasks.IsTaskStateFinished(first));
+            Assert.False(tasks.IsTaskStateFinished(new p_task { task_id = 2, task_state = e_task_state.completed }));
+            Assert.True(Proxy<TaskNewsProxy>.Instance.HasReward);
+
+            tasks.CheckTask(0, TaskConditionType.trigger, 0);
+            Receive(new s2c_load_pve_task { main_task = new p_task { task_id = 1, task_state = e_task_state.not_completed } });
+            Assert.Equal((2, e_task_state.not_completed), (tasks.GetMainTaskInfo().task_id, tasks.GetMainTaskInfo().task_state));
+            Receive(new s2c_get_task_secret_reward { secret_reward_list = { new p_task_secret_reward { id = 1, state = e_task_reward_state.reward } } });
+            Assert.False(Proxy<TaskNewsProxy>.Instance.HasReward);
+        }
+        finally
+        {
+            Proxy<SqliteProxy>.Instance.CloseDB();
+            Player.Reset();
+        }
+    }
+
+    // A server message handled as the socket hands it on.
+    private static void Receive(ProtoBuf.IExtensible message)
+    {
+        Singleton<NetDataMgr>.instance.m_Mrgs[(serviceNo)Enum.Parse(typeof(serviceNo), message.GetType().Name)].Handle(message);
+    }
+
+    // The game's configs and proxies as the start sets them up (once for all tests), with fresh
+    // proxies and database.
+    private static void InitGame()
+    {
+        Assert.True(ReconnectTests.s_Game.Value);
+        Player.Reset();
+        Environment.SetEnvironmentVariable("GAME_PERSISTENT_DATA", Path.Combine(Path.GetTempPath(), "tasks-" + Guid.NewGuid().ToString("N")));
+        SqliteTests.NewSqliteProxy();
+        Proxy<GameProxy>.Instance.ClearProxy();
+        Proxy<SqliteProxy>.Instance.OpenDB();
     }
 }
