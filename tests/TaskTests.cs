@@ -31,7 +31,8 @@ public class TaskTests
     }
 
     // The daily job: a finished task's reward is taken (its points lift the bar to the second chest),
-    // then that chest is opened and shows its reward; an unfinished task can't be taken.
+    // then that chest is opened and shows its reward; an unfinished task can't be taken, and one
+    // with a jump goes to its panel.
     [Fact]
     public void DailyTaskRewardLiftsThePointsAndTheReachedChestOpens()
     {
@@ -50,6 +51,9 @@ public class TaskTests
             Assert.Contains("<item/box_open_2>", game.Screen);
             Assert.Contains("b_title \"Activity chest II\"", game.Screen);
             Assert.Contains("b_nameTxt \"Spirit Stone Pouch\"", game.Screen);
+            Assert.Contains("b_confirmTxt \"Go\"", game.Screen.Split("b_t_task")[2]);
+            game.Send("click " + Day + "/b_grid/b_t_task[2]/b_taskbutton");
+            Assert.NotEqual(-1f, game.WaitFor("ui_sign_in(Clone)", 3f));
             game.Quit();
             Assert.DoesNotContain("Exception:", game.Log);
         }
