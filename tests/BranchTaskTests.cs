@@ -5,7 +5,9 @@ public class BranchTaskTests
 {
     private const string Box = "UIRoot/ui_common_box(Clone)/b_button_Grid/b_t_sure_item/b_item";
     private const string CharmBubble = "Attachmentview ==> Attachment TemplateName:Jade charm id:102( Template:2) at 1002/s_tb_duihua(Clone)";
-    private const string Quest = "UIRoot/ui_main_menu(Clone)/b_branch_Grid/b_t_branch_task(Clone)";
+    private const string Quest = "UIRoot/ui_main_menu(Clone)/b_right/b_sv/b_ScrollView1/b_branch_Grid/b_t_branch_task(Clone)";
+    // A new player's first guide: open the menu, close it again.
+    private const string Guide = "click UIRoot/ui_main_menu(Clone)/b_menu\nwait 1\nclick UIRoot/ui_main_menu(Clone)/b_menuback\nwait 1\n";
 
     // The branch task job: in the first chapter Old Mo offers side quest 1002; once it is accepted
     // its behaviour tree starts the obtain-goods sub-task, which waits for the charm, and the quest's
@@ -19,6 +21,7 @@ public class BranchTaskTests
             "type UIRoot/ui_create_role(Clone)/b_InputField Hero\n" +
             "click UIRoot/ui_create_role(Clone)/b_btn_create\n" +
             "wait 10\n" +
+            Guide +
             "click s_map_mainmenu(Clone)/s_wujian_lilian\n" +
             "wait 5\n" +
             "screen\n" +
@@ -60,7 +63,10 @@ public class BranchTaskTests
         string folder = GameProcess.NewFolder();
         using (GameProcess first = GameProcess.NewRole(folder))
         {
-            first.Send("wait 2");
+            foreach (string command in Guide.Split('\n', StringSplitOptions.RemoveEmptyEntries))
+            {
+                first.Send(command);
+            }
             first.Send("click s_map_mainmenu(Clone)/s_wujian_lilian");
             Assert.NotEqual(-1f, first.WaitFor("Will you look for it?", 8f));
             first.Send("click " + Box);
@@ -76,7 +82,7 @@ public class BranchTaskTests
             second.Send("click s_map_mainmenu(Clone)/s_wujian_lilian");
             Assert.NotEqual(-1f, second.WaitFor("b_sceneName \"Misty Vale\"", 8f));
             second.Send("wait 1");
-            second.Send("click UIRoot/ui_main_menu(Clone)/b_branch_task");
+            second.Send("click UIRoot/ui_main_menu(Clone)/b_right/b_branch_task");
             Assert.NotEqual(-1f, second.WaitFor("b_desc \"Find the charm 1/1\"", 3f));
             Assert.DoesNotContain("ui_common_box(Clone)", second.Screen);
             second.Quit();
