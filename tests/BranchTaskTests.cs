@@ -18,6 +18,8 @@ public class BranchTaskTests
             "click UIRoot/ui_create_role(Clone)/b_btn_create\n" +
             "wait 10\n" +
             "click s_map_mainmenu(Clone)/s_wujian_lilian\n" +
+            // The opening story of a new player's first entry (while trigger 1 is the main one): taps end it.
+            "wait 3\ntap\nwait 1\ntap\nwait 1\ntap\n" +
             "wait 5\n" +
             "screen\n" +
             "click " + Box + "\n" +

@@ -10,7 +10,7 @@ using Xunit;
 // before it builds the tree; each test drives a tree of its own (state ids in comments).
 public class ReconnectTests : IDisposable
 {
-    private static readonly Lazy<bool> s_Game = new Lazy<bool>(InitGame);
+    internal static readonly Lazy<bool> s_Game = new Lazy<bool>(InitGame);
     private readonly string m_folder = Path.Combine(Path.GetTempPath(), "reconnect-" + Guid.NewGuid().ToString("N"));
     private BT.Reconnect m_tree;
 

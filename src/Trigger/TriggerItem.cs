@@ -87,6 +87,12 @@ namespace Trigger
 			else
 			{
 				_curTrigger = Singleton<TriggerConfig>.instance.GetNextInfo(progress, rangeEnd);
+				// Past the last trigger of the chain, the track is left as SetNextTrigger leaves it.
+				if (_curTrigger == null && Singleton<TriggerConfig>.instance.GetInfo(progress).id == progress)
+				{
+					_curTrigger = Singleton<TriggerConfig>.instance.GetInfo(progress);
+					SetNextTrigger();
+				}
 			}
 			
 			isExecuting = false;
