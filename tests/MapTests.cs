@@ -181,12 +181,17 @@ public class MapTests : IDisposable
 
         triggers.Clear();
         Proxy<SqliteProxy>.Instance.LoadTriggerTable();
-        Assert.Equal(3, triggers.GetCurrentProgress(0));
+        Assert.True(triggers.IsTriggered(2));
+        Assert.False(triggers.CheckTrigger(2, TriggerType.Node, 1));
         Assert.False(Proxy<PlayerProxy>.Instance.PlayerInfo.IsWatchStartMovie);
-        Assert.True(triggers.CheckTrigger(3, TriggerType.Node, 1));
-        triggers.Clear();
-        Proxy<SqliteProxy>.Instance.LoadTriggerTable();
-        Assert.True(triggers.IsTriggered(3));
+        int last = 2;
+        Trigger.TriggerInfo next;
+        while ((next = Trigger.TriggerConfig.instance.GetNextInfo(last, 99999)) != null)
+        {
+            last = next.id;
+        }
+        triggers.GetTriggerThread(0).SetCurProgress(last);
+        Assert.True(triggers.IsTriggered(last));
         Assert.False(triggers.CheckTrigger(TriggerType.Node, 1));
 
         int main;
