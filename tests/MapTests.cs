@@ -40,6 +40,7 @@ public class MapTests : IDisposable
             game.Send("wait 1");
             game.Quit();
             Assert.Contains("SavePlayerNodeId: 1003", game.Log);
+            Assert.DoesNotContain("Exception:", game.Log);
         }
         using (GameProcess game = GameProcess.Start(folder))
         {
@@ -59,6 +60,7 @@ public class MapTests : IDisposable
             Assert.NotEqual(-1f, game.WaitFor("b_text \"That area cannot be reached yet.\"", 2f));
             game.Quit();
             Assert.Contains("PVEManager.EnterPVE( 1, Portal, 1,3 )", game.Log);
+            Assert.DoesNotContain("Exception:", game.Log);
         }
     }
 
