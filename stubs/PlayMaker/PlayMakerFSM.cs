@@ -6,8 +6,9 @@ using UnityEngine;
 
 public class PlayMakerFSM : MonoBehaviour
 {
-    private Fsm m_fsm;
-    private bool m_started;
+    // Not copied by Instantiate: a copy reads its own FSM from the definition.
+    [NonSerialized] private Fsm m_fsm;
+    [NonSerialized] private bool m_started;
 
     /// <summary>
     /// The FSM, read on first use from the definition named after the game object (without

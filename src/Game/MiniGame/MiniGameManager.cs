@@ -333,6 +333,8 @@ namespace Game.MiniGame
 		{
             if (GetInstance.IsPaused())
             {
+                // The clock is seeded again on resume, so the pause is not taken off the time left.
+                t_last_time = 0F;
                 return;
             }
 

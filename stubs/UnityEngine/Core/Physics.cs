@@ -1,8 +1,18 @@
-// Part of the Unity engine stand-in: colliders and physics queries; there is no physics world, so rays hit nothing.
+// Part of the Unity engine stand-in: colliders and physics queries; there is no physics world, so rays hit nothing
+// and colliders only report, as triggers do, when their boxes begin to overlap.
+using System.Collections.Generic;
+
 namespace UnityEngine
 {
     public class Collider : Component
     {
+        internal static readonly List<Collider> s_All = new List<Collider>();
+
+        public Collider()
+        {
+            s_All.Add(this);
+        }
+
         public bool enabled { get; set; } = true;
         public bool isTrigger { get; set; }
     }
@@ -11,6 +21,13 @@ namespace UnityEngine
     {
         public Vector3 size { get; set; } = Vector3.one;
         public Vector3 center { get; set; }
+
+        // The world box, axis-aligned (rotation is left out).
+        internal Bounds WorldBounds()
+        {
+            Vector3 s = Vector3.Scale(size, transform.lossyScale);
+            return new Bounds(transform.TransformPoint(center), new Vector3(Mathf.Abs(s.x), Mathf.Abs(s.y), Mathf.Abs(s.z)));
+        }
     }
 
     public struct RaycastHit
@@ -23,6 +40,46 @@ namespace UnityEngine
 
     public static class Physics
     {
+        private static HashSet<(Collider, Collider)> s_Touching = new HashSet<(Collider, Collider)>();
+
+        // The physics step of a frame: each two enabled box colliders on active objects (of different
+        // objects) whose boxes begin to overlap send OnTriggerEnter(the other collider) to both objects.
+        internal static void Step()
+        {
+            Collider.s_All.RemoveAll(c => c.m_Destroyed);
+            List<BoxCollider> boxes = new List<BoxCollider>();
+            foreach (Collider c in Collider.s_All)
+            {
+                BoxCollider box = c as BoxCollider;
+                if (box != null && box.enabled && box.gameObject != null && box.gameObject.activeInHierarchy)
+                {
+                    boxes.Add(box);
+                }
+            }
+            HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
+            List<(Collider, Collider)> entered = new List<(Collider, Collider)>();
+            for (int i = 0; i < boxes.Count; i++)
+            {
+                for (int j = i + 1; j < boxes.Count; j++)
+                {
+                    if (boxes[i].gameObject != boxes[j].gameObject && boxes[i].WorldBounds().Intersects(boxes[j].WorldBounds()))
+                    {
+                        touching.Add((boxes[i], boxes[j]));
+                        if (!s_Touching.Contains((boxes[i], boxes[j])))
+                        {
+                            entered.Add((boxes[i], boxes[j]));
+                        }
+                    }
+                }
+            }
+            s_Touching = touching;
+            foreach ((Collider a, Collider b) in entered)
+            {
+                a.gameObject.SendMessage("OnTriggerEnter", b, SendMessageOptions.DontRequireReceiver);
+                b.gameObject.SendMessage("OnTriggerEnter", a, SendMessageOptions.DontRequireReceiver);
+            }
+        }
+
         public static bool Raycast(Ray ray, out RaycastHit hitInfo)
         {
             hitInfo = new RaycastHit();

@@ -37,6 +37,11 @@ namespace UnityEngine
             Encapsulate(bounds.max);
         }
 
+        public bool Intersects(Bounds bounds)
+        {
+            return min.x <= bounds.max.x && max.x >= bounds.min.x && min.y <= bounds.max.y && max.y >= bounds.min.y && min.z <= bounds.max.z && max.z >= bounds.min.z;
+        }
+
         public bool Contains(Vector3 point)
         {
             Vector3 a = min;

@@ -45,6 +45,7 @@ namespace UnityEngine.StandIn
         }
 
         // One node a line: two spaces of indent per level, "name" or "name: Component, Component"; the first line is the root.
+        // The word "inactive" among the components saves the node inactive, as a prefab keeps a hidden child.
         public static GameObject BuildView(string[] lines)
         {
             return BuildView(lines, false);
@@ -90,6 +91,11 @@ namespace UnityEngine.StandIn
                         string typeName = part.Trim();
                         if (typeName.Length == 0)
                         {
+                            continue;
+                        }
+                        if (typeName == "inactive")
+                        {
+                            go.SetActive(false);
                             continue;
                         }
                         Type t = FindComponentType(typeName);

@@ -74,6 +74,7 @@ namespace UnityEngine.StandIn
                     b.RunStart();
                 }
             }
+            Physics.Step();
             CallAll(behaviours, "Update");
             RunCoroutines(false);
             CallAll(s_Behaviours.ToArray(), "LateUpdate");
