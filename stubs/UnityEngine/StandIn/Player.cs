@@ -42,7 +42,7 @@ namespace UnityEngine.StandIn
             }
         }
 
-        // Runs one frame: posted actions, Start, Update, coroutines, LateUpdate, end of frame, destruction.
+        // Runs one frame: posted actions, Start, the physics step, Update, coroutines, LateUpdate, end of frame, destruction.
         public static void Frame()
         {
             Time.frameCount++;
