@@ -10,6 +10,7 @@ public class TaskTests
 {
     private const string Menu = "UIRoot/ui_main_menu(Clone)";
     private const string Day = "UIRoot/ui_task_day(Clone)";
+    private const string Chapters = "UIRoot/ui_progress(Clone)/b_scroll_view/b_awardGrid";
     private const string Goals = "UIRoot/ui_achievement(Clone)/b_right/b_chengjiu/b_right_scroll_view/b_chengjiu_grid";
 
     // Opens the main menu's list and clicks the item whose icon is sprite.
@@ -54,6 +55,36 @@ public class TaskTests
             Assert.Contains("b_confirmTxt \"Go\"", game.Screen.Split("b_t_task")[2]);
             game.Send("click " + Day + "/b_grid/b_t_task[2]/b_taskbutton");
             Assert.NotEqual(-1f, game.WaitFor("ui_sign_in(Clone)", 3f));
+            game.Quit();
+            Assert.DoesNotContain("Exception:", game.Log);
+        }
+    }
+
+    // The progress job: a new player's guide opens the PVE layout's task button; entering the map
+    // (its opening story, Old Mo's offer) completes the first main task, so chapter 1's secret is
+    // finished and its reward is taken and marked; chapter 2's is still locked.
+    [Fact]
+    public void FinishedChaptersSecretRewardIsTakenInTheProgressPanel()
+    {
+        using (GameProcess game = GameProcess.NewRole(GameProcess.NewFolder()))
+        {
+            BranchTaskTests.EnterMapAsNewPlayer(game);
+            game.Send("click UIRoot/ui_common_box(Clone)/b_button_Grid/b_t_sure_item/b_item");
+            game.Send("wait 0.5");
+            game.Send("click " + Menu + "/b_task");
+            Assert.NotEqual(-1f, game.WaitFor("ui_progress(Clone)", 3f));
+            string[] chapters = game.Screen.Split("b_t_newsItem00");
+            Assert.Contains("b_wancehngshu \"1/1\"", chapters[1]);
+            Assert.Contains("b_GetRewardBtn [button]", chapters[1]);
+            Assert.Contains("b_wancehngshu \"0/2\"", chapters[2]);
+            Assert.DoesNotContain("b_GetRewardBtn [button]", chapters[2]);
+            Assert.Contains("nothing", game.Send("click " + Chapters + "/b_t_newsItem001/b_GetRewardBtn"));
+
+            game.Send("click " + Chapters + "/b_t_newsItem000/b_GetRewardBtn");
+            Assert.NotEqual(-1f, game.WaitFor("Story reward claimed.", 3f));
+            chapters = game.Screen.Split("b_t_newsItem00");
+            Assert.Contains("e_text \"Claimed\"", chapters[1]);
+            Assert.Contains("b_completeIcon", chapters[1]);
             game.Quit();
             Assert.DoesNotContain("Exception:", game.Log);
         }

@@ -42,7 +42,7 @@ namespace UnityEngine.StandIn
             }
         }
 
-        // Runs one frame: posted actions, Start, Update, coroutines, LateUpdate, end of frame, destruction.
+        // Runs one frame: posted actions, Start, the physics step, Update, coroutines, LateUpdate, end of frame, destruction.
         public static void Frame()
         {
             Time.frameCount++;
@@ -74,6 +74,7 @@ namespace UnityEngine.StandIn
                     b.RunStart();
                 }
             }
+            Physics.Step();
             CallAll(behaviours, "Update");
             RunCoroutines(false);
             CallAll(s_Behaviours.ToArray(), "LateUpdate");
