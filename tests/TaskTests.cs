@@ -61,8 +61,8 @@ public class TaskTests
     }
 
     // The progress job: a new player's guide opens the PVE layout's task button; entering the map
-    // (its opening story, Old Mo's offer) completes the first main task, so chapter 1's secret is
-    // finished and its reward is taken and marked; chapter 2's is still locked.
+    // (the trigger of the node the traveller stands on) completes the first main task, so chapter
+    // 1's secret is finished and its reward is taken and marked; chapter 2's is still locked.
     [Fact]
     public void FinishedChaptersSecretRewardIsTakenInTheProgressPanel()
     {
