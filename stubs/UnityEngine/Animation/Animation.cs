@@ -93,7 +93,7 @@ namespace UnityEngine
             }
         }
 
-        // A clip that was never added stands in as a blank one of length 0, named as asked.
+        // A clip that was never added stands in as a blank one, named as asked, of the length assets/clips.txt gives it (else 0).
         public AnimationState this[string name]
         {
             get { return State(name); }
@@ -104,7 +104,7 @@ namespace UnityEngine
             AnimationState s;
             if (!m_States.TryGetValue(name ?? "", out s))
             {
-                AnimationClip c = clip != null && clip.name == name ? clip : new AnimationClip();
+                AnimationClip c = clip != null && clip.name == name ? clip : new AnimationClip { length = StandIn.Assets.ClipLength(name) };
                 c.name = name ?? "";
                 s = new AnimationState(c);
                 m_States[c.name] = s;

@@ -9,6 +9,7 @@ namespace UnityEngine.StandIn
     public static class Assets
     {
         private static readonly Dictionary<string, Type> s_Types = new Dictionary<string, Type>();
+        private static Dictionary<string, float> s_Clips;
 
         // GAME_ASSETS, else the folder "assets" beside the program.
         public static string Root
@@ -29,6 +30,27 @@ namespace UnityEngine.StandIn
             }
             string path = Path.Combine(Root, relativePath.Replace('\\', '/').TrimStart('/'));
             return File.Exists(path) ? path : null;
+        }
+
+        // The length in seconds of a blank animation clip, from assets/clips.txt (one clip a line: name, then seconds), else 0.
+        public static float ClipLength(string name)
+        {
+            if (s_Clips == null)
+            {
+                s_Clips = new Dictionary<string, float>();
+                string path = FindFile("clips.txt");
+                foreach (string line in path == null ? new string[0] : File.ReadAllLines(path))
+                {
+                    string[] parts = line.Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
+                    float seconds;
+                    if (parts.Length == 2 && float.TryParse(parts[1], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out seconds))
+                    {
+                        s_Clips[parts[0]] = seconds;
+                    }
+                }
+            }
+            float length;
+            return name != null && s_Clips.TryGetValue(name, out length) ? length : 0f;
         }
 
         // Builds the tree of assets/views/<name>.txt, or null when there is no such file.

@@ -31,9 +31,6 @@ namespace Assets.Game.Proxy.Player
         public int quality;
         public int cur_skin_id;
         #endregion
-        #region Old Data
-        public double curHp;
-        #endregion
 
         #region Static Info
         //Net
