@@ -123,7 +123,7 @@ public class BattleTests : IDisposable
 
     // Damage of the flame talisman's row (1.5 x attack + 50) past the defence (660 / (660 + def)), cut
     // to whole points; the heal of the iron skin's row, up to the target's most health; a dodge or a crit
-    // would take a roll of the random list, and 5000 gives neither.
+    // would take a roll of the random list, and 5000 gives neither. The GM's flag overrides the damage.
     [Fact]
     public void SkillRowsGiveTheDamageAndTheHeal()
     {
@@ -138,6 +138,19 @@ public class BattleTests : IDisposable
         Assert.Equal(new Fix64(217), bandit.VOBattleActor.hp);
         Effect(1003).ApplySkill(Skill(1003), bandit, bandit, 1, 0);
         Assert.Equal(bandit.VOBattleActor.hpMax, bandit.VOBattleActor.hp);
+
+        // GM -战无敌: the left side takes 1 a hit and deals 4000.
+        BasicEffectAttack.isDebugSelf = true;
+        try
+        {
+            Assert.Equal(Fix64.One, Effect(1002).ApplySkill(Skill(1002), wolf, bandit, 1, 0).lostHp);
+            Assert.Equal(new Fix64(4000), Effect(1004).ApplySkill(Skill(1004), bandit, wolf, 1, 0).lostHp);
+            Assert.Equal(Fix64.Zero, wolf.VOBattleActor.hp);
+        }
+        finally
+        {
+            BasicEffectAttack.isDebugSelf = false;
+        }
     }
 
     // The talisman's burn (buff 1): at each start of its holder's turn half the burner's attack past the
