@@ -262,22 +262,22 @@ public class BattleTests : IDisposable
 
     private const string Node50 = "Node 1050/s_pve_jiediankai";
 
-    // A new role on the PVE map, walked to node 50, whose battle waits for its start.
+    // A new player on the PVE map (the guide, the opening story, Old Mo's offer declined), whose main
+    // thread reaches the battle's trigger 2001 once the shrine's story (trigger 2) is done; then node 50,
+    // whose battle waits for its start.
     private static GameProcess EnterBattle()
     {
         GameProcess game = GameProcess.NewRole(GameProcess.NewFolder());
-        // The first guide: the menu opened and closed.
-        Assert.NotEqual(-1f, game.WaitFor("ui_guide(Clone)", 10f));
-        game.Send("click UIRoot/ui_main_menu(Clone)/b_menu");
-        game.Send("wait 0.5");
-        game.Send("click UIRoot/ui_main_menu(Clone)/b_menuback");
-        game.Send("wait 0.5");
-        for (int i = 0; i < 20 && !game.Send("screen").Contains("b_sceneName \"Misty Vale\""); i++)
+        BranchTaskTests.EnterMapAsNewPlayer(game);
+        game.Send("click UIRoot/ui_common_box(Clone)/b_button_Grid/b_t_sure_item[2]/b_item");
+        game.Send("click Node 1003/s_pve_jiediankai(Clone)");
+        Assert.NotEqual(-1f, game.WaitFor("ui_story(Clone)", 10f));
+        for (int i = 0; i < 20 && game.WaitFor("ui_story(Clone)", 0f) != -1f; i++)
         {
-            game.Send("click s_map_mainmenu(Clone)/s_wujian_lilian");
-            game.Send("wait 1");
+            game.Send("tap");
+            game.Send("wait 0.5");
         }
-        game.Send("wait 2");
+        game.Send("wait 1");
         game.Send("click " + Node50 + "(Clone)");
         Assert.NotEqual(-1f, game.WaitFor("ui_battlewait(Clone)", 20f));
         return game;
