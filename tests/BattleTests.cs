@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Reflection;
 using Battle;
 using UnityEngine;
 using UnityEngine.StandIn;
@@ -16,11 +15,12 @@ public class BattleTests : IDisposable
     private const string Embattle = "UIRoot/ui_battle_embattle(Clone)/";
     private const string Card = Embattle + "b_partnerContainer/Viewport/Content/b_t_partnerCardBtn";
     private const string Wolf = "[BattleActors]/m_mist_wolf(Clone)";
+    private const string Node50 = "Node 1050/s_pve_jiediankai";
 
     // The battle job, won: node 50 starts the battle; speed x3 while waiting, the line-up takes Tobin and
-    // Mira on the pillars beside the hero; the hero burns the wolf with his flame talisman, then auto plays
-    // both waves out; the win shows the rewards of RewardTemplate 2001, and back on the map the node's
-    // trigger is done: walking there again starts nothing.
+    // Mira on the pillars beside the hero; the first to act strikes the wolf by hand, then auto plays both
+    // waves out; the win shows the rewards of RewardTemplate 2001, and back on the map the node's trigger
+    // is done: walking there again starts nothing.
     [Fact]
     public void PartyWinsBothWavesAndTheNodeIsDone()
     {
@@ -53,9 +53,9 @@ public class BattleTests : IDisposable
             game.Send("click UIRoot/ui_battlewin(Clone)/b_hotArea");
             Assert.NotEqual(-1f, game.WaitFor("ui_pvefangwei(Clone)", 10f));
             game.Send("wait 2");
-            game.Send("click Node 1002/s_pve_jiediankailin(Clone)");
+            Assert.Equal(string.Empty, game.Send("click Node 1002/s_pve_jiediankailin(Clone)").Trim());
             game.Send("wait 3");
-            game.Send("click " + Node50 + "lin(Clone)");
+            Assert.Equal(string.Empty, game.Send("click " + Node50 + "lin(Clone)").Trim());
             game.Send("wait 5");
             Assert.DoesNotContain("ui_battlewait", game.Send("screen"));
             game.Quit();
@@ -260,8 +260,6 @@ public class BattleTests : IDisposable
         Assert.Equal(rolls[0] * 4 / 10000, first[0] - '0');
     }
 
-    private const string Node50 = "Node 1050/s_pve_jiediankai";
-
     // A new player on the PVE map (the guide, the opening story, Old Mo's offer declined), whose main
     // thread reaches the battle's trigger 2001 once the shrine's story (trigger 2) is done; then node 50,
     // whose battle waits for its start.
@@ -298,7 +296,7 @@ public class BattleTests : IDisposable
         Player.Reset();
     }
 
-    // The hero's line-up against the two waves of BattleFights 1, built as TriggerBattle builds them,
+    // A line-up against the two waves of BattleFights 1, built as TriggerBattle builds them,
     // and its actors made as the loaded battle makes them; the random list is given.
     private static BattleInfo Battle(List<BattleActorInfo> left, params int[] randomList)
     {
