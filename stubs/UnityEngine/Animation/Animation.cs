@@ -94,7 +94,7 @@ namespace UnityEngine
             }
         }
 
-        // A clip that was never added stands in as a blank one, named as asked, of the length assets/clips.txt gives it (else 0).
+        // A clip that was never added stands in as a blank one, named as asked, as assets/clips.txt gives it (else of length 0).
         public AnimationState this[string name]
         {
             get { return State(name); }
@@ -105,7 +105,7 @@ namespace UnityEngine
             AnimationState s;
             if (!m_States.TryGetValue(name ?? "", out s))
             {
-                AnimationClip c = clip != null && clip.name == name ? clip : new AnimationClip { length = StandIn.Assets.ClipLength(name) };
+                AnimationClip c = clip != null && clip.name == name ? clip : StandIn.Assets.Clip(name);
                 c.name = name ?? "";
                 s = new AnimationState(c);
                 m_States[c.name] = s;

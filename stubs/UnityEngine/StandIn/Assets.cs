@@ -9,7 +9,7 @@ namespace UnityEngine.StandIn
     public static class Assets
     {
         private static readonly Dictionary<string, Type> s_Types = new Dictionary<string, Type>();
-        private static Dictionary<string, float> s_Clips;
+        private static Dictionary<string, AnimationClip> s_Clips;
 
         // GAME_ASSETS, else the folder "assets" beside the program.
         public static string Root
@@ -32,25 +32,28 @@ namespace UnityEngine.StandIn
             return File.Exists(path) ? path : null;
         }
 
-        // The length in seconds of a blank animation clip, from assets/clips.txt (one clip a line: name, then seconds), else 0.
-        public static float ClipLength(string name)
+        // A blank animation clip as assets/clips.txt gives it (one clip a line: name, seconds, and a wrap mode where the
+        // prefab's clip has one, such as ClampForever), else of length 0.
+        public static AnimationClip Clip(string name)
         {
             if (s_Clips == null)
             {
-                s_Clips = new Dictionary<string, float>();
+                s_Clips = new Dictionary<string, AnimationClip>();
                 string path = FindFile("clips.txt");
                 foreach (string line in path == null ? new string[0] : File.ReadAllLines(path))
                 {
                     string[] parts = line.Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
                     float seconds;
-                    if (parts.Length == 2 && float.TryParse(parts[1], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out seconds))
+                    WrapMode mode = WrapMode.Default;
+                    if (parts.Length >= 2 && float.TryParse(parts[1], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out seconds)
+                        && (parts.Length == 2 || Enum.TryParse(parts[2], out mode)))
                     {
-                        s_Clips[parts[0]] = seconds;
+                        s_Clips[parts[0]] = new AnimationClip { length = seconds, wrapMode = mode };
                     }
                 }
             }
-            float length;
-            return name != null && s_Clips.TryGetValue(name, out length) ? length : 0f;
+            AnimationClip clip;
+            return name != null && s_Clips.TryGetValue(name, out clip) ? new AnimationClip { length = clip.length, wrapMode = clip.wrapMode } : new AnimationClip();
         }
 
         // Builds the tree of assets/views/<name>.txt, or null when there is no such file.
