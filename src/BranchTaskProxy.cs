@@ -1044,14 +1044,18 @@ class BranchTaskProxy : Proxy<BranchTaskProxy>
     }
 
     /// <summary>
-    /// Re-evaluates which quest objects are shown. This is a no-op outside PVE.
+    /// Re-evaluates which quest objects are shown. This is a no-op outside PVE and while the
+    /// chapter is still loading (a mini game's result arrives then); its load shows them.
     /// </summary>
     private void RefreshSenceInstance()
     {
         if (PVEManager.Instance != null)
         {
             ChapterManager cm = (ChapterManager)PVEManager.Instance.DefaultSectionManager;
-            cm.BranchAttachmentLogic(false);
+            if (cm != null)
+            {
+                cm.BranchAttachmentLogic(false);
+            }
         }
     }
 
