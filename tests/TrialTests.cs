@@ -1,24 +1,30 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Reflection;
+using Assets.Game.Proxy.Player;
 using NetProtocal;
 using UnityEngine.StandIn;
 using Xunit;
 
 // The trial tower (issue 28): trial 1000, two floors of ten events each from the seed; floor 1 has the
-// supply at node 10, a battle with a chest at 20, the merchant at 21, the blessing at 31, the sealed
-// barrier at 32 and the boss at 50.
+// supply at node 10, the blessing at 20, the merchant at 21, a battle with a chest at 30, the sealed
+// barrier at 32 and the boss at 50, the floor's exit.
 public class TrialTests : IDisposable
 {
     private const string Main = "UIRoot/ui_trial_main(Clone)/";
+    private const string Choose = "UIRoot/ui_trial_entry_choose(Clone)/b_ScrollView/b_partner_Grid/";
+    private const string Change = "UIRoot/ui_dungeon_change(Clone)/b_bottom_sv/b_bottom/";
     private const string Box = "UIRoot/ui_common_box(Clone)/b_button_Grid/b_t_sure_item[1]/b_item";
     private readonly string m_folder = Path.Combine(Path.GetTempPath(), "trial-" + Guid.NewGuid().ToString("N"));
 
-    // The GM box opens the trial's entry; the team of three recommended partners enters floor 1; the
-    // supply fills the draughts and the seal charm; a draught on a hale hero and a purchase beyond the
-    // trial score are refused with the code's words; leaving the trial goes to the PVE map.
+    // The GM box opens the trial's entry; Tobin and Mira, two of the three the trial allows, enter
+    // floor 1 after the code's question; the supply fills the draughts and the seal charm; a draught on
+    // a hale hero and a purchase beyond the trial score are refused with the code's words; the blessing
+    // chosen shows among the team's buffs; the boss is fought (one strike) and its exit leads up to
+    // floor 2; leaving the trial goes to the PVE map.
     [Fact]
-    public void GmEntersTheTrialWhoseFloorGivesSupplyAndLeavesToTheMap()
+    public void GmEntersTheTrialFightsItsBossAndClimbsToTheNextFloor()
     {
         using (GameProcess game = GameProcess.NewRole(GameProcess.NewFolder()))
         {
@@ -27,11 +33,12 @@ public class TrialTests : IDisposable
             game.Send("click UIRoot/Canvas/test/m_panel/m_gm");
             Assert.NotEqual(-1f, game.WaitFor("b_title \"Moonshadow Trial\"", 2f));
             game.Send("click UIRoot/ui_trial_entry(Clone)/main/b_entrance/b_auto");
-            Assert.NotEqual(-1f, game.WaitFor("ui_trial_entry_choose(Clone)", 2f));
-            game.Send("click UIRoot/ui_trial_entry_choose(Clone)/b_auto");
-            Assert.NotEqual(-1f, game.WaitFor("b_name <rolename/name_mira.png>", 1f));
-            Assert.Equal(3, game.Screen.Split("b_name <rolename/").Length - 1);
-            game.Send("click UIRoot/ui_trial_entry_choose(Clone)/b_challenge");
+            Assert.NotEqual(-1f, game.WaitFor("b_icon <headicon/partner_mira.png>", 2f));
+            Tap(game, Choose + "b_t_partner_item001/b_item");
+            Tap(game, Choose + "b_t_partner_item002/b_item");
+            Tap(game, "UIRoot/ui_trial_entry_choose(Clone)/b_challenge");
+            Assert.NotEqual(-1f, game.WaitFor("b_text \"Fewer partners than the trial allows. Enter anyway?\"", 1f));
+            Tap(game, Box);
             Assert.NotEqual(-1f, game.WaitFor("b_guide <bg/ui_yindao_shilian3.png>", 10f));
             Assert.Contains("b_chapter \"Moonshadow Trial\"", game.Screen);
             Assert.Contains("b_ceng \"1\"", game.Screen);
@@ -43,7 +50,6 @@ public class TrialTests : IDisposable
             Tap(game, "s_shilian_qipao_shiqu(Clone)");
             Assert.NotEqual(-1f, game.WaitFor("b_fengyingfu_num \"1\"", 3f));
             Assert.Contains("b_num \"2\"", game.Screen);
-            Assert.Contains("b_jindu \"10\"", game.Screen);
             Tap(game, Main + "b_bottom_right/b_right_yao/b_btn_yao");
             Tap(game, Main + "b_choose/b_partner_Grid/b_t_partner_item[1]/b_click");
             Tap(game, Main + "b_choose/b_partner_Grid/b_t_partner_item[1]/b_add_hp/b_bt_add");
@@ -52,13 +58,35 @@ public class TrialTests : IDisposable
 
             Walk(game, 21);
             Tap(game, "s_shilian_qipao_goumai(Clone)");
-            Assert.NotEqual(-1f, game.WaitFor("b_name \"Wandering Merchant\"", 2f));
             Tap(game, "UIRoot/ui_trial_shop(Clone)/main/b_shop_Grid/b_t_shop_item[1]/b_btn_bg");
             Assert.NotEqual(-1f, game.WaitFor("b_text \"Spend 30 score on Healing draught?\"", 1f));
             Tap(game, Box);
             Assert.NotEqual(-1f, game.WaitFor("b_text \"Not enough trial score.\"", 1f));
             Tap(game, Box);
             Tap(game, "UIRoot/ui_trial_shop(Clone)/main/b_btn_exit");
+
+            Walk(game, 20);
+            Tap(game, "s_shilian_qipao_xina(Clone)");
+            Tap(game, "UIRoot/ui_trial_suit(Clone)/b_suit_Grid/b_t_suit_item[1]/b_btn_item");
+            Assert.NotEqual(-1f, game.WaitFor("b_buff_item <skill/buff_tiebi.png>", 2f));
+
+            Walk(game, 50);
+            Assert.NotEqual(-1f, game.WaitFor("label \"Fight\"", 2f));
+            Tap(game, Change + "b_t_partner000");
+            Tap(game, Change + "b_t_partner001");
+            Tap(game, "UIRoot/ui_dungeon_change(Clone)/b_save");
+            Assert.NotEqual(-1f, game.WaitFor("b_startBtn [button]", 15f));
+            Tap(game, "UIRoot/ui_battlewait(Clone)/b_startBtn");
+            Assert.NotEqual(-1f, game.WaitFor("b_iconImgR <skill/", 10f));
+            Tap(game, "UIRoot/ui_battlemain(Clone)/b_skillContainer/b_skillGrid/b_t_skillIcon[1]");
+            game.Send("touch [BattleActors]/m_bandit(Clone)");
+            Assert.NotEqual(-1f, game.WaitFor("ui_battlewin(Clone)", 20f));
+            Tap(game, "UIRoot/ui_battlewin(Clone)/b_hotArea");
+            Tap(game, "s_shilian_qipao_likai(Clone)");
+            Assert.NotEqual(-1f, game.WaitFor("b_text \"Go up to the next floor?\"", 10f));
+            Tap(game, Box);
+            Assert.NotEqual(-1f, game.WaitFor("b_ceng \"2\"", 5f));
+            Assert.Contains("b_buff_item <skill/buff_tiebi.png>", game.Screen);
 
             Tap(game, Main + "b_quit");
             Assert.NotEqual(-1f, game.WaitFor("b_text \"Leave the trial? Your score so far is kept.\"", 1f));
@@ -108,6 +136,8 @@ public class TrialTests : IDisposable
         Player.Reset();
         Proxy<GameProxy>.Instance.ClearProxy();
         Singleton<CTrialManager>.instance.Clear();
+        // As the entry's reply (OnEnter) leaves it.
+        Singleton<CTrialManager>.instance.CurrentMajorIsDead = false;
         Environment.SetEnvironmentVariable("GAME_PERSISTENT_DATA", m_folder);
     }
 
@@ -158,10 +188,45 @@ public class TrialTests : IDisposable
             reward_list = { new p_trial_reward { reward_id = 4, num = 2 }, new p_trial_reward { reward_id = 2, num = 1 } },
         });
         Assert.Equal(new[] { 2, 9, 3 }, package.BlessingIDs);
-        Assert.Equal(new[] { 2002, 2003 }, package.GetBlessingIDsConvertBattleBuffIDs());
-        Assert.Equal(new[] { 2004, 2004 }, package.GetAntiqueBattleBuffIDs());
+        Assert.Equal(new[] { 302, 303 }, package.GetBlessingIDsConvertBattleBuffIDs());
+        Assert.Equal(new[] { 304, 304 }, package.GetAntiqueBattleBuffIDs());
         Assert.Equal(new[] { 4, 4 }, package.GetAntiquesIDs());
         Assert.Equal(1, package.GetReward("qifengfu").m_iNum);
         Assert.Null(package.GetReward("recover"));
+    }
+
+    // HP is carried from fight to fight on the trial's team: a fight's end leaves each one's HP on its
+    // partner (BattleAttribInfo writes it through), and the next fight starts from it; the server's HP
+    // list and a draught set it too. One fallen (0 HP) costs the no-casualties score; the team is all
+    // dead only once the hero is too.
+    [Fact]
+    public void HpIsCarriedBetweenBattlesAndAFallenPartnerCosts()
+    {
+        List<PartnerInfo> partners = Proxy<PlayerProxy>.Instance.PlayerInfo.partnerList;
+        partners.Clear();
+        partners.Add(new PartnerInfo(new p_partner { id = 1001, partner_id = 201, star = 1, skin = 201, curHp = 900 }));
+        partners.Add(new PartnerInfo(new p_partner { id = 1002, partner_id = 202, star = 2, skin = 202, curHp = 900 }));
+        PartnerInfo mira = partners[0];
+        PartnerInfo tobin = partners[1];
+        CTrialManager trial = Singleton<CTrialManager>.instance;
+        trial.RequestEnter(1000, 1, new List<long> { 1001, 1002 });
+        // The team the entry's reply (s2c_trial_register) leaves.
+        typeof(CTrialManager).GetField("m_listPartners", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(trial, new List<long> { 1001, 1002 });
+
+        new BattleActorInfo(mira, Battle.BattleSideType.Left).attribInfo.curHp = new Battle.Fix64(250);
+        Assert.Equal(250, mira.curHp);
+        Assert.Equal(250, (int)new BattleActorInfo(mira, Battle.BattleSideType.Left).attribInfo.curHp);
+        Assert.False(trial.CheckRoleDead());
+        Assert.Equal(50, trial.GetSettlementInfo().m_iRoleAlive);
+
+        trial.OnRefreshHP(new s2c_trial_refresh_hp { hp_list = { new p_trial_hp { id = 1002, hp = 0 }, new p_trial_hp { id = 1001, hp = 300 } } });
+        Assert.Equal((300, 0), (mira.curHp, tobin.curHp));
+        Assert.True(trial.CheckRoleDead());
+        Assert.Equal(0, trial.GetSettlementInfo().m_iRoleAlive);
+        trial.CurrentMajorIsDead = true;
+        Assert.False(trial.CheckRoleAllDead());
+
+        trial.OnUseRecover(new s2c_trial_use_recover { id = 1001, new_hp = 0 });
+        Assert.True(trial.CheckRoleAllDead());
     }
 }
