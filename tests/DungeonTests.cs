@@ -1,0 +1,120 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using NetProtocal;
+using TMPro;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+using Views = UnityEngine.StandIn.Assets;
+
+// The rules the dungeon job rests on, on the game's configs and proxies as the start leaves them; the
+// panels' tips and opens are read from the notifications they send.
+public class DungeonRuleTests : IDisposable
+{
+    private readonly List<OpenPanelMsg> m_opened = new List<OpenPanelMsg>();
+    private readonly List<GameObject> m_views = new List<GameObject>();
+
+    public DungeonRuleTests()
+    {
+        Assert.True(ReconnectTests.s_Game.Value);
+        Proxy<GameProxy>.Instance.ClearProxy();
+        // The scene object Main, its taps let through as after the start (Awake only: no frames run).
+        m_views.Add(new GameObject("UIRoot"));
+        m_views[0].AddComponent<Main>().m_zhengdangflag = false;
+        Singleton<NotificationCenter>.instance.AddObserver(this, ENotificationIDs.OPEN_PANEL, n => m_opened.Add(n.Body as OpenPanelMsg));
+    }
+
+    public void Dispose()
+    {
+        Singleton<NotificationCenter>.instance.RemoveObserver(this);
+        foreach (GameObject view in m_views)
+        {
+            UnityEngine.Object.DestroyImmediate(view);
+        }
+    }
+
+    // Before its open time a dungeon is refused with the tip and its stages stay shut; past its end
+    // time the stages open and new times are asked, which replace the old ones and open them again.
+    [Fact]
+    public void ADungeonOutOfItsOpenTimeIsRefusedOrAsksForItsNewTimes()
+    {
+        TimerManager.instance.UpdateServerTime(1000000000L * 1000);
+        Dispatch(serviceNo.s2c_get_dungeon_info, new s2c_get_dungeon_info { dungeons = { Info(2, 3, 1100000000, 1200000000), Info(7, 3, 0, 1000) } });
+        GameObject view = Panel<ui_dungeon>("ui_dungeon");
+        Click(view, "b_ling_jie");
+        Assert.Equal(new object[] { "This dungeon is not open yet." }, m_opened.Select(o => o.Body));
+
+        Click(view, "b_fa_bao");
+        Assert.Equal(DungeonType.e_fa_bao, m_opened.Last(o => o.PanelName == "ui_dungeon_choose").Body);
+        Dispatch(serviceNo.s2c_get_dungeon_time, new s2c_get_dungeon_time { time = new p_time { open_time = 0, end_time = 1200000000 } });
+        Assert.Equal(1200000000, Proxy<DungeonProxy>.Instance.GetDungeonInfo(DungeonType.e_fa_bao).time.end_time);
+        Assert.Equal(2, m_opened.Count(o => o.PanelName == "ui_dungeon_choose"));
+    }
+
+    // A challenge's reply spends a count of the type that holds it (the four element dungeons share
+    // one), won or lost; a win that unlocks the next stage advances the dungeon; a refusal spends none.
+    // With no count left the chooser offers the next purchase, which adds its row's counts, until the
+    // day's purchases are used up.
+    [Fact]
+    public void ChallengesSpendTheSharedCountAndPurchasesAddTheirRowsCounts()
+    {
+        DungeonProxy proxy = Proxy<DungeonProxy>.Instance;
+        Dispatch(serviceNo.s2c_get_dungeon_info, new s2c_get_dungeon_info { dungeons = { Info(3, 2, 0, int.MaxValue), Info(4, 0, 0, int.MaxValue) } });
+        proxy.c2s_challenge((int)DungeonType.e_yuan_shu_huo, 1);
+        Dispatch(serviceNo.s2c_challenge, new s2c_challenge { code = e_code.e_dungeon_unlock_next });
+        Dispatch(serviceNo.s2c_challenge, new s2c_challenge { code = e_code.e_dungeon_challenge_count_not_enough });
+        Dispatch(serviceNo.s2c_challenge, new s2c_challenge { code = e_code.e_dungeon_failed });
+        Assert.Equal((0, 0), (proxy.GetDungeonInfo(DungeonType.e_yuan_shu_di).challenge_count, proxy.GetDungeonInfo(DungeonType.e_yuan_shu_huo).challenge_count));
+        Assert.Equal(2, proxy.GetDungeonInfo(DungeonType.e_yuan_shu_huo).pos);
+        Assert.Equal("副本挑戰次數不足", m_opened.Single().Body);
+
+        GameObject view = Panel<ui_dungeon_choose>("ui_dungeon_choose", DungeonType.e_yuan_shu_huo);
+        Click(view, "b_stage_grid/b_t_stage_item002/b_challenge");
+        Buy("Spend 20 spirit stones on 3 more challenges?");
+        Assert.Equal("3", view.transform.Find("b_count").GetComponent<TextMeshProUGUI>().text);
+        Click(view, "b_buy");
+        Buy("Spend 40 spirit stones on 3 more challenges?");
+        Assert.Equal((6, 2), (proxy.GetDungeonInfo(DungeonType.e_yuan_shu_di).challenge_count, proxy.GetDungeonInfo(DungeonType.e_yuan_shu_di).buy_count));
+        Click(view, "b_buy");
+        Assert.Equal(new object[] { "Challenges bought.", "Challenges bought.", "No challenge purchases left today." }, m_opened.Where(o => o.PanelName == "ui_show_words").Skip(1).Select(o => o.Body));
+    }
+
+    // Confirms the purchase box that the chooser opened, and answers it.
+    private void Buy(string text)
+    {
+        MsgBoxData box = (MsgBoxData)m_opened.Last(o => o.PanelName == "ui_common_box").Body;
+        Assert.Equal(text, box._text);
+        box._list_call_back[0]._call_back(box);
+        Dispatch(serviceNo.s2c_buy_dungeon_challenge_count, new s2c_buy_dungeon_challenge_count());
+    }
+
+    private GameObject Panel<T>(string name, object body = null) where T : BaseUIPanel
+    {
+        GameObject view = Views.LoadView(name);
+        m_views.Add(view);
+        T panel = (T)ScriptTools.AutoBindScriptAndField(view, typeof(T));
+        panel.AddComponentEvents();
+        panel.RegNotifacationAndHandler();
+        if (body != null)
+        {
+            panel.OnRefreshPanel(body);
+        }
+        return view;
+    }
+
+    private static void Click(GameObject view, string path)
+    {
+        view.transform.Find(path).GetComponent<Button>().onClick.Invoke();
+    }
+
+    private static p_dungeon_info Info(int type, int count, int open, int end)
+    {
+        return new p_dungeon_info { type_id = type, challenge_count = count, time = new p_time { open_time = open, end_time = end }, formation = new p_formation() };
+    }
+
+    private static void Dispatch(serviceNo no, ProtoBuf.IExtensible message)
+    {
+        Singleton<NetDataMgr>.instance.m_Mrgs[no].Handle(message);
+    }
+}
