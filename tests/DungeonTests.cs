@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
+using Assets.Game.Proxy.Player;
 using NetProtocal;
 using TMPro;
 using UnityEngine;
@@ -22,6 +24,9 @@ public class DungeonRuleTests : IDisposable
         // The scene object Main, its taps let through as after the start (Awake only: no frames run).
         m_views.Add(new GameObject("UIRoot"));
         m_views[0].AddComponent<Main>().m_zhengdangflag = false;
+        // ViewControl's empty stack, as its Init makes it, for the panels' DoBack.
+        FieldInfo stack = typeof(ViewControl).GetField("m_stack_ui", BindingFlags.NonPublic | BindingFlags.Instance);
+        stack.SetValue(ViewControl.instance, stack.GetValue(ViewControl.instance) ?? new Stack<BaseUIPanel>());
         Singleton<NotificationCenter>.instance.AddObserver(this, ENotificationIDs.OPEN_PANEL, n => m_opened.Add(n.Body as OpenPanelMsg));
     }
 
@@ -78,6 +83,40 @@ public class DungeonRuleTests : IDisposable
         Assert.Equal((6, 2), (proxy.GetDungeonInfo(DungeonType.e_yuan_shu_di).challenge_count, proxy.GetDungeonInfo(DungeonType.e_yuan_shu_di).buy_count));
         Click(view, "b_buy");
         Assert.Equal(new object[] { "Challenges bought.", "Challenges bought.", "No challenge purchases left today." }, m_opened.Where(o => o.PanelName == "ui_show_words").Skip(1).Select(o => o.Body));
+    }
+
+    // The line-up saved for a dungeon comes back with its info, less the partners no longer owned;
+    // the editor shows it, and what it saves is the dungeon's line-up from then on.
+    [Fact]
+    public void TheSavedLineUpComesBackLessThePartnersNoLongerOwned()
+    {
+        DungeonProxy proxy = Proxy<DungeonProxy>.Instance;
+        List<PartnerInfo> partners = Proxy<PlayerProxy>.Instance.PlayerInfo.partnerList;
+        partners.Clear();
+        partners.Add(new PartnerInfo(new p_partner { id = 1001, partner_id = 201, star = 1, skin = 201 }));
+        partners.Add(new PartnerInfo(new p_partner { id = 1002, partner_id = 202, star = 2, skin = 202 }));
+        p_dungeon_info saved = Info(1, 3, 0, int.MaxValue);
+        saved.formation.partner_pos.Add(new p_partner_pos { partner_unique_id = 1009, formation_pos = 2 });
+        saved.formation.partner_pos.Add(new p_partner_pos { partner_unique_id = 1002, formation_pos = 3 });
+        Dispatch(serviceNo.s2c_get_dungeon_info, new s2c_get_dungeon_info { dungeons = { saved } });
+        p_dungeon_info info = proxy.GetDungeonInfo(DungeonType.e_jing_yan);
+        Assert.Equal(new long[] { 0, 1002 }, info.formation.partner_pos.Select(p => p.partner_unique_id));
+
+        info.mGroupType = ui_dungeon_change_GroupType.e_dungeon;
+        GameObject view = Panel<ui_dungeon_change>("ui_dungeon_change", info);
+        Assert.Equal(new[] { false, true, false, false }, Slots(view));
+        Click(view, "b_bottom_sv/b_bottom/b_t_partner001");
+        Assert.Equal(new[] { true, true, false, false }, Slots(view));
+        Click(view, "b_save");
+        Dispatch(serviceNo.s2c_save_formation, new s2c_save_formation());
+        Assert.Equal(new long[] { 1001, 1002 }, proxy.GetDungeonInfo(DungeonType.e_jing_yan).formation.partner_pos.Select(p => p.partner_unique_id));
+        partners.Clear();
+    }
+
+    // Which of the editor's four top slots hold a partner.
+    private static bool[] Slots(GameObject view)
+    {
+        return Enumerable.Range(0, 4).Select(i => view.transform.Find("b_top_sv/b_content/b_t_top_item00" + i + "/b_have").gameObject.activeSelf).ToArray();
     }
 
     // Confirms the purchase box that the chooser opened, and answers it.
