@@ -145,6 +145,8 @@ class ui_dungeon_choose : BaseUIPanel
             ui_energy.OpenPanel(false);
             return;
         }
+        ViewControl.instance.RegisterNoCloseUI("ui_dungeon");
+        ViewControl.instance.RegisterNoCloseUI("ui_dungeon_choose");
         proxy.c2s_challenge((int)m_type, p_cfg.Pos);
     }
 

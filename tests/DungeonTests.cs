@@ -10,6 +10,59 @@ using UnityEngine.UI;
 using Xunit;
 using Views = UnityEngine.StandIn.Assets;
 
+// The dungeon job from the main scene's gate: a dungeon not open yet is refused; the first stage of
+// another, with the team locked, goes straight into its battle, which is won on auto; back at its
+// stages the count has gone down, and the next battle there starts on auto by itself.
+public class DungeonTests
+{
+    private const string Choose = "UIRoot/ui_dungeon_choose(Clone)/";
+
+    [Fact]
+    public void AWonDungeonBattleSpendsACount()
+    {
+        using (GameProcess game = GameProcess.NewRole(GameProcess.NewFolder()))
+        {
+            // The GM box opens every system (the battle's auto among them), as in GmTests.
+            game.Send("click UIRoot/Canvas/test/btn_debug");
+            game.Send("type UIRoot/Canvas/test/m_panel/m_gm_input -激活所有系统");
+            game.Send("click UIRoot/Canvas/test/m_panel/m_gm");
+            Assert.NotEqual(-1f, game.WaitFor("-激活所有系统", 2f));
+            game.Send("wait 2");
+            game.Send("click s_map_mainmenu(Clone)/s_wujian_wanjiezhimen");
+            Assert.NotEqual(-1f, game.WaitFor("ui_dungeon(Clone)", 5f));
+            game.Send("click UIRoot/ui_dungeon(Clone)/b_ling_jie");
+            Assert.NotEqual(-1f, game.WaitFor("b_text_temp \"This dungeon is not open yet.\"", 2f));
+            Assert.DoesNotContain("ui_dungeon_choose(Clone)", game.Screen);
+
+            game.Send("click UIRoot/ui_dungeon(Clone)/b_jing_yan");
+            Assert.NotEqual(-1f, game.WaitFor("b_count \"3\"", 2f));
+            game.Send("click " + Choose + "b_lock_team");
+            game.Send("click " + Choose + "b_stage_grid/b_t_stage_item001/b_challenge");
+            Assert.NotEqual(-1f, game.WaitFor("b_autoBtn <ui_zhandou_button_zidong01>", 15f));
+            Assert.DoesNotContain("ui_battlewait(Clone)", game.Screen);
+            game.Send("click UIRoot/ui_battlemain(Clone)/b_autoBtn");
+            Assert.NotEqual(-1f, game.WaitFor("ui_battlewin(Clone)", 30f));
+            game.Send("click UIRoot/ui_battlewin(Clone)/b_hotArea");
+            Assert.NotEqual(-1f, game.WaitFor("b_count \"2\"", 10f));
+            Assert.Contains("b_lock_team [toggle on]", game.Screen);
+
+            // The next battle of this dungeon starts on auto, as the last one ended (once the
+            // main menu's curtain is out).
+            for (int i = 0; i < 10 && game.Send("screen").Contains("ui_loading_mubu"); i++)
+            {
+                game.Send("wait 0.5");
+            }
+            game.Send("click " + Choose + "b_stage_grid/b_t_stage_item001/b_challenge");
+            Assert.NotEqual(-1f, game.WaitFor("b_autoBtn <ui_zhandou_button_zidong02>", 15f));
+            Assert.NotEqual(-1f, game.WaitFor("ui_battlewin(Clone)", 30f));
+            game.Send("click UIRoot/ui_battlewin(Clone)/b_hotArea");
+            Assert.NotEqual(-1f, game.WaitFor("b_count \"1\"", 10f));
+            game.Quit();
+            Assert.DoesNotContain("Exception:", game.Log);
+        }
+    }
+}
+
 // The rules the dungeon job rests on, on the game's configs and proxies as the start leaves them; the
 // panels' tips and opens are read from the notifications they send.
 public class DungeonRuleTests : IDisposable
