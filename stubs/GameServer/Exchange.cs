@@ -1,6 +1,7 @@
 // Stand-in for the game server: one request as its rules see it (the account, the request, its reply), and what they push.
 using System;
 using System.Collections.Generic;
+using System.Threading.Tasks;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 
@@ -22,14 +23,16 @@ namespace GameServer
     {
         private readonly List<KeyValuePair<ushort, object>> m_Replies;
         private readonly JObject m_Seed;
+        private readonly Session m_Session;
 
         public Account Account { get; private set; }
         public object Request { get; private set; }
         // Null where the request has no reply of its own.
         public object Reply { get; private set; }
 
-        public Exchange(Account account, object request, object reply, List<KeyValuePair<ushort, object>> replies, JObject seed)
+        public Exchange(Account account, object request, object reply, List<KeyValuePair<ushort, object>> replies, JObject seed, Session session = null)
         {
+            m_Session = session;
             Account = account;
             Request = request;
             Reply = reply;
@@ -50,6 +53,26 @@ namespace GameServer
             NetProtocal.serviceNo no = (NetProtocal.serviceNo)Enum.Parse(typeof(NetProtocal.serviceNo), message.GetType().Name);
             int at = m_Replies.FindIndex(r => r.Value == Reply);
             m_Replies.Insert(at < 0 ? m_Replies.Count : at, new KeyValuePair<ushort, object>((ushort)no, message));
+        }
+
+        // Sends a message after the given milliseconds, as a server's timer does; make runs then (under the account's
+        // lock) and may return null to send nothing.
+        public void Later(int milliseconds, Func<object> make)
+        {
+            Session session = m_Session;
+            Account account = Account;
+            Task.Delay(milliseconds).ContinueWith(t =>
+            {
+                object message;
+                lock (account)
+                {
+                    message = make();
+                }
+                if (message != null && session != null)
+                {
+                    session.Push(message);
+                }
+            });
         }
 
         // The account's own copy of a seeded reply: what a change is made on, and what that reply answers from then on.

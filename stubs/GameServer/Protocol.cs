@@ -74,7 +74,7 @@ namespace GameServer
             object reply = replyType == null ? null : Activator.CreateInstance(replyType);
             if (reply == null)
             {
-                Run(rules, new Exchange(account, request, null, replies, m_Seed));
+                Run(rules, new Exchange(account, request, null, replies, m_Seed, session));
                 Keep(account, name, request, body);
                 return replies;
             }
@@ -133,7 +133,7 @@ namespace GameServer
                 Set(reply, "nickname", account.Nickname);
             }
             replies.Add(new KeyValuePair<ushort, object>((ushort)replyNo, reply));
-            Run(rules, new Exchange(account, request, reply, replies, m_Seed));
+            Run(rules, new Exchange(account, request, reply, replies, m_Seed, session));
             Keep(account, name, request, body);
             return replies;
         }

@@ -12,6 +12,7 @@ namespace GameServer
     {
         private readonly TcpClient m_Client;
         private readonly Protocol m_Protocol;
+        private NetworkStream m_Stream;
 
         public Account Account { get; set; }
 
@@ -25,7 +26,7 @@ namespace GameServer
         {
             try
             {
-                NetworkStream stream = m_Client.GetStream();
+                NetworkStream stream = m_Stream = m_Client.GetStream();
                 while (true)
                 {
                     byte[] head = Read(stream, 4);
@@ -66,6 +67,18 @@ namespace GameServer
                 }
             }
             Close();
+        }
+
+        // A message the server sends of itself (a rule's timer), by its class name's serviceNo; dropped once the client is gone.
+        public void Push(object message)
+        {
+            try
+            {
+                Send(m_Stream, 0, (ushort)(NetProtocal.serviceNo)Enum.Parse(typeof(NetProtocal.serviceNo), message.GetType().Name), message);
+            }
+            catch (Exception e) when (e is IOException || e is ObjectDisposedException)
+            {
+            }
         }
 
         public void Close()
