@@ -362,6 +362,11 @@ public class ArenaProxy : Proxy<ArenaProxy>
 	}
 	void s2c_get_arena_player_info(s2c_get_arena_player_info s2c)
 	{
+		ui_arena_partnerinformation.OpenPanel(null, new ui_arena_partnerinformation.PanelParam
+		{
+			card_type = ui_arena_main.partnerCardBtn.CardType.otherActor,
+			player_module_info = s2c.arena_player_info.player_module_info
+		});
 	}
 	void s2c_21_refresh(s2c_21_refresh s2c)
 	{

@@ -83,6 +83,7 @@ class ui_arena_ranklist : BaseUIPanel
                     card.transform.SetParent(b_formation_grid.transform, false);
                 }
                 GlobalFunction.ChangeRawImage(b_icon, string.Format("headicon/{0}.png", info.player_module_info.head));
+                Utility.SetButtonEvent(b_icon.gameObject, () => Proxy<ArenaProxy>.Instance.c2s_get_arena_player_info(info.player_id));
             }
             
         }

@@ -73,6 +73,16 @@ namespace GameServer
             ((s2c_get_arena_rank)e.Reply).update_time = Now();
         }
 
+        // A player of the challenge list or the rank list, as those lists hold them.
+        [Answers("c2s_get_arena_player_info")]
+        static void ArenaPlayerInfo(Exchange e)
+        {
+            long id = ((c2s_get_arena_player_info)e.Request).player_id;
+            JToken player = Own(e, "s2c_get_arena_challenge_list", "arena_player_list").Concat(Own(e, "s2c_get_arena_rank", "rank_player_list"))
+                .First(p => (long)p["player_id"] == id);
+            ((s2c_get_arena_player_info)e.Reply).arena_player_info = player.ToObject<p_arena_player_info>();
+        }
+
         [Answers("c2s_get_realtime_pvp_state")]
         static void RealtimeState(Exchange e)
         {
