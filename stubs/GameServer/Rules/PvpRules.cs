@@ -9,7 +9,8 @@ namespace GameServer
 {
     static class PvpRules
     {
-        // The day's next buy at the seed's price (ArenaBuyTimes' row of that count): the times fill up, the gold drops.
+        // The day's next buy at the seed's price (ArenaBuyTimes' row of that count, the last row's past them): the
+        // times fill up, the gold drops.
         [Answers("c2s_buy_arena_times")]
         static void BuyArenaTimes(Exchange e)
         {

@@ -1,0 +1,133 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using NetProtocal;
+using Newtonsoft.Json.Linq;
+using UnityEngine;
+using Xunit;
+using Views = UnityEngine.StandIn.Assets;
+
+// The rules the arena (issue 25) and realtime PVP (issue 26) jobs rest on, on the game's configs and proxies
+// as the start leaves them; the panels' tips and boxes are read from the notifications they send.
+public class PvpRuleTests : IDisposable
+{
+    private readonly List<OpenPanelMsg> m_opened = new List<OpenPanelMsg>();
+
+    public PvpRuleTests()
+    {
+        Assert.True(ReconnectTests.s_Game.Value);
+        Proxy<GameProxy>.Instance.ClearProxy();
+        Singleton<NotificationCenter>.instance.AddObserver(this, ENotificationIDs.OPEN_PANEL, n => m_opened.Add(n.Body as OpenPanelMsg));
+    }
+
+    public void Dispose()
+    {
+        Singleton<NotificationCenter>.instance.RemoveObserver(this);
+    }
+
+    // Times: with none left a challenge is not sent but the next buy is offered at ArenaBuyTimes' price of
+    // that count (the 20th's past it); a buy fills the times up to the limit. The first-rank reward is the
+    // lowest row the best rank reaches that is not yet taken; once taken, the next row is shown unreached.
+    [Fact]
+    public void NoTimesOffersTheNextBuyAndABuyFillsTheTimes()
+    {
+        ArenaProxy arena = Proxy<ArenaProxy>.Instance;
+        Dispatch(serviceNo.s2c_get_arena_info, new s2c_get_arena_info { rank = 120, best_rank = 98, left_times = 0, have_buy_times = 1 });
+        ui_arena_main.playerItem item = new GameObject("item").AddComponent<ui_arena_main.playerItem>();
+        item.info = new p_arena_player_info { rank = 118, robot_name = "Stone Guard" };
+        Invoke(item, "OnClickChallenge");
+        Assert.Equal("No challenges left. Buy 5 more for 40 gold?", ((MsgBoxData)m_opened.Single().Body)._text);
+        Assert.Equal((20, 400), (ArenaConfig.instance.GetTimesCost(1), ArenaConfig.instance.GetTimesCost(21)));
+
+        arena.Info.left_times = 2;
+        Dispatch(serviceNo.s2c_buy_arena_times, new s2c_buy_arena_times { code = e_code.ok });
+        Assert.Equal((5, 2), (arena.Info.left_times, arena.Info.have_buy_times));
+
+        TDStruct.ArenaFirstReward reward;
+        Assert.True(ArenaConfig.instance.GetRewardId(98, new List<int>(), out reward));
+        Assert.Equal((6001, 100), (reward.Reward_id, reward.Need_rank));
+        Assert.False(ArenaConfig.instance.GetRewardId(98, new List<int> { 6001 }, out reward));
+        Assert.Equal((6002, 50), (reward.Reward_id, reward.Need_rank));
+    }
+
+    // A refresh asks for ArenaShopRefresh's cost in its currency's words; the server takes the cost its seed
+    // states for that row.
+    [Fact]
+    public void ShopRefreshAsksForTheRowsCostThatTheServerTakes()
+    {
+        GameObject view = Views.LoadView("ui_arena_shop");
+        ui_arena_shop shop = (ui_arena_shop)ScriptTools.AutoBindScriptAndField(view, typeof(ui_arena_shop));
+        Invoke(shop, "OnClickRefreshBtn");
+        Assert.Equal("Refresh the shop for 20 arena points?", ((MsgBoxData)m_opened.Single().Body)._text);
+        TDStruct.ArenaShopRefresh row = ArenaConfig.instance.GetShopRefreshCost();
+        JToken cost = Seed("s2c_refresh_arena_shop")["cost"];
+        Assert.Equal((row.Cost_type, row.Num), ((int)cost["score_type"], (int)cost["num"]));
+    }
+
+    // A pushed match timeout ends the matching with the code's tip, and the panel's match timer is hidden.
+    [Fact]
+    public void MatchTimeoutEndsTheMatching()
+    {
+        RealtimePvpProxy realtime = Proxy<RealtimePvpProxy>.Instance;
+        Dispatch(serviceNo.s2c_get_realtime_pvp_info, new s2c_get_realtime_pvp_info { state1 = realtime_pvp_state.e_state_match, sign = 1 });
+        Dispatch(serviceNo.s2c_realtime_pvp_match, new s2c_realtime_pvp_match { code = e_code.ok });
+        Assert.True(realtime.IsMathing());
+        GameObject view = Views.LoadView("ui_realtime_pvp_main");
+        ui_realtime_pvp_main panel = (ui_realtime_pvp_main)ScriptTools.AutoBindScriptAndField(view, typeof(ui_realtime_pvp_main));
+        panel.OnStartMatch(null);
+        Dispatch(serviceNo.s2c_realtime_pvp_match_over_time, new s2c_realtime_pvp_match_over_time());
+        panel.OnMatchTimeOut(null);
+        Assert.False(realtime.IsMathing());
+        Assert.Equal("No opponent was found. Try again later.", m_opened.Single(o => o.PanelName == "ui_show_words").Body);
+        Assert.False(view.transform.Find("b_rank_node/b_my_partner/b_match_btn/b_match_time").gameObject.activeSelf);
+    }
+
+    // The points panels: a realtime win lists each positive part of s2c_realtime_pvp_result and totals all
+    // three; a loss totals its base points, listed only when positive; an arena win lists Arena's win score.
+    [Fact]
+    public void PointsPanelsListTheResultsParts()
+    {
+        Dispatch(serviceNo.s2c_realtime_pvp_result, new s2c_realtime_pvp_result { base_score = 10, seq_score = 0, win_seq_score = 5 });
+        Assert.Equal(new[] { "Base points 10", "Streak bonus 5", "total 15" }, Points("ui_realtime_pvp_win", typeof(ui_realtime_pvp_win), "InitOnlinePvP"));
+        Assert.Equal(new[] { "Arena victory 10", "total 10" }, Points("ui_realtime_pvp_win", typeof(ui_realtime_pvp_win), "InitOfflinePvP"));
+        Dispatch(serviceNo.s2c_realtime_pvp_result, new s2c_realtime_pvp_result { base_score = -8 });
+        Assert.Equal(new[] { "total -8" }, Points("ui_realtime_pvp_fail", typeof(ui_realtime_pvp_fail), "InitOnlinePvP"));
+    }
+
+    // The rows of a points panel's grid ("title value") and its total, after the panel's Init method ran.
+    private static string[] Points(string prefab, Type panelType, string init)
+    {
+        GameObject view = Views.LoadView(prefab);
+        Invoke(ScriptTools.AutoBindScriptAndField(view, panelType), init);
+        Transform grid = view.transform.Find("b_point_grid");
+        List<string> rows = new List<string>();
+        for (int i = 0; i < grid.childCount; i++)
+        {
+            rows.Add(Text(grid.GetChild(i), "b_item_title") + " " + Text(grid.GetChild(i), "b_item_value"));
+        }
+        rows.Add("total " + Text(view.transform, "b_point_total_item/b_point_total_value"));
+        return rows.ToArray();
+    }
+
+    private static string Text(Transform root, string path)
+    {
+        return root.Find(path).GetComponent<TMPro.TextMeshProUGUI>().text;
+    }
+
+    private static JToken Seed(string reply)
+    {
+        return JObject.Parse(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "seed", "pvp.json")))[reply];
+    }
+
+    private static void Dispatch(serviceNo no, ProtoBuf.IExtensible message)
+    {
+        Singleton<NetDataMgr>.instance.m_Mrgs[no].Handle(message);
+    }
+
+    private static void Invoke(object target, string method)
+    {
+        target.GetType().GetMethod(method, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance).Invoke(target, null);
+    }
+}
