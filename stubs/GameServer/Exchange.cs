@@ -55,22 +55,27 @@ namespace GameServer
             m_Replies.Insert(at < 0 ? m_Replies.Count : at, new KeyValuePair<ushort, object>((ushort)no, message));
         }
 
-        // Sends a message after the given milliseconds, as a server's timer does; make runs then (under the account's
-        // lock) and may return null to send nothing.
-        public void Later(int milliseconds, Func<object> make)
+        // Runs then after the given milliseconds, as a server's timer does, under the account's lock: what it pushes
+        // is sent at once, and it may wait again.
+        public void Later(int milliseconds, Action<Exchange> then)
         {
-            Session session = m_Session;
-            Account account = Account;
             Task.Delay(milliseconds).ContinueWith(t =>
             {
-                object message;
-                lock (account)
+                List<KeyValuePair<ushort, object>> replies = new List<KeyValuePair<ushort, object>>();
+                try
                 {
-                    message = make();
+                    lock (Account)
+                    {
+                        then(new Exchange(Account, Request, null, replies, m_Seed, m_Session));
+                    }
                 }
-                if (message != null && session != null)
+                catch (Exception e)
                 {
-                    session.Push(message);
+                    Console.Error.WriteLine("[game server] later: " + e);
+                }
+                foreach (KeyValuePair<ushort, object> message in replies)
+                {
+                    m_Session.Push(message.Value);
                 }
             });
         }
