@@ -4,6 +4,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Threading;
 using Newtonsoft.Json.Linq;
 using Battle;
 using NetProtocal;
@@ -283,7 +284,7 @@ namespace GameServer
             battle["cycle"] = new JArray();
             battle["turn"] = 0;
             battle["auto"] = 0;
-            battle["token"] = 0;
+            battle["token"] = Token();
             battle["waiting"] = false;
             e.Push(new s2c_pvp_battle_info { battle_info = info });
         }
@@ -410,7 +411,7 @@ namespace GameServer
             battle["releaser"] = releaser["battle_id"];
             int turn = (int)battle["turn"] + 1;
             battle["turn"] = turn;
-            int token = (int)battle["token"] + 1;
+            int token = Token();
             battle["token"] = token;
             e.Push(State(e_pvp_state.lib_pvp_state_play, e_pvp_turn_state.lib_pvp_turn_state_start, turn, 0));
             int select = Time(e, "select_ms");
@@ -463,7 +464,7 @@ namespace GameServer
                 actor["down"] = true;
             }
             battle["waiting"] = false;
-            int token = (int)battle["token"] + 1;
+            int token = Token();
             battle["token"] = token;
             e.Later(Time(e, "attack_ms"), l =>
             {
@@ -485,7 +486,7 @@ namespace GameServer
                 return;
             }
             battle["over"] = true;
-            battle["token"] = (int)battle["token"] + 1;
+            battle["token"] = Token();
             JObject info = (JObject)battle["info"];
             JToken opponent = battle["opponent"];
             c_pvp_result result = new c_pvp_result
@@ -529,6 +530,14 @@ namespace GameServer
             }
             Own(e, "s2c_pvp_record", "records").Add(new JObject { ["battle_info"] = info });
             e.Push(new s2c_pvp_result { pvp_result = result });
+        }
+
+        // A timer acts only while the battle's token is the one it was set with, unique across battles.
+        private static int s_Token;
+
+        private static int Token()
+        {
+            return Interlocked.Increment(ref s_Token);
         }
 
         private static s2c_pvp_state_change State(e_pvp_state state, e_pvp_turn_state turn, int index, long willFinish)
