@@ -13,6 +13,109 @@ using UnityEngine;
 using Xunit;
 using Views = UnityEngine.StandIn.Assets;
 
+// The arena (issue 25) and realtime PVP (issue 26) jobs from the main scene's PVP hub (its system opened by the
+// GM box, as a level 1 player's is closed), through the server-driven PVP battle.
+public class PvpTests
+{
+    private const string Hub = "UIRoot/ui_pvpactive_main(Clone)/";
+    private const string Arena = "UIRoot/ui_arena_main(Clone)/";
+    private const string Realtime = "UIRoot/ui_realtime_pvp_main(Clone)/";
+    private const string Match = Realtime + "b_rank_node/b_my_partner/";
+    private const string Battle = "UIRoot/ui_battlemain(Clone)/";
+    private const string Skill = "~~~~~~~~~~~~~ Actor:";
+
+    // The arena job: the hub's arena shows rank 120 and one challenge left; the robot of rank 118 is challenged
+    // and, on auto, beaten; back in the arena the rank is 118 and no challenge is left, so a further one offers
+    // the code's box to buy times instead; the record tells of the win and its replay plays the battle's skills
+    // again to the same win.
+    [Fact]
+    public void ArenaChallengeTakesTheRankAndItsReplayEndsTheSame()
+    {
+        using (GameProcess game = OpenHub())
+        {
+            game.Send("click " + Hub + "b_pvp1");
+            Assert.NotEqual(-1f, game.WaitFor("b_rank_txt \"Rank 118\"", 5f));
+            Assert.Contains("b_rank_txt \"120\"", game.Screen);
+            Assert.Contains("b_times_txt \"<color=#ffffff>1</color>/5\"", game.Screen);
+            game.Send("click " + Arena + "b_player_grid/b_t_playerItem(Clone)[2]/b_challenge_btn");
+            Assert.NotEqual(-1f, game.WaitFor("ui_battlemain(Clone)", 10f));
+            game.Send("click " + Battle + "b_autoBtn");
+            Assert.NotEqual(-1f, game.WaitFor("b_item_title \"Arena victory\"", 30f));
+            game.Send("click UIRoot/ui_realtime_pvp_win(Clone)/b_bg");
+            Assert.NotEqual(-1f, game.WaitFor("b_rank_txt \"118\"", 10f));
+            Assert.Contains("b_times_txt \"<color=#ff0000>0</color>/5\"", game.Screen);
+            game.Send("click " + Arena + "b_player_grid/b_t_playerItem(Clone)[1]/b_challenge_btn");
+            Assert.NotEqual(-1f, game.WaitFor("No challenges left. Buy 5 more for 20 gold?", 3f));
+            game.Send("click UIRoot/ui_common_box(Clone)/b_button_Grid/b_t_sure_item[2]/b_item");
+            game.Send("click " + Arena + "b_record_btn");
+            Assert.NotEqual(-1f, game.WaitFor("b_log_txt \"You beat Stone Guard and rose to rank 118.\"", 5f));
+            game.Send("click UIRoot/ui_arena_battlerecord(Clone)/b_record_grid/b_t_recordItem(Clone)[1]/b_video_btn");
+            Assert.NotEqual(-1f, game.WaitFor("ui_battlewin(Clone)", 40f));
+            game.Quit();
+            string[] parts = game.Log.Split("Start BattleRecord");
+            Assert.Equal(4, Skills(parts[0]).Length);
+            Assert.Equal(Skills(parts[0]), Skills(parts[1]));
+            Assert.DoesNotContain("Exception:", game.Log);
+        }
+    }
+
+    // The realtime job: the hub's second entry shows the season's sign-up, and signing up the code's tip; once
+    // matching opens, the player's rank, points and line-up; a match counts up and, asked for the line-up while
+    // matching, the code refuses; the seeded opponent is met; the player's partner strikes the opponent's
+    // partner by hand, the rest on auto; the win panel lists the result's points and the season page the new
+    // points and streak.
+    [Fact]
+    public void RealtimeMatchEndsOnTheWinPanelWithItsPoints()
+    {
+        using (GameProcess game = OpenHub())
+        {
+            game.Send("click " + Hub + "b_pvp2");
+            Assert.NotEqual(-1f, game.WaitFor("b_sign_time \"Sign-up ends in", 5f));
+            game.Send("click " + Realtime + "b_rule_node/b_sign_btn");
+            Assert.NotEqual(-1f, game.WaitFor("Signed up for the season.", 2f));
+            Assert.NotEqual(-1f, game.WaitFor("b_activity_time \"Matching ends in", 15f));
+            Assert.Contains("b_my_point \"1000\"", game.Screen);
+            Assert.Contains("b_name \"Reedwalker\"", game.Screen);
+            game.Send("click " + Match + "b_match_btn");
+            Assert.NotEqual(-1f, game.WaitFor("b_match_txt <ui_qunxiandabi_jiemian_pipeizhong>", 2f));
+            game.Send("click " + Match + "b_partner_config_btn");
+            Assert.NotEqual(-1f, game.WaitFor("The line-up can't be changed while matching.", 2f));
+            Assert.NotEqual(-1f, game.WaitFor("b_roundTxt \"Round 3/30\"", 20f));
+            Assert.NotEqual(-1f, game.WaitFor("<skill/skill_cut.png>", 5f));
+            game.Send("touch [BattleActors]/m_partner_tobin(Clone)");
+            game.Send("click " + Battle + "b_autoBtn");
+            Assert.NotEqual(-1f, game.WaitFor("b_point_total_value \"15\"", 20f));
+            Assert.Contains("b_item_title \"Base points\"", game.Screen);
+            Assert.Contains("b_item_title \"Streak bonus\"", game.Screen);
+            game.Send("click UIRoot/ui_realtime_pvp_win(Clone)/b_bg");
+            Assert.NotEqual(-1f, game.WaitFor("b_my_point \"1015\"", 10f));
+            Assert.Contains("b_my_curV \"1\"", game.Screen);
+            game.Quit();
+            Assert.Contains(Skill + "2 : release Skill:1004", game.Log);
+            Assert.DoesNotContain("Exception:", game.Log);
+        }
+    }
+
+    // A new role on the main menu with every system opened by the GM box, and the main scene's PVP hub opened.
+    private static GameProcess OpenHub()
+    {
+        GameProcess game = GameProcess.NewRole(GameProcess.NewFolder());
+        game.Send("click UIRoot/Canvas/test/btn_debug");
+        game.Send("type UIRoot/Canvas/test/m_panel/m_gm_input -激活所有系统");
+        game.Send("click UIRoot/Canvas/test/m_panel/m_gm");
+        game.Send("wait 1");
+        game.Send("click s_map_mainmenu(Clone)/s_wujian_qunxiandahui");
+        Assert.NotEqual(-1f, game.WaitFor("ui_pvpactive_main(Clone)", 5f));
+        return game;
+    }
+
+    // The skills the battle's actors released, in order, as the log tells them.
+    private static string[] Skills(string log)
+    {
+        return log.Split('\n').Where(l => l.Contains(Skill)).Select(l => l.Substring(l.IndexOf(Skill))).ToArray();
+    }
+}
+
 // The rules the arena (issue 25) and realtime PVP (issue 26) jobs rest on, on the game's configs and proxies
 // as the start leaves them; the panels' tips and boxes are read from the notifications they send.
 public class PvpRuleTests : IDisposable
