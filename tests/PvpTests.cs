@@ -191,6 +191,23 @@ public class PvpRuleTests : IDisposable
         Assert.False(view.transform.Find("b_rank_node/b_my_partner/b_match_btn/b_match_time").gameObject.activeSelf);
     }
 
+    // Out of season: signing up once sign-up has ended, or in the matching phase, is refused with the code's
+    // tips; a match the server refuses as unsigned shows the code's tip and leaves the player not matching.
+    [Fact]
+    public void SigningAndMatchingOutOfSeasonAreRefusedWithTheCodesTips()
+    {
+        GameObject view = Views.LoadView("ui_realtime_pvp_main");
+        ui_realtime_pvp_main panel = (ui_realtime_pvp_main)ScriptTools.AutoBindScriptAndField(view, typeof(ui_realtime_pvp_main));
+        Dispatch(serviceNo.s2c_get_realtime_pvp_info, new s2c_get_realtime_pvp_info { state1 = realtime_pvp_state.e_state_group, sign = 0 });
+        panel.OnBtnSign();
+        Dispatch(serviceNo.s2c_get_realtime_pvp_info, new s2c_get_realtime_pvp_info { state1 = realtime_pvp_state.e_state_match, sign = 0 });
+        panel.OnBtnSign();
+        Dispatch(serviceNo.s2c_realtime_pvp_match, new s2c_realtime_pvp_match { code = e_code.e_score_match_player_unsigned });
+        Assert.Equal(new[] { "Sign-up has ended.", "The season is under way: sign up for the next one.", "Sign up for the season before matching." },
+            m_opened.Where(o => o.PanelName == "ui_show_words").Select(o => o.Body));
+        Assert.False(Proxy<RealtimePvpProxy>.Instance.IsMathing());
+    }
+
     // The points panels: a realtime win lists each positive part of s2c_realtime_pvp_result and totals all
     // three; a loss totals its base points, listed only when positive; an arena win lists Arena's win score.
     [Fact]
