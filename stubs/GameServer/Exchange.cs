@@ -1,6 +1,7 @@
 // Stand-in for the game server: one request as its rules see it (the account, the request, its reply), and what they push.
 using System;
 using System.Collections.Generic;
+using System.Threading.Tasks;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 
@@ -22,14 +23,16 @@ namespace GameServer
     {
         private readonly List<KeyValuePair<ushort, object>> m_Replies;
         private readonly JObject m_Seed;
+        private readonly Session m_Session;
 
         public Account Account { get; private set; }
         public object Request { get; private set; }
         // Null where the request has no reply of its own.
         public object Reply { get; private set; }
 
-        public Exchange(Account account, object request, object reply, List<KeyValuePair<ushort, object>> replies, JObject seed)
+        public Exchange(Account account, object request, object reply, List<KeyValuePair<ushort, object>> replies, JObject seed, Session session = null)
         {
+            m_Session = session;
             Account = account;
             Request = request;
             Reply = reply;
@@ -50,6 +53,31 @@ namespace GameServer
             NetProtocal.serviceNo no = (NetProtocal.serviceNo)Enum.Parse(typeof(NetProtocal.serviceNo), message.GetType().Name);
             int at = m_Replies.FindIndex(r => r.Value == Reply);
             m_Replies.Insert(at < 0 ? m_Replies.Count : at, new KeyValuePair<ushort, object>((ushort)no, message));
+        }
+
+        // Runs then after the given milliseconds, as a server's timer does, under the account's lock: what it pushes
+        // is sent at once, and it may wait again.
+        public void Later(int milliseconds, Action<Exchange> then)
+        {
+            Task.Delay(milliseconds).ContinueWith(t =>
+            {
+                List<KeyValuePair<ushort, object>> replies = new List<KeyValuePair<ushort, object>>();
+                try
+                {
+                    lock (Account)
+                    {
+                        then(new Exchange(Account, Request, null, replies, m_Seed, m_Session));
+                    }
+                }
+                catch (Exception e)
+                {
+                    Console.Error.WriteLine("[game server] later: " + e);
+                }
+                foreach (KeyValuePair<ushort, object> message in replies)
+                {
+                    m_Session.Push(message.Value);
+                }
+            });
         }
 
         // The account's own copy of a seeded reply: what a change is made on, and what that reply answers from then on.
