@@ -139,7 +139,7 @@ class DungeonProxy : Proxy<DungeonProxy>
         }
         else if(s2c.code == NetProtocal.e_code.ok)
         {
-            CallBattle((DungeonType)t_c2s_challenge_msg.type_id, DungeonConfig.instance.GetDungeonCfg(t_c2s_challenge_msg.type_id, t_c2s_challenge_msg.pos).Battle_id);
+            
         }
         else if (s2c.code == NetProtocal.e_code.e_dungeon_unlock_next)
         {
@@ -475,8 +475,8 @@ class DungeonProxy : Proxy<DungeonProxy>
         {
             return;
         }
-        // Remembered so SetAutoFight, called when the battle ends, knows which dungeon's setting
-        // to change.
+        // Remembered so SetAutoFight, called during the battle, knows which dungeon's setting to
+        // change.
         t_now_dungeon_type = (int)p_type;
         TDStruct.BattleFights battleFights = Singleton<BattleFightsConfig>.instance.Get(battleId);
 
@@ -488,24 +488,6 @@ class DungeonProxy : Proxy<DungeonProxy>
         // The lock-team setting is what lets the battle skip the wait before starting.
         battleInfo.isSkipWait = GetLockTeam((int)p_type);
         battleInfo.isAutoBattle = GetAutoFight((int)p_type);
-        //好友.
-        battleInfo.partnerList = new List<BattleActorInfo>();
-        List<Assets.Game.Proxy.Player.PartnerInfo> partnerList = Proxy<PlayerProxy>.Instance.PlayerInfo.partnerList;
-        for (int i = 0; i < partnerList.Count; i++)
-        {
-            // Every owned partner and actor is restored to full hp before the line-up is taken
-            // and before being offered as a reserve for the battle.
-            partnerList[i].ResetHp();
-            battleInfo.partnerList.Add(new BattleActorInfo(partnerList[i], Battle.BattleSideType.Left, false));
-        }
-        //幻化.
-        battleInfo.majorList = new List<BattleActorInfo>();
-        List<Assets.Game.Proxy.Player.ActorInfo> actorList = Proxy<PlayerProxy>.Instance.PlayerInfo.actorList;
-        for (int i = 0; i < actorList.Count; i++)
-        {
-            actorList[i].ResetHp();
-            battleInfo.majorList.Add(new BattleActorInfo(actorList[i], Battle.BattleSideType.Left));
-        }
         // Without a saved layout the team is the current actor plus the first owned partner.
         if (!HaveCacheData(info))
         {
@@ -562,6 +544,26 @@ class DungeonProxy : Proxy<DungeonProxy>
         //敌方.
         battleInfo.actorInfosRightList = BattleFightsConfigEx.GetWaveList(battleFights);
 
+        //好友.
+        battleInfo.partnerList = new List<BattleActorInfo>();
+        List<Assets.Game.Proxy.Player.PartnerInfo> partnerList = Proxy<PlayerProxy>.Instance.PlayerInfo.partnerList;
+        for (int i = 0; i < partnerList.Count; i++)
+        {
+            // Every owned partner and actor is restored to full hp before being offered as a
+            // reserve for the battle.
+            partnerList[i].ResetHp();
+            battleInfo.partnerList.Add(new BattleActorInfo(partnerList[i], Battle.BattleSideType.Left, false));
+        }
+        //幻化.
+        battleInfo.majorList = new List<BattleActorInfo>();
+        List<Assets.Game.Proxy.Player.ActorInfo> actorList = Proxy<PlayerProxy>.Instance.PlayerInfo.actorList;
+        for (int i = 0; i < actorList.Count; i++)
+        {
+            actorList[i].ResetHp();
+            battleInfo.majorList.Add(new BattleActorInfo(actorList[i], Battle.BattleSideType.Left));
+        }
+
+
         GlobalFunction.SendNotification(ENotificationIDs.battle_start, battleInfo);
         // The main menu scene is disposed after the start notification, so battle setup must not
         // depend on it.
@@ -570,8 +572,7 @@ class DungeonProxy : Proxy<DungeonProxy>
 
     public void BattleEnd()
     {
-        // The auto setting the battle ended with is the one the dungeon's next battle starts with.
-        SetAutoFight(Battle.BattleManager.instance.AutoBattle);
+
     }
 
     public override void Clear()

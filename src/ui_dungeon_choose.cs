@@ -145,6 +145,7 @@ class ui_dungeon_choose : BaseUIPanel
             ui_energy.OpenPanel(false);
             return;
         }
+        // Both dungeon screens stay open behind the battle, so its end returns to them.
         ViewControl.instance.RegisterNoCloseUI("ui_dungeon");
         ViewControl.instance.RegisterNoCloseUI("ui_dungeon_choose");
         proxy.c2s_challenge((int)m_type, p_cfg.Pos);
@@ -166,11 +167,11 @@ class ui_dungeon_choose : BaseUIPanel
         TDStruct.DungeonChallengeCount cost = DungeonTimesConfig.instance.GetDungeonCfg(info_type, count_info.buy_count + 1);
         if (count_info.buy_count >= DungeonTimesConfig.instance.GetBuyTimes(info_type) || cost == null)
         {
-            GlobalFunction.ShowTipsWords(CommonMsgConfig.instance.GetString(2401));
+            GlobalFunction.ShowTipsWords("今日购买次数已用完");
             return;
         }
-        GlobalFunction.ShowBox1(string.Format(CommonMsgConfig.instance.GetString(2402), cost.Cost, cost.Recovery_count), 2, false,
-            (MsgBoxData data) => proxy.c2s_buy_dungeon_challenge_count(info_type, cost.Recovery_count));
+        GlobalFunction.ShowBox1(string.Format("是否花费{0}灵石购买{1}次挑战次数？", cost.Cost, cost.Recovery_count), 2, false,
+            (MsgBoxData data) => proxy.c2s_buy_dungeon_challenge_count(info_type, cost.Recovery_count), null, "确认", "取消");
     }
 
     void OnClickFormation()

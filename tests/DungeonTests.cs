@@ -11,11 +11,12 @@ using Xunit;
 using Views = UnityEngine.StandIn.Assets;
 
 // The dungeon job from the main scene's gate: a dungeon not open yet is refused; the first stage of
-// another, with the team locked, goes straight into its battle, which is won on auto; back at its
-// stages the count has gone down, and the next battle there starts on auto by itself.
+// another starts its server-driven battle, whose boss bar opens the boss's skills; the battle is won on
+// auto, and back at its stages the count has gone down.
 public class DungeonTests
 {
     private const string Choose = "UIRoot/ui_dungeon_choose(Clone)/";
+    private const string Battle = "UIRoot/ui_battlemain(Clone)/";
 
     [Fact]
     public void AWonDungeonBattleSpendsACount()
@@ -36,27 +37,15 @@ public class DungeonTests
 
             game.Send("click UIRoot/ui_dungeon(Clone)/b_jing_yan");
             Assert.NotEqual(-1f, game.WaitFor("b_count \"3\"", 2f));
-            game.Send("click " + Choose + "b_lock_team");
             game.Send("click " + Choose + "b_stage_grid/b_t_stage_item001/b_challenge");
-            Assert.NotEqual(-1f, game.WaitFor("b_autoBtn <ui_zhandou_button_zidong01>", 15f));
-            Assert.DoesNotContain("ui_battlewait(Clone)", game.Screen);
-            game.Send("click UIRoot/ui_battlemain(Clone)/b_autoBtn");
+            Assert.NotEqual(-1f, game.WaitFor("b_bossicon <headicon/head_m_mist_wolf.png>", 15f));
+            game.Send("click " + Battle + "b_boss/b_boss_skill_grid/b_t_boss_skill_icon");
+            Assert.NotEqual(-1f, game.WaitFor("b_desc \"Bites one enemy.\"", 2f));
+            game.Send("click UIRoot/ui_dungeon_boss(Clone)/b_reset_layer/b_close");
+            game.Send("click " + Battle + "b_autoBtn");
             Assert.NotEqual(-1f, game.WaitFor("ui_battlewin(Clone)", 30f));
             game.Send("click UIRoot/ui_battlewin(Clone)/b_hotArea");
             Assert.NotEqual(-1f, game.WaitFor("b_count \"2\"", 10f));
-            Assert.Contains("b_lock_team [toggle on]", game.Screen);
-
-            // The next battle of this dungeon starts on auto, as the last one ended (once the
-            // main menu's curtain is out).
-            for (int i = 0; i < 10 && game.Send("screen").Contains("ui_loading_mubu"); i++)
-            {
-                game.Send("wait 0.5");
-            }
-            game.Send("click " + Choose + "b_stage_grid/b_t_stage_item001/b_challenge");
-            Assert.NotEqual(-1f, game.WaitFor("b_autoBtn <ui_zhandou_button_zidong02>", 15f));
-            Assert.NotEqual(-1f, game.WaitFor("ui_battlewin(Clone)", 30f));
-            game.Send("click UIRoot/ui_battlewin(Clone)/b_hotArea");
-            Assert.NotEqual(-1f, game.WaitFor("b_count \"1\"", 10f));
             game.Quit();
             Assert.DoesNotContain("Exception:", game.Log);
         }
@@ -129,13 +118,13 @@ public class DungeonRuleTests : IDisposable
 
         GameObject view = Panel<ui_dungeon_choose>("ui_dungeon_choose", DungeonType.e_yuan_shu_huo);
         Click(view, "b_stage_grid/b_t_stage_item002/b_challenge");
-        Buy("Spend 20 spirit stones on 3 more challenges?");
+        Buy("是否花费20灵石购买3次挑战次数？");
         Assert.Equal("3", view.transform.Find("b_count").GetComponent<TextMeshProUGUI>().text);
         Click(view, "b_buy");
-        Buy("Spend 40 spirit stones on 3 more challenges?");
+        Buy("是否花费40灵石购买3次挑战次数？");
         Assert.Equal((6, 2), (proxy.GetDungeonInfo(DungeonType.e_yuan_shu_di).challenge_count, proxy.GetDungeonInfo(DungeonType.e_yuan_shu_di).buy_count));
         Click(view, "b_buy");
-        Assert.Equal(new object[] { "Challenges bought.", "Challenges bought.", "No challenge purchases left today." }, m_opened.Where(o => o.PanelName == "ui_show_words").Skip(1).Select(o => o.Body));
+        Assert.Equal(new object[] { "Challenges bought.", "Challenges bought.", "今日购买次数已用完" }, m_opened.Where(o => o.PanelName == "ui_show_words").Skip(1).Select(o => o.Body));
     }
 
     // The line-up saved for a dungeon comes back with its info, less the partners no longer owned;

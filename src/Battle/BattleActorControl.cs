@@ -293,6 +293,7 @@ namespace Battle
         {
             if(battleInfo.battleType == BattleType.PVP_Test 
                 || battleInfo.battleType == BattleType.PVP_Offline
+                || battleInfo.battleType == BattleType.Dungeon_Battle 
                 || battleInfo.battleType == BattleType.PVP_Online 
                 || battleInfo.battleType == BattleType.Record
                 || battleInfo.battleType == BattleType.PVP_Recast

@@ -66,7 +66,7 @@ namespace Battle{
 			BattleStartStateDic.Add(BattleType.Wonderland_Battle,BattleStateTypes.PVE_Init);
 			BattleStartStateDic.Add(BattleType.PVE_BranchTask,BattleStateTypes.PVE_Init);
 			BattleStartStateDic.Add(BattleType.Record,BattleStateTypes.Record_Init);
-			BattleStartStateDic.Add(BattleType.Dungeon_Battle,BattleStateTypes.PVE_Init);
+			BattleStartStateDic.Add(BattleType.Dungeon_Battle,BattleStateTypes.PVP_Init);
 			BattleStartStateDic.Add(BattleType.PVP_Test,BattleStateTypes.PVP_Init);
 			BattleStartStateDic.Add(BattleType.PVP_Offline,BattleStateTypes.PVP_Init);
 			BattleStartStateDic.Add(BattleType.PVP_Online, BattleStateTypes.PVP_Init);
@@ -202,6 +202,7 @@ namespace Battle{
 			AutoBattle = BattleInfo.isAutoBattle;
 			switch(BattleInfo.battleType)
 			{
+				case BattleType.Dungeon_Battle:
 				case BattleType.PVP_Trial:
 					battleLoadWinLoseUI = new BattleLoadWinLoseUIDungeon();
 					break;
@@ -247,6 +248,7 @@ namespace Battle{
 					switch(BattleInfo.battleType)
 					{
 						case BattleType.PVP_Test:
+						case BattleType.Dungeon_Battle:
 						case BattleType.PVP_Offline:
 						case BattleType.PVP_Online:
 						case BattleType.PVP_Trial:

@@ -1,5 +1,7 @@
-// Stand-in for the game server: the dungeon requests state their change on the account's own dungeon list, which answers c2s_get_dungeon_info from then on.
+// Stand-in for the game server: the dungeon requests state their change on the account's own dungeon list, which answers c2s_get_dungeon_info from then on; a challenge starts its battle.
+using System.Collections.Generic;
 using System.Linq;
+using Battle;
 using NetProtocal;
 using Newtonsoft.Json.Linq;
 
@@ -19,14 +21,20 @@ namespace GameServer
             }
         }
 
-        // A challenge spends one count of the type asked.
+        // A challenge spends one count of the type asked and starts the server-driven battle (PvpRules) of the
+        // dungeon's saved line-up against the stage's monsters, as the seed states them by the stage's pos.
         [Answers("c2s_challenge")]
         static void Challenge(Exchange e)
         {
-            JObject dungeon = Dungeon(e, ((c2s_challenge)e.Request).type_id);
-            if (dungeon != null)
+            c2s_challenge request = (c2s_challenge)e.Request;
+            JObject dungeon = Dungeon(e, request.type_id);
+            dungeon["challenge_count"] = (int)dungeon["challenge_count"] - 1;
+            JToken seed = e.Seed("s2c_pvp_battle_info");
+            List<c_battle_actor_info> monsters = e.Seed("s2c_challenge")["monsters"][request.pos.ToString()]
+                .Select(id => PvpRules.Actor(seed, "monster", (int)id, (int)id, 0, BattleActorType.Monster)).ToList();
+            lock (e.Account)
             {
-                dungeon["challenge_count"] = (int)dungeon["challenge_count"] - 1;
+                PvpRules.StartBattle(e, BattleType.Dungeon_Battle, (JObject)dungeon["formation"], monsters, new JObject { ["player_id"] = 0 });
             }
         }
 

@@ -217,7 +217,7 @@ namespace GameServer
         }
 
         // Battle. The server-driven battle, played plainly. The line-ups are the account's saved one and the
-        // opponent's, each actor as the seed states it (s2c_pvp_battle_info's actors, by kind and id). Every actor of
+        // opponent's (or a dungeon stage's monsters, DungeonRules), each actor as the seed states it (s2c_pvp_battle_info's actors, by kind and id). Every actor of
         // the seed runs at one speed, so the client orders them by battle id, highest first, round after round; the
         // server keeps that order. In a turn's select phase the player's actor waits for the client's command (with
         // auto on, or once the time is up, the server plays it); any other actor answers at once with the first
@@ -227,16 +227,6 @@ namespace GameServer
         private static void StartBattle(Exchange e, BattleType type, JObject formation, p_arena_player_info opponent)
         {
             JToken seed = e.Seed("s2c_pvp_battle_info");
-            JObject battle = e.Own("pvp_battle");
-            battle.RemoveAll();
-            List<c_battle_actor_info> left = new List<c_battle_actor_info>();
-            JToken major = Own(e, "s2c_get_major_list", "major_list").First(m => (long)m["major_id"] == (long)formation["major_id"]);
-            left.Add(Actor(seed, "major", (int)major["major_id"], (int)major["major_id"], (int)major["skin_id"], BattleActorType.Major));
-            foreach (JToken pos in formation["partner_pos"])
-            {
-                JToken partner = Own(e, "s2c_get_partner_list", "partner_list").First(p => (long)p["id"] == (long)pos["partner_unique_id"]);
-                left.Add(Actor(seed, "partner", (long)partner["id"], (int)partner["partner_id"], (int)partner["skin"], BattleActorType.Partner));
-            }
             List<c_battle_actor_info> right = new List<c_battle_actor_info>();
             c_player_module_info player = opponent.player_module_info;
             if (opponent.player_id > 0)
@@ -255,12 +245,30 @@ namespace GameServer
                     right.Add(Actor(seed, "robot_partner", partner.robot_id, partner.robot_id, 0, BattleActorType.Partner));
                 }
             }
+            StartBattle(e, type, formation, right, JObject.FromObject(opponent));
+        }
+
+        // The battle of the account's line-up against the given side, whose player (player_id; 0 for monsters) is
+        // the opponent.
+        internal static void StartBattle(Exchange e, BattleType type, JObject formation, List<c_battle_actor_info> right, JObject opponent)
+        {
+            JToken seed = e.Seed("s2c_pvp_battle_info");
+            JObject battle = e.Own("pvp_battle");
+            battle.RemoveAll();
+            List<c_battle_actor_info> left = new List<c_battle_actor_info>();
+            JToken major = Own(e, "s2c_get_major_list", "major_list").First(m => (long)m["major_id"] == (long)formation["major_id"]);
+            left.Add(Actor(seed, "major", (int)major["major_id"], (int)major["major_id"], (int)major["skin_id"], BattleActorType.Major));
+            foreach (JToken pos in formation["partner_pos"])
+            {
+                JToken partner = Own(e, "s2c_get_partner_list", "partner_list").First(p => (long)p["id"] == (long)pos["partner_unique_id"]);
+                left.Add(Actor(seed, "partner", (long)partner["id"], (int)partner["partner_id"], (int)partner["skin"], BattleActorType.Partner));
+            }
             c_battle_info info = Exchange.Make<c_battle_info>(seed["battle"]);
             info.pvp_type = (int)type;
             info.pvp_id = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds().ToString();
             info.server_time = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
             info.player_id_left = e.Account.Uid;
-            info.player_id_right = opponent.player_id;
+            info.player_id_right = (long)opponent["player_id"];
             JArray actors = new JArray();
             int battleId = 0;
             foreach (c_battle_actor_info actor in left.Concat(right))
@@ -280,7 +288,7 @@ namespace GameServer
             info.actor_infos_right.Add(new c_battle_actor_info_arr { actor_infos = right });
             battle["info"] = JObject.FromObject(info);
             battle["actors"] = actors;
-            battle["opponent"] = JObject.FromObject(opponent);
+            battle["opponent"] = opponent;
             battle["cycle"] = new JArray();
             battle["turn"] = 0;
             battle["auto"] = 0;
@@ -289,9 +297,9 @@ namespace GameServer
             e.Push(new s2c_pvp_battle_info { battle_info = info });
         }
 
-        // An actor as the seed states its kind (the player's, a rival player's or a robot's) and id; the skin the
-        // line-up gives, else the seed's.
-        private static c_battle_actor_info Actor(JToken seed, string kind, long id, int cfg, int skin, BattleActorType type)
+        // An actor as the seed states its kind (the player's, a rival player's, a robot's or a monster) and id; the
+        // skin the line-up gives, else the seed's.
+        internal static c_battle_actor_info Actor(JToken seed, string kind, long id, int cfg, int skin, BattleActorType type)
         {
             JToken row = seed["actors"][kind + ":" + cfg];
             c_hero hero = Exchange.Make<c_hero>(row["hero"]);
@@ -505,7 +513,7 @@ namespace GameServer
                 rank["max_win_seq"] = Math.Max((int)rank["max_win_seq"], (int)rank["win_seq"]);
                 e.Push(points);
             }
-            else
+            else if ((int)info["pvp_type"] == (int)BattleType.PVP_Offline)
             {
                 JObject arena = e.Own("s2c_get_arena_info");
                 int mine = (int)arena["rank"];
