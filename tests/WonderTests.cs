@@ -1,0 +1,154 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Game.Graph;
+using Game.PVE;
+using Game.Wonderland;
+using Game.Wonderland.Circuit;
+using UnityEngine.StandIn;
+using Xunit;
+
+// The rules of wonderland 1 (Misty Grove) on the game's configs (ReconnectTests.s_Game): its grid built
+// from the Wonderland* rows as the loader builds it, without views.
+public class WonderRulesTests : IDisposable
+{
+    private readonly Grove m_grove;
+
+    public WonderRulesTests()
+    {
+        Assert.True(ReconnectTests.s_Game.Value);
+        Player.Reset();
+        m_grove = new Grove();
+    }
+
+    public void Dispose()
+    {
+        m_grove.Dispose();
+        Player.Reset();
+    }
+
+    // "*" is AND, "|" and "/" are OR; with no precedence the split is at the last operator, brackets
+    // first. A leaf is a switch, and the diagram's output follows the switches as they are now.
+    [Fact]
+    public void CircuitParsesAndFollowsItsSwitches()
+    {
+        Assert.Equal("( ( 1 And 2 ) Or 3 )", Parse("1*2/3"));
+        Assert.Equal("( 1 And ( 2 Or 3 ) )", Parse("1*(2|3)"));
+        Assert.Equal("( ( 1 And 5 ) Or 204 )", Parse("(1*5)|204"));
+        Assert.Equal("( ( ( 201 And ( ( 103 And 90 ) Or 78 ) ) Or 86 ) And 123 )", Parse("201*(103*90|78)|86*123"));
+
+        SwitchAttachment lever51 = m_grove.Switch(51);
+        SwitchAttachment lever52 = m_grove.Switch(52);
+        ICircuitNode both = CircuitHelper.AnalyzeCircuitDiagram(m_grove, "51*52");
+        ICircuitNode either = CircuitHelper.AnalyzeCircuitDiagram(m_grove, "51|52");
+        Assert.False(either.CircuitOut);
+        lever52.SwitchState = SwitchState.On;
+        Assert.True(either.CircuitOut);
+        Assert.False(both.CircuitOut);
+        lever51.SwitchState = SwitchState.On;
+        Assert.True(both.CircuitOut);
+    }
+
+    private static string Parse(string diagram)
+    {
+        CircuitNode node = new CircuitNode();
+        node.Init(null, diagram);
+        return node.GetDescription();
+    }
+
+    // The gold gate between 1 and 2 lets nobody through without a gold key; with one it is open to
+    // its keeper, and a path is found through it. The lever at 2 (switch 51, only once) feeds the
+    // circuit of the gate between 2 and 5: stepping on it opens that gate, and its group (mutual
+    // exclusion) puts the lever at 4 off.
+    [Fact]
+    public void KeyOpensItsGateAndTheLeverOpensTheGateItDrives()
+    {
+        IEdge gold = m_grove.Edge(1, 2);
+        AttachmentKeeper keeper = new AttachmentKeeper(m_grove);
+        Assert.True(gold.IsGateLocked(keeper));
+        Assert.Null(PathFinding.FindPath(m_grove, 1001, 1003, keeper));
+        keeper.AddAttachmentObject(2701);
+        Assert.False(gold.IsGateLocked(keeper));
+        Assert.Equal(new[] { 1001, 1002, 1003 }, PathFinding.FindPath(m_grove, 1001, 1003, keeper).Select(n => n.NodeId));
+
+        IEdge circuit = m_grove.Edge(2, 5);
+        Assert.True(circuit.IsGateLocked(keeper));
+        m_grove.Switch(52).SwitchState = SwitchState.On;
+        m_grove.Switch(51).OnTravellerStopped(null, m_grove.GetNode(1002));
+        Assert.Equal(SwitchState.On, m_grove.Switch(51).SwitchState);
+        Assert.Equal(SwitchState.Off, m_grove.Switch(52).SwitchState);
+        Assert.False(circuit.IsGateLocked(null));
+        Assert.False(m_grove.Edge(5, 2).IsGateLocked(null));
+        m_grove.Switch(51).OnTravellerStopped(null, m_grove.GetNode(1002));
+        Assert.False(circuit.IsGateLocked(null));
+    }
+
+    // The shade (2705) patrols 8 and 9 back and forth; where the way on is shut it turns back
+    // (pingpong break), and where both ways are shut it stays.
+    [Fact]
+    public void MonsterPatrolsItsPathAndTurnsWhereItIsBlocked()
+    {
+        VisibleMonsterAttachment shade = (VisibleMonsterAttachment)m_grove.GetAttachment(2705);
+        Assert.Equal(1008, shade.NodeId);
+        Assert.Equal(1009, shade.GetPatrolTarget().NodeId);
+        shade.NodeId = 1009;
+        Assert.Equal(1008, shade.GetPatrolTarget().NodeId);
+        Assert.Equal(-1, shade.PathDir);
+        shade.NodeId = 1008;
+        Assert.Equal(1009, shade.GetPatrolTarget().NodeId);
+        m_grove.Edge(8, 9).InitGate(false, 5, false);
+        Assert.Null(shade.GetPatrolTarget());
+    }
+
+    // No mine before MinStep (8); from there each step draws against step / MaxStep (16), so the
+    // 16th step always meets one; a meeting starts the count again. The draws are Unity's random:
+    // a fixed seed gives the same steps.
+    [Fact]
+    public void MineMeetsAtAStepChanceFromMinStep()
+    {
+        Assert.Equal(new[] { 8, 10, 9 }, Meetings(3));
+        Assert.Equal(Meetings(3), Meetings(3));
+        for (int seed = 0; seed < 20; seed++)
+        {
+            Assert.All(Meetings(seed), step => Assert.InRange(step, 8, 16));
+        }
+        Assert.Equal(402, m_grove.MineManager.BattleId);
+    }
+
+    // The steps at which the first three mines are met, with Unity's random seeded.
+    private List<int> Meetings(int seed)
+    {
+        UnityEngine.Random.InitState(seed);
+        MineManager mine = new MineManager(m_grove);
+        List<int> steps = new List<int>();
+        for (int step = 1; steps.Count < 3; step++)
+        {
+            if (mine.OnMineEvent())
+            {
+                steps.Add(step);
+                step = 0;
+            }
+        }
+        return steps;
+    }
+
+    // Wonderland 1's grid, loaded as WonderlandLoader has the manager load it.
+    private class Grove : WonderlandManager
+    {
+        public Grove()
+        {
+            PVELoaderParam = new PVELoaderParam(1, NodeType.Born, string.Empty);
+            LoadNodes();
+        }
+
+        public IEdge Edge(int from, int to)
+        {
+            return GetNode(1000 + from).GetEdge(1000 + to);
+        }
+
+        public SwitchAttachment Switch(int id)
+        {
+            return (SwitchAttachment)GetAttachment(id);
+        }
+    }
+}
