@@ -152,3 +152,94 @@ public class WonderRulesTests : IDisposable
         }
     }
 }
+
+// The wonderland job: GM -进入秘境 on the PVE map opens Misty Grove's entry, the team and the grid map;
+// the gold gate refuses the traveller without its key; the key, the lever, the chest and the final
+// treasure lead to the pass reward and back to the PVE map.
+public class WonderTests
+{
+    private const string Main = "UIRoot/ui_wonder_main(Clone)/";
+
+    [Fact]
+    public void GmEntersMistyGroveAndItsTreasureLeadsBackToTheMap()
+    {
+        using (GameProcess game = GameProcess.NewRole(GameProcess.NewFolder()))
+        {
+            // A click while the main scene still loads is dropped: the player clicks again.
+            for (int i = 0; i < 10 && !game.Screen.Contains("ui_story(Clone)"); i++)
+            {
+                game.Send("click s_map_mainmenu(Clone)/s_wujian_lilian");
+                game.WaitFor("ui_story(Clone)", 2f);
+            }
+            for (int i = 0; i < 10 && game.Screen.Contains("ui_story(Clone)"); i++)
+            {
+                game.Send("tap");
+                game.Send("wait 0.5");
+                game.WaitFor("UIRoot", 0f);
+            }
+            Assert.NotEqual(-1f, game.WaitFor("b_sceneName \"Misty Vale\"", 10f));
+            for (int i = 0; i < 20 && game.Screen.Contains("ui_loading_mubu(Clone)"); i++)
+            {
+                game.Send("wait 0.5");
+                game.WaitFor("UIRoot", 0f);
+            }
+            game.Send("wait 1");
+            game.Send("click UIRoot/Canvas/test/btn_debug");
+            game.Send("type UIRoot/Canvas/test/m_panel/m_gm_input -进入秘境 1");
+            game.Send("click UIRoot/Canvas/test/m_panel/m_gm");
+            Assert.NotEqual(-1f, game.WaitFor("b_title \"Misty Grove\"", 3f));
+            game.Send("click UIRoot/ui_wonder_entry(Clone)/root/b_auto");
+            Assert.NotEqual(-1f, game.WaitFor("ui_wonder_entry_choose(Clone)", 2f));
+            game.Send("click UIRoot/ui_wonder_entry_choose(Clone)/b_auto");
+            game.Send("click UIRoot/ui_wonder_entry_choose(Clone)/b_challenge");
+            Assert.NotEqual(-1f, game.WaitFor("ui_trial_guide(Clone)", 10f));
+            Assert.Contains("ui_wonder_main(Clone)", game.Screen);
+            Assert.Contains("b_icon <item/icon_mijing_mijing_baoxiang_close.png>", game.Screen);
+            game.Send("click UIRoot/ui_trial_guide(Clone)/b_rightArrow");
+            game.Send("click UIRoot/ui_trial_guide(Clone)/b_confirm");
+
+            Move(game, 2);
+            Assert.NotEqual(-1f, game.WaitFor("b_txt \"The gate is locked. Find its key first.\"", 1f));
+            game.Send("click UIRoot/ui_messagebox(Clone)/b_hotArea");
+            Move(game, 4);
+            Assert.NotEqual(-1f, game.WaitFor("b_name1 \"Gold key\"", 1f));
+            Assert.Contains("b_key_name <ui_mijing_jiemian_icon_jin>", game.Screen);
+            game.Send("click UIRoot/ui_wonder_reward(Clone)/common_bg");
+            Move(game, 1);
+            Move(game, 2);
+            Move(game, 3);
+            game.Send("click " + Bubble("TreasureAttachment ==> Attachment TemplateName:Treasure chest id:2702( Template:2702) at 1003"));
+            Assert.NotEqual(-1f, game.WaitFor("b_title \"Grove chest\"", 4f));
+            Assert.Contains("b_nameTxt \"Healing Herb\"", game.Screen);
+            Assert.Contains("b_icon <item/icon_mijing_mijing_baoxiang_open.png>", game.Screen);
+            game.Send("click UIRoot/ui_reward(Clone)/b_sure");
+            Move(game, 2);
+            Move(game, 5);
+            Move(game, 6);
+            game.Send("click " + Bubble("FinalTreasureAttachment ==> Attachment TemplateName:Heirloom id:2703( Template:2703) at 1006"));
+            Assert.NotEqual(-1f, game.WaitFor("b_words \"The heirloom of the grove is yours. Carry it out with care.\"", 5f));
+            game.Send("tap");
+            Assert.NotEqual(-1f, game.WaitFor("b_title \"Heirloom of the Grove\"", 3f));
+            Assert.Contains("b_nameTxt \"Jade Pendant\"", game.Screen);
+            game.Send("click UIRoot/ui_reward(Clone)/b_sure");
+            Assert.NotEqual(-1f, game.WaitFor("b_sceneName \"Misty Vale\"", 10f));
+            Assert.DoesNotContain("ui_wonder_main", game.Screen);
+            game.Quit();
+            Assert.Contains("EscapeDoneCallback ==> Node 1009", game.Log);
+            Assert.Contains("WonderlandManager.ExitWonderland()", game.Log);
+            Assert.DoesNotContain("Exception:", game.Log);
+        }
+    }
+
+    // A click on a node of the grid; the traveller's step (one turn) takes 1.2 s.
+    private static void Move(GameProcess game, int node)
+    {
+        game.Send("click Node " + (1000 + node) + "/s_mijing_xingzoudian(Clone)");
+        game.Send("wait 1.5");
+    }
+
+    private static string Bubble(string attachment)
+    {
+        return "Attachmentview ==> " + attachment + "/s_tb_duihua(Clone)";
+    }
+}
