@@ -193,8 +193,8 @@ public class WonderTests
             game.Send("click UIRoot/ui_wonder_entry_choose(Clone)/b_auto");
             game.Send("click UIRoot/ui_wonder_entry_choose(Clone)/b_challenge");
             Assert.NotEqual(-1f, game.WaitFor("ui_trial_guide(Clone)", 10f));
-            Assert.Contains("ui_wonder_main(Clone)", game.Screen);
-            Assert.Contains("b_icon <item/icon_mijing_mijing_baoxiang_close.png>", game.Screen);
+            Assert.NotEqual(-1f, game.WaitFor("b_icon <item/icon_mijing_mijing_baoxiang_close.png>", 1f));
+            Assert.Contains("b_title \"Misty Grove\"", game.Screen);
             game.Send("click UIRoot/ui_trial_guide(Clone)/b_rightArrow");
             game.Send("click UIRoot/ui_trial_guide(Clone)/b_confirm");
 
