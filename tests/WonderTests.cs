@@ -158,8 +158,6 @@ public class WonderRulesTests : IDisposable
 // treasure lead to the pass reward and back to the PVE map.
 public class WonderTests
 {
-    private const string Main = "UIRoot/ui_wonder_main(Clone)/";
-
     [Fact]
     public void GmEntersMistyGroveAndItsTreasureLeadsBackToTheMap()
     {
@@ -178,11 +176,7 @@ public class WonderTests
                 game.WaitFor("UIRoot", 0f);
             }
             Assert.NotEqual(-1f, game.WaitFor("b_sceneName \"Misty Vale\"", 10f));
-            for (int i = 0; i < 20 && game.Screen.Contains("ui_loading_mubu(Clone)"); i++)
-            {
-                game.Send("wait 0.5");
-                game.WaitFor("UIRoot", 0f);
-            }
+            WaitForCurtain(game);
             game.Send("wait 1");
             game.Send("click UIRoot/Canvas/test/btn_debug");
             game.Send("type UIRoot/Canvas/test/m_panel/m_gm_input -进入秘境 1");
@@ -222,12 +216,23 @@ public class WonderTests
             Assert.NotEqual(-1f, game.WaitFor("b_title \"Heirloom of the Grove\"", 3f));
             Assert.Contains("b_nameTxt \"Jade Pendant\"", game.Screen);
             game.Send("click UIRoot/ui_reward(Clone)/b_sure");
-            Assert.NotEqual(-1f, game.WaitFor("b_sceneName \"Misty Vale\"", 10f));
+            Assert.NotEqual(-1f, game.WaitFor("b_sceneName \"Misty Vale\"", 2f));
             Assert.DoesNotContain("ui_wonder_main", game.Screen);
+            WaitForCurtain(game);
             game.Quit();
             Assert.Contains("EscapeDoneCallback ==> Node 1009", game.Log);
             Assert.Contains("WonderlandManager.ExitWonderland()", game.Log);
             Assert.DoesNotContain("Exception:", game.Log);
+        }
+    }
+
+    // The loading curtain goes once the map behind it is loaded.
+    private static void WaitForCurtain(GameProcess game)
+    {
+        for (int i = 0; i < 20 && game.Screen.Contains("ui_loading_mubu(Clone)"); i++)
+        {
+            game.Send("wait 0.5");
+            game.WaitFor("UIRoot", 0f);
         }
     }
 
