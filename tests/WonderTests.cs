@@ -83,20 +83,20 @@ public class WonderRulesTests : IDisposable
         Assert.False(circuit.IsGateLocked(null));
     }
 
-    // The shade (2705) patrols 8 and 9 back and forth; where the way on is shut it turns back
+    // The shade (2705) patrols 5 and 6 back and forth; where the way on is shut it turns back
     // (pingpong break), and where both ways are shut it stays.
     [Fact]
     public void MonsterPatrolsItsPathAndTurnsWhereItIsBlocked()
     {
         VisibleMonsterAttachment shade = (VisibleMonsterAttachment)m_grove.GetAttachment(2705);
-        Assert.Equal(1008, shade.NodeId);
-        Assert.Equal(1009, shade.GetPatrolTarget().NodeId);
-        shade.NodeId = 1009;
-        Assert.Equal(1008, shade.GetPatrolTarget().NodeId);
+        Assert.Equal(1005, shade.NodeId);
+        Assert.Equal(1006, shade.GetPatrolTarget().NodeId);
+        shade.NodeId = 1006;
+        Assert.Equal(1005, shade.GetPatrolTarget().NodeId);
         Assert.Equal(-1, shade.PathDir);
-        shade.NodeId = 1008;
-        Assert.Equal(1009, shade.GetPatrolTarget().NodeId);
-        m_grove.Edge(8, 9).InitGate(false, 5, false);
+        shade.NodeId = 1005;
+        Assert.Equal(1006, shade.GetPatrolTarget().NodeId);
+        m_grove.Edge(5, 6).InitGate(false, 5, false);
         Assert.Null(shade.GetPatrolTarget());
     }
 
@@ -154,8 +154,8 @@ public class WonderRulesTests : IDisposable
 }
 
 // The wonderland job: GM -进入秘境 on the PVE map opens Misty Grove's entry, the team and the grid map;
-// the gold gate refuses the traveller without its key; the key, the lever, the chest and the final
-// treasure lead to the pass reward and back to the PVE map.
+// the gold gate refuses the traveller without its key; the key, the lever, the chest, the patrolling
+// shade's battle and the final treasure lead to the pass reward and back to the PVE map.
 public class WonderTests
 {
     [Fact]
@@ -163,21 +163,8 @@ public class WonderTests
     {
         using (GameProcess game = GameProcess.NewRole(GameProcess.NewFolder()))
         {
-            // A click while the main scene still loads is dropped: the player clicks again.
-            for (int i = 0; i < 10 && !game.Screen.Contains("ui_story(Clone)"); i++)
-            {
-                game.Send("click s_map_mainmenu(Clone)/s_wujian_lilian");
-                game.WaitFor("ui_story(Clone)", 2f);
-            }
-            for (int i = 0; i < 10 && game.Screen.Contains("ui_story(Clone)"); i++)
-            {
-                game.Send("tap");
-                game.Send("wait 0.5");
-                game.WaitFor("UIRoot", 0f);
-            }
-            Assert.NotEqual(-1f, game.WaitFor("b_sceneName \"Misty Vale\"", 10f));
-            WaitForCurtain(game);
-            game.Send("wait 1");
+            BranchTaskTests.EnterMapAsNewPlayer(game);
+            game.Send("click UIRoot/ui_common_box(Clone)/b_button_Grid/b_t_sure_item[2]/b_item");
             game.Send("click UIRoot/Canvas/test/btn_debug");
             game.Send("type UIRoot/Canvas/test/m_panel/m_gm_input -进入秘境 1");
             game.Send("click UIRoot/Canvas/test/m_panel/m_gm");
@@ -208,7 +195,17 @@ public class WonderTests
             Assert.Contains("b_icon <item/icon_mijing_mijing_baoxiang_open.png>", game.Screen);
             game.Send("click UIRoot/ui_reward(Clone)/b_sure");
             Move(game, 2);
+            // The shade patrols 5 and 6: stepping onto 5 meets it, and its battle is won in one blow.
             Move(game, 5);
+            Assert.NotEqual(-1f, game.WaitFor("ui_battlewait(Clone)", 15f));
+            game.Send("click UIRoot/ui_battlewait(Clone)/b_startBtn");
+            Assert.NotEqual(-1f, game.WaitFor("b_iconImgR <skill/", 10f));
+            game.Send("click UIRoot/ui_battlemain(Clone)/b_skillContainer/b_skillGrid/b_t_skillIcon[1]");
+            game.Send("touch [BattleActors]/m_mist_wolf(Clone)");
+            Assert.NotEqual(-1f, game.WaitFor("ui_battlewin(Clone)", 10f));
+            game.Send("click UIRoot/ui_battlewin(Clone)/b_hotArea");
+            Assert.NotEqual(-1f, game.WaitFor("ui_wonder_main(Clone)", 10f));
+            WaitForCurtain(game);
             Move(game, 6);
             game.Send("click " + Bubble("FinalTreasureAttachment ==> Attachment TemplateName:Heirloom id:2703( Template:2703) at 1006"));
             Assert.NotEqual(-1f, game.WaitFor("b_words \"The heirloom of the grove is yours. Carry it out with care.\"", 5f));
@@ -220,7 +217,8 @@ public class WonderTests
             Assert.DoesNotContain("ui_wonder_main", game.Screen);
             WaitForCurtain(game);
             game.Quit();
-            Assert.Contains("EscapeDoneCallback ==> Node 1009", game.Log);
+            Assert.Contains("EscapeDoneCallback ==> Node 1006", game.Log);
+            Assert.Contains("MonsterDefeatedEvent.Execute()", game.Log);
             Assert.Contains("WonderlandManager.ExitWonderland()", game.Log);
             Assert.DoesNotContain("Exception:", game.Log);
         }
