@@ -145,6 +145,9 @@ class ui_dungeon_choose : BaseUIPanel
             ui_energy.OpenPanel(false);
             return;
         }
+        // Both dungeon screens stay open behind the battle, so its end returns to them.
+        ViewControl.instance.RegisterNoCloseUI("ui_dungeon");
+        ViewControl.instance.RegisterNoCloseUI("ui_dungeon_choose");
         proxy.c2s_challenge((int)m_type, p_cfg.Pos);
     }
 
