@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Reflection;
-using Newtonsoft.Json.Linq;
 using TMPro;
 using UnityEngine;
 using UnityEngine.StandIn;
@@ -121,55 +120,49 @@ public class HubTests : IDisposable
         }
     }
 
-    // Function unlock: the PVP hub (SystemActive 1017) opens at player level 2. A new player's click on
-    // it does nothing; once the account has 300 exp (as a won battle leaves it on the server) the next
-    // login shows it, its unlock animation runs when the menu shows again and the state is saved
-    // (c2s_update_system_active); a new device signs in with it open even below level 2.
+    // Function unlock: the PVP hub (SystemActive 1017) opens once the PVE map's shrine trigger (2) is done.
+    // A new player's click on it does nothing; after the shrine story the main scene shows it, its unlock
+    // animation holds the clicks when the menu shows again, and the state is saved (c2s_update_system_active),
+    // so a new device signs in with it open.
     [Fact]
-    public void PvpHubUnlocksAtLevelTwoAndComesBackAtLogin()
+    public void PvpHubUnlocksAfterTheShrineStoryAndComesBackAtLogin()
     {
         string folder = GameProcess.NewFolder();
-        string server = Path.Combine(folder, "gameserver.json");
         using (GameProcess game = GameProcess.NewRole(folder))
         {
             game.Send("click " + Scene + "/s_wujian_qunxiandahui");
             game.Send("wait 1");
             string screen = game.Send("screen");
-            game.Quit();
             Assert.DoesNotContain("b_Image2", screen);
             Assert.DoesNotContain("ui_pvpactive_main", screen);
-        }
-        SetExp(server, 300);
-        using (GameProcess game = GameProcess.Start(folder))
-        {
-            Assert.NotEqual(-1f, game.WaitFor("b_lv \"2\"", 10f));
-            Assert.Contains("b_Image2", game.Screen);
+            BranchTaskTests.EnterMapAsNewPlayer(game);
+            game.Send("click UIRoot/ui_common_box(Clone)/b_button_Grid/b_t_sure_item[2]/b_item");
+            game.Send("click Node 1003/s_pve_jiediankai(Clone)");
+            Assert.NotEqual(-1f, game.WaitFor("ui_story(Clone)", 10f));
+            for (int i = 0; i < 20 && game.WaitFor("ui_story(Clone)", 0f) != -1f; i++)
+            {
+                game.Send("tap");
+                game.Send("wait 0.5");
+            }
+            game.Send("wait 1");
+            game.Send("click " + Menu + "/b_back");
+            Assert.NotEqual(-1f, game.WaitFor("b_Image2", 10f));
             game.Send("click " + Menu + "/b_menu");
             Assert.NotEqual(-1f, game.WaitFor("b_item <ui_mainmenu_button_liangongfang>", 2f));
             game.Send("click " + Item + "[9]/b_item_bt");
             Assert.NotEqual(-1f, game.WaitFor("ui_exp_room(Clone)", 3f));
             game.Send("click " + Room + "/b_back");
             Assert.NotEqual(-1f, game.WaitFor("b_Image2", 2f));
+            Assert.Contains("refused, the EventSystem is off", game.Send("click " + Menu + "/b_menuback"));
             game.Send("wait 1.5");
             game.Quit();
+            Assert.DoesNotContain("Exception:", game.Log);
         }
-        SetExp(server, 0);
-        using (GameProcess game = GameProcess.Start(GameProcess.NewFolder(), ("GAME_SERVER_DATA", server)))
+        using (GameProcess game = GameProcess.Start(GameProcess.NewFolder(), ("GAME_SERVER_DATA", Path.Combine(folder, "gameserver.json"))))
         {
             Assert.NotEqual(-1f, game.WaitFor("b_name \"Hero\"", 15f));
-            Assert.Contains("b_lv \"1\"", game.Screen);
             Assert.Contains("b_Image2", game.Screen);
         }
-    }
-
-    // The account's exp on the server stand-in, as the jobs that give exp leave it.
-    private static void SetExp(string file, int exp)
-    {
-        JArray accounts = JArray.Parse(File.ReadAllText(file));
-        JObject player = (JObject)JObject.Parse(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "seed.json")))["s2c_get_player_info"];
-        player["exp"] = exp;
-        accounts[0]["Own"]["s2c_get_player_info"] = player;
-        File.WriteAllText(file, accounts.ToString());
     }
 
     // The exp room: slot 1's settled exp is collected (Sela reaches level 2 by PartnerLv) and the slot
