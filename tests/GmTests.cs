@@ -118,6 +118,44 @@ public class GmTests
         }
     }
 
+    // Story 10401 from the story box on the PVE map, a story with a battle inside: its line, a tap,
+    // then battle 1 (the hero alone, auto at x3) while the story waits for its end; the lost battle
+    // leads back to the map, where the story goes on with the lost line, and a tap ends it.
+    [Fact]
+    public void StoryWithABattleGoesOnByTheBattlesResult()
+    {
+        using (GameProcess game = GameProcess.NewRole(GameProcess.NewFolder()))
+        {
+            BranchTaskTests.EnterMapAsNewPlayer(game);
+            game.Send("click UIRoot/ui_common_box(Clone)/b_button_Grid/b_t_sure_item[2]/b_item");
+            game.Send("click " + Debug);
+            game.Send("type " + StoryInput + " 10401");
+            game.Send("click " + StoryButton);
+            Assert.NotEqual(-1f, game.WaitFor("b_words \"Bandits! They are coming down the road!\"", 5f));
+            game.Send("wait 1");
+            game.Send("tap");
+            Assert.NotEqual(-1f, game.WaitFor("ui_battlewait(Clone)", 20f));
+            game.Send("click UIRoot/ui_battlewait(Clone)/b_right/b_speedBtn");
+            game.Send("click UIRoot/ui_battlewait(Clone)/b_right/b_speedBtn");
+            game.Send("click UIRoot/ui_battlewait(Clone)/b_startBtn");
+            Assert.NotEqual(-1f, game.WaitFor("ui_battlemain(Clone)", 10f));
+            game.Send("click UIRoot/ui_battlemain(Clone)/b_autoBtn");
+            Assert.NotEqual(-1f, game.WaitFor("ui_battlelose(Clone)", 30f));
+            game.Send("click UIRoot/ui_battlelose(Clone)/b_hotArea");
+            Assert.NotEqual(-1f, game.WaitFor("b_words \"Fall back! We will face them another day.\"", 15f));
+            game.Send("wait 1");
+            game.Send("tap");
+            Assert.NotEqual(-1f, game.WaitFor("b_sceneName \"Misty Vale\"", 5f));
+            game.Send("wait 0.5");
+            string screen = game.Send("screen");
+            game.Quit();
+            Assert.DoesNotContain("ui_story", screen);
+            Assert.Contains("b_sceneName \"Misty Vale\"", screen);
+            Assert.Contains("Story ended: 10401", game.Log);
+            Assert.DoesNotContain("Exception:", game.Log);
+        }
+    }
+
     // A new player's first guide group (1) opens ui_guide over the menu button; a click elsewhere
     // leaves it there, a click on the button goes to the next step, and the finished group is saved
     // (c2s_update_guides) so that it is not shown again at the next login, on this device or another.
