@@ -73,7 +73,7 @@ namespace GameServer
             object reply = replyType == null ? null : Activator.CreateInstance(replyType);
             if (reply == null)
             {
-                Run(rules, new Exchange(account, request, null, replies, m_Seed));
+                Run(rules, new Exchange(account, request, null, replies, m_Seed, session));
                 Keep(account, name, request, body);
                 return replies;
             }
@@ -132,7 +132,7 @@ namespace GameServer
                 Set(reply, "nickname", account.Nickname);
             }
             replies.Add(new KeyValuePair<ushort, object>((ushort)replyNo, reply));
-            Run(rules, new Exchange(account, request, reply, replies, m_Seed));
+            Run(rules, new Exchange(account, request, reply, replies, m_Seed, session));
             Keep(account, name, request, body);
             return replies;
         }
