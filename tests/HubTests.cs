@@ -121,9 +121,9 @@ public class HubTests : IDisposable
     }
 
     // Function unlock: the PVP hub (SystemActive 1017) opens once the PVE map's shrine trigger (2) is done.
-    // A new player's click on it does nothing; after the shrine story the main scene shows it, its unlock
-    // animation holds the clicks when the menu shows again, and the state is saved (c2s_update_system_active),
-    // so a new device signs in with it open.
+    // A new player's click on it does nothing; after the shrine story the main menu shows it, its unlock
+    // animation holds the clicks when the menu shows again, then the main scene's click opens the hub; the
+    // state is saved (c2s_update_system_active), so a new device signs in with it open.
     [Fact]
     public void PvpHubUnlocksAfterTheShrineStoryAndComesBackAtLogin()
     {
@@ -155,6 +155,8 @@ public class HubTests : IDisposable
             Assert.NotEqual(-1f, game.WaitFor("b_Image2", 2f));
             Assert.Contains("refused, the EventSystem is off", game.Send("click " + Menu + "/b_menuback"));
             game.Send("wait 1.5");
+            game.Send("click " + Scene + "/s_wujian_qunxiandahui");
+            Assert.NotEqual(-1f, game.WaitFor("ui_pvpactive_main(Clone)", 3f));
             game.Quit();
             Assert.DoesNotContain("Exception:", game.Log);
         }
