@@ -89,12 +89,11 @@ public class CTrialLoader : Loader
     }
     public override void OnLoadABFinish(System.Action p_on_load_complete, ILoader p_pre_loader)
     {
-        // Coming from PVE (or from the main menu, where the GM box enters too) is a fresh entry.
-        // Coming back from a battle restores audio and visibility on the hidden trial.
+        // Coming from PVE is a fresh entry. Coming back from a battle restores audio and
+        // visibility on the hidden trial.
         switch(p_pre_loader.LoaderType)
         {
             case LoaderType.PVE:
-            case LoaderType.MainMenu:
                 Singleton<CTrialManager>.instance.OnEnterTrial();
                 break;
             case LoaderType.Battle:

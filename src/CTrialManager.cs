@@ -919,16 +919,6 @@ public class CTrialManager : Singleton<CTrialManager>
         {
             return;
         }
-
-        // The node's fight ("floor,difficulty"), as OnTriggerTrainBattle reads it.
-        CNodeInfo nodeInfo;
-        if (m_dicNodeInfos.TryGetValue(m_Scene.PlayerTraveller.NodeId, out nodeInfo) && nodeInfo.m_MonsterInfo != null)
-        {
-            Trigger.TriggerInfo info = new Trigger.TriggerInfo();
-            info.msg = Trigger.MessageType.TrainBattle;
-            info.param = CurrentFloorID + "," + nodeInfo.m_MonsterInfo.m_iDifficulty;
-            Proxy<TriggerMsgProxy>.Instance.OnTrigger(info, null);
-        }
     }
 
     // 战斗结束

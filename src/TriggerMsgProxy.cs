@@ -416,8 +416,7 @@ class TriggerMsgProxy : Proxy<TriggerMsgProxy>
         BattleInfo triggerBattle = new BattleInfo();
 		mBattleInfo = triggerBattle;
         
-        // The trial's own fight runs here in the client (the local trial battle, PVE_Init).
-        triggerBattle.battleType = BattleType.Trial_Battle;
+        triggerBattle.battleType = BattleType.PVP_Trial;
         
         // The param must be "floor,difficulty", with difficulty from 1 to 4. Missing parts or
         // non-numeric text throw. An unknown floor or difficulty is only logged, and the null
@@ -769,7 +768,6 @@ class TriggerMsgProxy : Proxy<TriggerMsgProxy>
                     }
                 }
                 break;
-            case BattleType.Trial_Battle:
             case BattleType.PVP_Trial:
                 {
                     // Any result of 0 marks the main character as dead for the next trial fight,

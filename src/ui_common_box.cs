@@ -133,7 +133,6 @@ class ui_common_box : BaseUIPanel
 			return;
 
 		m_box_data._toggleState = b_toggle.isOn;
-		MsgBoxData t_clicked = m_box_data;
 		// A missing list, short list or null callback still closes the box without invoking
 		// anything.
 		if (m_box_data._list_call_back != null && m_box_data._list_call_back.Count > item._index
@@ -141,11 +140,7 @@ class ui_common_box : BaseUIPanel
 		{
 			m_box_data._list_call_back[item._index]._call_back(m_box_data);
 		}
-		// A callback that shows the next box (ResetData) leaves that one on screen.
-		if (m_box_data == t_clicked)
-		{
-			CloseThisUI();
-		}
+		CloseThisUI();
 	}
 
 	public override void ResetData(object obj)

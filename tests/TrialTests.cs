@@ -18,16 +18,19 @@ public class TrialTests : IDisposable
     private const string Box = "UIRoot/ui_common_box(Clone)/b_button_Grid/b_t_sure_item[1]/b_item";
     private readonly string m_folder = Path.Combine(Path.GetTempPath(), "trial-" + Guid.NewGuid().ToString("N"));
 
-    // The GM box opens the trial's entry; Tobin and Mira, two of the three the trial allows, enter
-    // floor 1 after the code's question; the supply fills the draughts and the seal charm; a draught on
-    // a hale hero and a purchase beyond the trial score are refused with the code's words; the blessing
-    // chosen shows among the team's buffs; the boss is fought (one strike) and its exit leads up to
-    // floor 2; leaving the trial goes to the PVE map.
+    // On the PVE map the GM box opens the trial's entry; Tobin and Mira, two of the three the trial
+    // allows, enter floor 1 after the code's question; the supply fills the draughts and the seal charm;
+    // a draught on a hale hero and a purchase beyond the trial score are refused with the code's words;
+    // the blessing chosen shows among the team's buffs; the boss is fought in the server's battle (one
+    // strike), which gives its buff, hurts the hero (a draught is then spent) and scores 40; its exit
+    // leads up to floor 2; leaving the trial goes back to the PVE map.
     [Fact]
     public void GmEntersTheTrialFightsItsBossAndClimbsToTheNextFloor()
     {
         using (GameProcess game = GameProcess.NewRole(GameProcess.NewFolder()))
         {
+            BranchTaskTests.EnterMapAsNewPlayer(game);
+            game.Send("click UIRoot/ui_common_box(Clone)/b_button_Grid/b_t_sure_item[2]/b_item");
             game.Send("click UIRoot/Canvas/test/btn_debug");
             game.Send("type UIRoot/Canvas/test/m_panel/m_gm_input -进入试炼 1000");
             game.Send("click UIRoot/Canvas/test/m_panel/m_gm");
@@ -75,17 +78,23 @@ public class TrialTests : IDisposable
             Tap(game, Change + "b_t_partner000");
             Tap(game, Change + "b_t_partner001");
             Tap(game, "UIRoot/ui_dungeon_change(Clone)/b_save");
-            Assert.NotEqual(-1f, game.WaitFor("b_startBtn [button]", 15f));
-            Tap(game, "UIRoot/ui_battlewait(Clone)/b_startBtn");
-            Assert.NotEqual(-1f, game.WaitFor("b_iconImgR <skill/", 10f));
+            Assert.NotEqual(-1f, game.WaitFor("b_iconImgR <skill/", 20f));
             Tap(game, "UIRoot/ui_battlemain(Clone)/b_skillContainer/b_skillGrid/b_t_skillIcon[1]");
             game.Send("touch [BattleActors]/m_bandit(Clone)");
             Assert.NotEqual(-1f, game.WaitFor("ui_battlewin(Clone)", 20f));
             Tap(game, "UIRoot/ui_battlewin(Clone)/b_hotArea");
+            Assert.NotEqual(-1f, game.WaitFor("b_name1 \"Swift Wind\"", 10f));
+            Tap(game, "UIRoot/ui_trial_reward(Clone)/common_bg");
+            Tap(game, Main + "b_bottom_right/b_right_yao/b_btn_yao");
+            Tap(game, Main + "b_choose/b_partner_Grid/b_t_partner_item[1]/b_click");
+            Tap(game, Main + "b_choose/b_partner_Grid/b_t_partner_item[1]/b_add_hp/b_bt_add");
+            Assert.NotEqual(-1f, game.WaitFor("b_num \"1\"", 2f));
+            Tap(game, Main + "b_choose/b_close_cloose");
             Tap(game, "s_shilian_qipao_likai(Clone)");
             Assert.NotEqual(-1f, game.WaitFor("b_text \"Go up to the next floor?\"", 10f));
             Tap(game, Box);
             Assert.NotEqual(-1f, game.WaitFor("b_ceng \"2\"", 5f));
+            Assert.Contains("b_crystal_num \"40\"", game.Screen);
             Assert.Contains("b_buff_item <skill/buff_tiebi.png>", game.Screen);
 
             Tap(game, Main + "b_quit");
@@ -195,10 +204,9 @@ public class TrialTests : IDisposable
         Assert.Null(package.GetReward("recover"));
     }
 
-    // HP is carried from fight to fight on the trial's team: a fight's end leaves each one's HP on its
-    // partner (BattleAttribInfo writes it through), and the next fight starts from it; the server's HP
-    // list and a draught set it too. One fallen (0 HP) costs the no-casualties score; the team is all
-    // dead only once the hero is too.
+    // HP is carried on the trial's team: the server's HP list after a fight and a draught set it on each
+    // one. One fallen (0 HP) costs the no-casualties score; the team is all dead only once the hero is
+    // too.
     [Fact]
     public void HpIsCarriedBetweenBattlesAndAFallenPartnerCosts()
     {
@@ -213,9 +221,6 @@ public class TrialTests : IDisposable
         // The team the entry's reply (s2c_trial_register) leaves.
         typeof(CTrialManager).GetField("m_listPartners", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(trial, new List<long> { 1001, 1002 });
 
-        new BattleActorInfo(mira, Battle.BattleSideType.Left).attribInfo.curHp = new Battle.Fix64(250);
-        Assert.Equal(250, mira.curHp);
-        Assert.Equal(250, (int)new BattleActorInfo(mira, Battle.BattleSideType.Left).attribInfo.curHp);
         Assert.False(trial.CheckRoleDead());
         Assert.Equal(50, trial.GetSettlementInfo().m_iRoleAlive);
 

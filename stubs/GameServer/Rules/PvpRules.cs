@@ -217,7 +217,7 @@ namespace GameServer
         }
 
         // Battle. The server-driven battle, played plainly. The line-ups are the account's saved one and the
-        // opponent's (or a dungeon stage's monsters, DungeonRules), each actor as the seed states it (s2c_pvp_battle_info's actors, by kind and id). Every actor of
+        // opponent's (or a dungeon stage's or a trial node's monsters, DungeonRules, TrialRules), each actor as the seed states it (s2c_pvp_battle_info's actors, by kind and id). Every actor of
         // the seed runs at one speed, so the client orders them by battle id, highest first, round after round; the
         // server keeps that order. In a turn's select phase the player's actor waits for the client's command (with
         // auto on, or once the time is up, the server plays it); any other actor answers at once with the first
@@ -485,7 +485,7 @@ namespace GameServer
         }
 
         // The battle's end: the points of a realtime battle, a won arena challenge's rank (the opponent's, if higher)
-        // and its line in the log, the record for replays, and the result.
+        // and its line in the log, a trial fight's end (TrialRules), the record for replays, and the result.
         private static void Finish(Exchange e, bool won)
         {
             JObject battle = e.Own("pvp_battle");
@@ -535,6 +535,10 @@ namespace GameServer
                     ["rank"] = rises ? theirs : 0,
                     ["video_id"] = long.Parse((string)info["pvp_id"]),
                 });
+            }
+            else if ((int)info["pvp_type"] == (int)BattleType.PVP_Trial)
+            {
+                TrialRules.BattleEnd(e, won);
             }
             Own(e, "s2c_pvp_record", "records").Add(new JObject { ["battle_info"] = info });
             e.Push(new s2c_pvp_result { pvp_result = result });

@@ -1,6 +1,9 @@
 // Stand-in for the game server: what the trial tower's events change on the account's own trial package (s2c_trial_reward:
-// score, rewards, blessings) and shop, and the package sent before the reply that shows the change.
+// score, rewards, blessings) and shop, and the package sent before the reply that shows the change; a node's fight is
+// the server-driven battle (PvpRules) against the monsters the floor's event list gives that node.
+using System.Collections.Generic;
 using System.Linq;
+using Battle;
 using Newtonsoft.Json.Linq;
 using NetProtocal;
 
@@ -14,14 +17,53 @@ namespace GameServer
         {
             e.Account.Own["s2c_trial_reward"] = (JObject)e.Seed("s2c_trial_reward").DeepClone();
             e.Account.Own.Remove("s2c_trial_shop_list");
+            e.Account.Own["trial_floor"] = new JObject { ["events"] = "s2c_trial_register" };
             Package(e);
         }
 
-        // A new floor has a new shop.
+        // A new floor has a new shop and its own events.
         [Answers("c2s_trial_next_floor")]
         static void NextFloor(Exchange e)
         {
             e.Account.Own.Remove("s2c_trial_shop_list");
+            e.Account.Own["trial_floor"] = new JObject { ["events"] = "s2c_trial_next_floor" };
+        }
+
+        // The request's line-up against the monsters of the node at pos, as the floor's seeded event list has them.
+        [Answers("c2s_trial_camp_battle")]
+        static void Battle(Exchange e)
+        {
+            c2s_trial_camp_battle request = (c2s_trial_camp_battle)e.Request;
+            JObject floor = e.Own("trial_floor");
+            floor["pos"] = request.pos;
+            floor["team"] = new JArray(request.formation.partner_pos.Select(p => p.partner_unique_id).Prepend(request.formation.major_id));
+            JToken node = e.Seed((string)floor["events"])["event_list"].First(n => (int)n["pos"] == request.pos);
+            JToken seed = e.Seed("s2c_pvp_battle_info");
+            List<c_battle_actor_info> monsters = node["kill_mon_list"]["batch_list"].SelectMany(b => b["mon_id_list"])
+                .Select(id => PvpRules.Actor(seed, "monster", (int)id, (int)id, 0, BattleActorType.Monster)).ToList();
+            lock (e.Account)
+            {
+                PvpRules.StartBattle(e, BattleType.PVP_Trial, JObject.FromObject(request.formation), monsters, new JObject { ["player_id"] = 0 });
+            }
+        }
+
+        // The fight's end (PvpRules): the team's HP after it (the seed's, trial_battle_hp, by actor or partner id), its
+        // result with the seed's buff and, once won, the seed's score for a fight.
+        internal static void BattleEnd(Exchange e, bool won)
+        {
+            JObject floor = e.Own("trial_floor");
+            JToken hp = e.Seed("trial_battle_hp");
+            s2c_trial_refresh_hp refresh = new s2c_trial_refresh_hp();
+            refresh.hp_list.AddRange(floor["team"].Where(id => hp[(string)id] != null).Select(id => new p_trial_hp { id = (long)id, hp = (int)hp[(string)id] }));
+            e.Push(refresh);
+            s2c_trial_battle_result result = Exchange.Make<s2c_trial_battle_result>(e.Seed("s2c_trial_battle_result"));
+            result.pos = (int)floor["pos"];
+            result.result = won ? 1 : 0;
+            e.Push(result);
+            if (won)
+            {
+                Gain(e, new List<p_trial_reward>(), (int)e.Seed("trial_battle_score"));
+            }
         }
 
         [Answers("c2s_trial_buji")]
