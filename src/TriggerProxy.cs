@@ -22,7 +22,7 @@ public class TriggerProxy : Proxy<TriggerProxy>
 
     public const int cTrialExit = 563;
     //解锁系统功能的指引列表
-    public readonly int[] unlockTriggerIdList = { 1, 2, 30, 50, 100, 1020010, 250, 460, 300 };
+    public readonly int[] unlockTriggerIdList = { 1, 30, 50, 100, 1020010, 250, 460, 300 };
 
     /// <summary>
     /// Ranges must not overlap, because lookups return the first thread whose range contains the

@@ -120,12 +120,13 @@ public class HubTests : IDisposable
         }
     }
 
-    // Function unlock: the PVP hub (SystemActive 1017) opens once the PVE map's shrine trigger (2) is done.
-    // A new player's click on it does nothing; after the shrine story the main menu shows it, its unlock
-    // animation holds the clicks when the menu shows again, then the main scene's click opens the hub; the
-    // state is saved (c2s_update_system_active), so a new device signs in with it open.
+    // Function unlock: the PVP hub (SystemActive 1017) opens once the PVE map's first trigger (1, the
+    // signpost's bubble at the born node) is done. A new player's click on it does nothing; after the first
+    // visit to the map the main menu shows it, its unlock animation holds the clicks when the menu shows
+    // again, then the main scene's click opens the hub; the state is saved (c2s_update_system_active), so a
+    // new device signs in with it open.
     [Fact]
-    public void PvpHubUnlocksAfterTheShrineStoryAndComesBackAtLogin()
+    public void PvpHubUnlocksOnTheFirstMapVisitAndComesBackAtLogin()
     {
         string folder = GameProcess.NewFolder();
         using (GameProcess game = GameProcess.NewRole(folder))
@@ -136,15 +137,7 @@ public class HubTests : IDisposable
             Assert.DoesNotContain("b_Image2", screen);
             Assert.DoesNotContain("ui_pvpactive_main", screen);
             BranchTaskTests.EnterMapAsNewPlayer(game);
-            game.Send("click UIRoot/ui_common_box(Clone)/b_button_Grid/b_t_sure_item[2]/b_item");
-            game.Send("click Node 1003/s_pve_jiediankai(Clone)");
-            Assert.NotEqual(-1f, game.WaitFor("ui_story(Clone)", 10f));
-            for (int i = 0; i < 20 && game.WaitFor("ui_story(Clone)", 0f) != -1f; i++)
-            {
-                game.Send("tap");
-                game.Send("wait 0.5");
-            }
-            game.Send("wait 1");
+            game.Send("click " + Box + "[2]/b_item");
             game.Send("click " + Menu + "/b_back");
             Assert.NotEqual(-1f, game.WaitFor("b_Image2", 10f));
             game.Send("click " + Menu + "/b_menu");
