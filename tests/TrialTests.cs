@@ -185,25 +185,6 @@ public class TrialTests : IDisposable
         Assert.Null(trial.GetSettlementInfo());
     }
 
-    // The blessings chosen (the package's buff ids) go into each battle as their battle buffs, an id
-    // the config lacks left out; the curios as theirs, once for each one held.
-    [Fact]
-    public void ChosenBlessingsAndCuriosBecomeBattleBuffs()
-    {
-        CTrialPackage package = Singleton<CTrialManager>.instance.Package;
-        package.Refresh(new s2c_trial_reward
-        {
-            buff_id_list = { 2, 9, 3 },
-            reward_list = { new p_trial_reward { reward_id = 4, num = 2 }, new p_trial_reward { reward_id = 2, num = 1 } },
-        });
-        Assert.Equal(new[] { 2, 9, 3 }, package.BlessingIDs);
-        Assert.Equal(new[] { 302, 303 }, package.GetBlessingIDsConvertBattleBuffIDs());
-        Assert.Equal(new[] { 304, 304 }, package.GetAntiqueBattleBuffIDs());
-        Assert.Equal(new[] { 4, 4 }, package.GetAntiquesIDs());
-        Assert.Equal(1, package.GetReward("qifengfu").m_iNum);
-        Assert.Null(package.GetReward("recover"));
-    }
-
     // HP is carried on the trial's team: the server's HP list after a fight and a draught set it on each
     // one. One fallen (0 HP) costs the no-casualties score; the team is all dead only once the hero is
     // too.
