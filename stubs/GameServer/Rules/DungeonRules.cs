@@ -21,14 +21,16 @@ namespace GameServer
             }
         }
 
-        // A challenge spends one count of the type asked and starts the server-driven battle (PvpRules) of the
+        // A challenge spends one count of the type asked (or of the type that holds its count) and starts the server-driven battle (PvpRules) of the
         // dungeon's saved line-up against the stage's monsters, as the seed states them by the stage's pos.
         [Answers("c2s_challenge")]
         static void Challenge(Exchange e)
         {
             c2s_challenge request = (c2s_challenge)e.Request;
             JObject dungeon = Dungeon(e, request.type_id);
-            dungeon["challenge_count"] = (int)dungeon["challenge_count"] - 1;
+            // The four element dungeons (types 3 to 6) spend the count kept under type 3, as the client charges them.
+            JObject counted = Dungeon(e, request.type_id >= 3 && request.type_id <= 6 ? 3 : request.type_id);
+            counted["challenge_count"] = (int)counted["challenge_count"] - 1;
             JToken seed = e.Seed("s2c_pvp_battle_info");
             List<c_battle_actor_info> monsters = e.Seed("s2c_challenge")["monsters"][request.pos.ToString()]
                 .Select(id => PvpRules.Actor(seed, "monster", (int)id, (int)id, 0, BattleActorType.Monster)).ToList();
