@@ -198,13 +198,8 @@ public class GmRulesTests : IDisposable
 
     public GmRulesTests()
     {
-        Assert.True(ReconnectTests.s_Game.Value);
-        Player.Reset();
-        Proxy<GameProxy>.Instance.ClearProxy();
+        SqliteTests.NewGame(m_folder);
         Singleton<TimerManager>.Destory();
-        Environment.SetEnvironmentVariable("GAME_PERSISTENT_DATA", m_folder);
-        SqliteTests.NewSqliteProxy();
-        Proxy<SqliteProxy>.Instance.OpenDB();
     }
 
     public void Dispose()

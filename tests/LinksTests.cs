@@ -25,20 +25,12 @@ public class LinksTests
     {
         using (GameProcess game = GameProcess.NewRole(GameProcess.NewFolder()))
         {
-            BranchTaskTests.EnterMapAsNewPlayer(game);
-            game.Send("click " + Box);
-            game.Send("wait 0.5");
-            game.Send("click " + Camp);
-            game.Send("wait 2");
+            ToTheCamp(game);
             game.Send("click " + Miner);
             Assert.NotEqual(-1f, game.WaitFor("Will you catch three coins for Old Mo?", 2f));
             game.Send("click " + Box);
             Assert.NotEqual(-1f, game.WaitFor("b_words \"My jade charm! I dropped it somewhere on this road.\"", 5f));
-            for (int i = 0; i < 10 && game.Screen.Contains("ui_story(Clone)"); i++)
-            {
-                game.Send("tap");
-                game.WaitFor("UIRoot", 0.5f);
-            }
+            MapTests.EndStory(game);
             game.Send("wait 0.5");
             game.Send("click Node 1007/s_pve_jiediankailin(Clone)");
             game.Send("wait 2");
@@ -63,11 +55,7 @@ public class LinksTests
     {
         using (GameProcess game = GameProcess.NewRole(GameProcess.NewFolder()))
         {
-            BranchTaskTests.EnterMapAsNewPlayer(game);
-            game.Send("click " + Box);
-            game.Send("wait 0.5");
-            game.Send("click " + Camp);
-            game.Send("wait 2");
+            ToTheCamp(game);
             game.Send("click " + HerbWoman);
             Assert.NotEqual(-1f, game.WaitFor("b_dialogTxt \"Old Mo has a few errands for a willing hand.\"", 2f));
             Assert.Contains("b_conditionTxt \"10 Lv to take\"", game.Screen);
@@ -84,6 +72,16 @@ public class LinksTests
             Assert.DoesNotContain("Exception:", game.Log);
         }
     }
+
+    // A new player on the PVE map walks to the miners' camp, past the side-quest box.
+    private static void ToTheCamp(GameProcess game)
+    {
+        BranchTaskTests.EnterMapAsNewPlayer(game);
+        game.Send("click " + Box);
+        game.Send("wait 0.5");
+        game.Send("click " + Camp);
+        game.Send("wait 2");
+    }
 }
 
 // The mini game's result on the branch task that started it, through the task's behaviour trees
@@ -94,12 +92,7 @@ public class LinksRulesTests : IDisposable
 
     public LinksRulesTests()
     {
-        Assert.True(ReconnectTests.s_Game.Value);
-        Player.Reset();
-        Proxy<GameProxy>.Instance.ClearProxy();
-        Environment.SetEnvironmentVariable("GAME_PERSISTENT_DATA", m_folder);
-        SqliteTests.NewSqliteProxy();
-        Proxy<SqliteProxy>.Instance.OpenDB();
+        SqliteTests.NewGame(m_folder);
     }
 
     public void Dispose()

@@ -77,7 +77,7 @@ public class MapTests : IDisposable
     }
 
     // A story line goes on with a tap; the story ends when ui_story closes.
-    private static void EndStory(GameProcess game)
+    internal static void EndStory(GameProcess game)
     {
         for (int i = 0; i < 10 && game.Screen.Contains("ui_story(Clone)"); i++)
         {
@@ -90,12 +90,7 @@ public class MapTests : IDisposable
 
     public MapTests()
     {
-        Assert.True(ReconnectTests.s_Game.Value);
-        Player.Reset();
-        Proxy<GameProxy>.Instance.ClearProxy();
-        Environment.SetEnvironmentVariable("GAME_PERSISTENT_DATA", m_folder);
-        SqliteTests.NewSqliteProxy();
-        Proxy<SqliteProxy>.Instance.OpenDB();
+        SqliteTests.NewGame(m_folder);
         NetProtocal.s2c_get_player_info player = new NetProtocal.s2c_get_player_info { id = 10001, nickname = "Hero" };
         Proxy<SqliteProxy>.Instance.s2c_get_player_info(player);
         Proxy<PlayerProxy>.Instance.s2c_get_player_info(player, true);

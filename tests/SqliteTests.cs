@@ -121,6 +121,17 @@ public class SqliteTests : IDisposable
             .SetValue(PlatformWeb.Instance, new userReturn { success = true, content = new loginContent { accessToken = "token" } });
     }
 
+    // A fresh game over the one the start made: no player, cleared proxies and a new database in the folder.
+    internal static void NewGame(string folder)
+    {
+        Assert.True(ReconnectTests.s_Game.Value);
+        Player.Reset();
+        Proxy<GameProxy>.Instance.ClearProxy();
+        Environment.SetEnvironmentVariable("GAME_PERSISTENT_DATA", folder);
+        NewSqliteProxy();
+        Proxy<SqliteProxy>.Instance.OpenDB();
+    }
+
     // A new start: a new proxy, whose helper opens the database file again.
     internal static void NewSqliteProxy()
     {

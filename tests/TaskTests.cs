@@ -189,11 +189,6 @@ public class TaskTests
     // proxies and database.
     private static void InitGame()
     {
-        Assert.True(ReconnectTests.s_Game.Value);
-        Player.Reset();
-        Environment.SetEnvironmentVariable("GAME_PERSISTENT_DATA", Path.Combine(Path.GetTempPath(), "tasks-" + Guid.NewGuid().ToString("N")));
-        SqliteTests.NewSqliteProxy();
-        Proxy<GameProxy>.Instance.ClearProxy();
-        Proxy<SqliteProxy>.Instance.OpenDB();
+        SqliteTests.NewGame(Path.Combine(Path.GetTempPath(), "tasks-" + Guid.NewGuid().ToString("N")));
     }
 }
