@@ -1,6 +1,7 @@
 // Stand-in for the game server: one request as its rules see it (the account, the request, its reply), and what they push.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Threading.Tasks;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
@@ -96,6 +97,12 @@ namespace GameServer
         public JToken Seed(string name)
         {
             return m_Seed[name];
+        }
+
+        // The entry of a list whose field key holds value; null when there is no such list or entry.
+        public static JObject Find(JToken list, string key, long value)
+        {
+            return list == null ? null : list.Children<JObject>().FirstOrDefault(o => (long?)o[key] == value);
         }
 
         // A message made from JSON, as the seed's entries are.

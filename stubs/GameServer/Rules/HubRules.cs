@@ -40,8 +40,8 @@ namespace GameServer
             JArray partners = Own(e, "s2c_get_partner_list", "partner_list");
             foreach (int pos in ((c2s_collect_train)e.Request).collect_list)
             {
-                JToken slot = Find(slots, "pos_id", pos);
-                JToken partner = slot == null ? null : Find(partners, "id", (long)slot["partner_unique_id"]);
+                JToken slot = Exchange.Find(slots, "pos_id", pos);
+                JToken partner = slot == null ? null : Exchange.Find(partners, "id", (long)slot["partner_unique_id"]);
                 if (partner == null)
                 {
                     continue;
@@ -70,7 +70,7 @@ namespace GameServer
                 held["partner_unique_id"] = 0;
                 held["set_time"] = held["cal_time"] = held["total_exp"] = 0;
             }
-            JToken slot = Find(slots, "pos_id", request.pos);
+            JToken slot = Exchange.Find(slots, "pos_id", request.pos);
             if (slot != null)
             {
                 slot["partner_unique_id"] = request.partner_unique_id;
@@ -84,7 +84,7 @@ namespace GameServer
         static void GoldUnlock(Exchange e)
         {
             int pos = ((c2s_gold_unlock)e.Request).pos;
-            JToken slot = Find(Own(e, "s2c_get_exp_train_info", "train_info"), "pos_id", pos);
+            JToken slot = Exchange.Find(Own(e, "s2c_get_exp_train_info", "train_info"), "pos_id", pos);
             if (slot != null)
             {
                 slot["is_unlock"] = 1;
@@ -169,7 +169,7 @@ namespace GameServer
         private static void RedTip(Exchange e, RedPointEnum key, int num)
         {
             JArray tips = Own(e, "s2c_red_tip", "red_tip_list");
-            JToken tip = Find(tips, "key", (int)key);
+            JToken tip = Exchange.Find(tips, "key", (int)key);
             if (tip != null && (int)tip["num"] == num)
             {
                 return;
@@ -188,11 +188,6 @@ namespace GameServer
                 own[list] = new JArray();
             }
             return (JArray)own[list];
-        }
-
-        private static JToken Find(JArray list, string key, long value)
-        {
-            return list.FirstOrDefault(t => t[key] != null && (long)t[key] == value);
         }
 
         private static void Remove(JArray list, string key, long value)

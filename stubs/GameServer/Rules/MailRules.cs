@@ -8,18 +8,13 @@ namespace GameServer
 {
     static class MailRules
     {
-        private static JObject Find(JToken list, string key, long id)
-        {
-            return list == null ? null : list.Children<JObject>().FirstOrDefault(o => (long?)o[key] == id);
-        }
-
         [Answers("c2s_read_mail")]
         static void ReadMail(Exchange e)
         {
             JToken mails = e.Own("s2c_mail_list")["mails"];
             foreach (long id in ((c2s_read_mail)e.Request).mail_id)
             {
-                JObject mail = Find(mails, "mail_id", id);
+                JObject mail = Exchange.Find(mails, "mail_id", id);
                 if (mail != null)
                 {
                     mail["read_state"] = 1;
@@ -34,7 +29,7 @@ namespace GameServer
             JToken mails = e.Own("s2c_mail_list")["mails"];
             foreach (long id in ((c2s_get_mail_rewards)e.Request).mail_ids)
             {
-                JObject mail = Find(mails, "mail_id", id);
+                JObject mail = Exchange.Find(mails, "mail_id", id);
                 if (mail == null || ((int?)mail["reward_state"] ?? 1) != 0)
                 {
                     ((s2c_get_mail_rewards)e.Reply).failed_mail_ids.Add(id);
@@ -51,14 +46,14 @@ namespace GameServer
         {
             JArray mails = e.Account.Saved.ContainsKey("c2s_mail_list") ? (JArray)e.Own("s2c_mail_list")["mails"] : null;
             JToken arrived = e.Seed("s2c_update_mail_list");
-            if (mails == null || arrived == null || arrived["mails"].Children<JObject>().Any(m => Find(mails, "mail_id", (long)m["mail_id"]) != null))
+            if (mails == null || arrived == null || arrived["mails"].Children<JObject>().Any(m => Exchange.Find(mails, "mail_id", (long)m["mail_id"]) != null))
             {
                 return;
             }
             JToken deleted = e.Seed("s2c_deleted_mail");
             if (deleted != null)
             {
-                JObject mail = Find(mails, "mail_id", (long)deleted["mail_id"]);
+                JObject mail = Exchange.Find(mails, "mail_id", (long)deleted["mail_id"]);
                 if (mail != null)
                 {
                     mail.Remove();
@@ -100,7 +95,7 @@ namespace GameServer
             foreach (long id in ((c2s_friend_apply_agree_reply)e.Request).apply_id_list)
             {
                 ((s2c_friend_apply_agree_reply)e.Reply).reply_list.Add(new p_friend_apply_reply { apply_id = id, apply_code = e_apply_code.reply_success });
-                JObject apply = Find(applies, "friend_id", id);
+                JObject apply = Exchange.Find(applies, "friend_id", id);
                 if (apply == null)
                 {
                     continue;
@@ -126,7 +121,7 @@ namespace GameServer
             JToken applies = e.Own("s2c_get_friend_apply_list")["apply_list"];
             foreach (long id in ((c2s_friend_apply_reject_reply)e.Request).apply_id_list)
             {
-                JObject apply = Find(applies, "friend_id", id);
+                JObject apply = Exchange.Find(applies, "friend_id", id);
                 if (apply != null)
                 {
                     apply.Remove();
@@ -137,7 +132,7 @@ namespace GameServer
         [Answers("c2s_friend_del")]
         static void DeleteFriend(Exchange e)
         {
-            JObject friend = Find(e.Own("s2c_get_friend_list")["friend_list"], "friend_id", ((c2s_friend_del)e.Request).friend_id);
+            JObject friend = Exchange.Find(e.Own("s2c_get_friend_list")["friend_list"], "friend_id", ((c2s_friend_del)e.Request).friend_id);
             if (friend != null)
             {
                 friend.Remove();
@@ -150,7 +145,7 @@ namespace GameServer
         {
             long id = ((c2s_friend_donate)e.Request).friend_id;
             JObject own = e.Own("s2c_get_friend_list");
-            JObject friend = Find(own["friend_list"], "friend_id", id);
+            JObject friend = Exchange.Find(own["friend_list"], "friend_id", id);
             if (friend == null)
             {
                 return;

@@ -20,7 +20,7 @@ namespace GameServer
         static void MajorSkillSwitch(Exchange e)
         {
             c2s_major_skill_switch request = (c2s_major_skill_switch)e.Request;
-            JObject major = Find(e.Own("s2c_get_major_list"), "major_list", "major_id", request.major_id);
+            JObject major = Exchange.Find(e.Own("s2c_get_major_list")["major_list"], "major_id", request.major_id);
             if (major == null)
             {
                 return;
@@ -40,7 +40,7 @@ namespace GameServer
         {
             int skin = ((c2s_major_switch_skin)e.Request).skin_id;
             int majorId = (int?)e.Own("s2c_get_player_info")["major_id"] ?? 0;
-            JObject major = Find(e.Own("s2c_get_major_list"), "major_list", "major_id", majorId);
+            JObject major = Exchange.Find(e.Own("s2c_get_major_list")["major_list"], "major_id", majorId);
             if (major == null)
             {
                 return;
@@ -63,7 +63,7 @@ namespace GameServer
         {
             c2s_pet_up_lv request = (c2s_pet_up_lv)e.Request;
             DeleteGoods(e, request.cost_id_list);
-            JObject pet = Find(e.Own("s2c_get_pet_list"), "pet_list", "id", request.id);
+            JObject pet = Exchange.Find(e.Own("s2c_get_pet_list")["pet_list"], "id", request.id);
             JObject after = e.Seed("s2c_update_pet_lv_exp") as JObject;
             if (pet == null || after == null || (long)after["id"] != request.id)
             {
@@ -92,8 +92,8 @@ namespace GameServer
         {
             c2s_trump_up_lv request = (c2s_trump_up_lv)e.Request;
             DeleteGoods(e, request.cost_id_list);
-            JObject item = Find(e.Own("s2c_goods_list"), "goods_list", "id", request.id);
-            JObject after = Find(e.Seed("s2c_update_goods_list") as JObject, "update_list", "id", request.id);
+            JObject item = Exchange.Find(e.Own("s2c_goods_list")["goods_list"], "id", request.id);
+            JObject after = Exchange.Find(e.Seed("s2c_update_goods_list")?["update_list"], "id", request.id);
             if (item == null || after == null)
             {
                 return;
@@ -124,7 +124,7 @@ namespace GameServer
         {
             c2s_partner_up_lv request = (c2s_partner_up_lv)e.Request;
             DeletePartners(e, request.cost_id_list);
-            JObject after = Find(e.Seed("s2c_update_partner_notice") as JObject, "partner_list", "id", request.id);
+            JObject after = Exchange.Find(e.Seed("s2c_update_partner_notice")?["partner_list"], "id", request.id);
             UpdatePartner(e, request.id, after);
         }
 
@@ -133,7 +133,7 @@ namespace GameServer
         {
             c2s_partner_up_star request = (c2s_partner_up_star)e.Request;
             DeletePartners(e, request.cost_id_list);
-            JObject partner = Find(e.Own("s2c_get_partner_list"), "partner_list", "id", request.id);
+            JObject partner = Exchange.Find(e.Own("s2c_get_partner_list")["partner_list"], "id", request.id);
             UpdatePartner(e, request.id, partner == null ? null : new JObject { ["star"] = (int)partner["star"] + 1 });
         }
 
@@ -163,7 +163,7 @@ namespace GameServer
                 }
             }
             long made = ((s2c_compose_partner)e.Reply).reward_partner_unique_id;
-            JObject partner = Find(e.Seed("s2c_update_partner_notice") as JObject, "partner_list", "id", made);
+            JObject partner = Exchange.Find(e.Seed("s2c_update_partner_notice")?["partner_list"], "id", made);
             if (partner != null)
             {
                 ((JArray)e.Own("s2c_get_partner_list")["partner_list"]).Add(partner.DeepClone());
@@ -176,16 +176,9 @@ namespace GameServer
             return new s2c_refresh_player_attr { attrs = { new p_player_attr { attr_key = key, attr_value = value.ToString() } } };
         }
 
-        // The entry of list whose field key equals value.
-        private static JObject Find(JObject owner, string list, string key, long value)
-        {
-            JArray items = owner == null ? null : owner[list] as JArray;
-            return items == null ? null : items.OfType<JObject>().FirstOrDefault(i => (long?)i[key] == value);
-        }
-
         private static void ChangePartner(Exchange e, long id, e_partner_attr attr, string field, int value)
         {
-            JObject partner = Find(e.Own("s2c_get_partner_list"), "partner_list", "id", id);
+            JObject partner = Exchange.Find(e.Own("s2c_get_partner_list")["partner_list"], "id", id);
             if (partner == null)
             {
                 return;
@@ -197,7 +190,7 @@ namespace GameServer
         // Merges the fields into the account's partner and states the whole partner.
         private static void UpdatePartner(Exchange e, long id, JObject fields)
         {
-            JObject partner = Find(e.Own("s2c_get_partner_list"), "partner_list", "id", id);
+            JObject partner = Exchange.Find(e.Own("s2c_get_partner_list")["partner_list"], "id", id);
             if (partner == null || fields == null)
             {
                 return;
@@ -221,7 +214,7 @@ namespace GameServer
         // Merges the fields into the account's item and states the whole item.
         private static void ChangeGoods(Exchange e, int id, JObject fields)
         {
-            JObject item = Find(e.Own("s2c_goods_list"), "goods_list", "id", id);
+            JObject item = Exchange.Find(e.Own("s2c_goods_list")["goods_list"], "id", id);
             if (item == null)
             {
                 return;
