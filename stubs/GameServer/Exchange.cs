@@ -105,6 +105,22 @@ namespace GameServer
             return list == null ? null : list.Children<JObject>().FirstOrDefault(o => (long?)o[key] == value);
         }
 
+        // The list under name in owner, made empty there if it has none.
+        public static JArray List(JObject owner, string name)
+        {
+            if (!(owner[name] is JArray))
+            {
+                owner[name] = new JArray();
+            }
+            return (JArray)owner[name];
+        }
+
+        // The server's time, in seconds since 1970.
+        public static int Now()
+        {
+            return (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+        }
+
         // A message made from JSON, as the seed's entries are.
         public static T Make<T>(JToken values) where T : new()
         {

@@ -73,7 +73,7 @@ namespace GameServer
             List<long> ids = ((s2c_draw)e.Reply).partner_unique_id_list;
             List<long> seeded = ids.Take(count).ToList();
             ids.Clear();
-            JArray owned = List(e.Own("s2c_get_partner_list"), "partner_list");
+            JArray owned = Exchange.List(e.Own("s2c_get_partner_list"), "partner_list");
             long next = owned.Count == 0 ? 1 : owned.Max(p => (long)p["id"]) + 1;
             JArray drawn = new JArray();
             foreach (long id in seeded)
@@ -93,7 +93,7 @@ namespace GameServer
 
         private static void TakeGoods(Exchange e, int id, int num)
         {
-            JArray goods = List(e.Own("s2c_goods_list"), "goods_list");
+            JArray goods = Exchange.List(e.Own("s2c_goods_list"), "goods_list");
             JObject stack = goods.Children<JObject>().FirstOrDefault(g => (int)g["id"] == id);
             if (stack == null)
             {
@@ -112,7 +112,7 @@ namespace GameServer
         // Credits each reward (currency or goods) to the account, pushes the changes, then the reward pop-up.
         private static void Give(Exchange e, JObject reward)
         {
-            JArray goods = List(e.Own("s2c_goods_list"), "goods_list");
+            JArray goods = Exchange.List(e.Own("s2c_goods_list"), "goods_list");
             foreach (JObject item in reward["rewards"])
             {
                 int num = (int)item["num"];
@@ -152,7 +152,7 @@ namespace GameServer
         // A bought skin is the account's before the reply, so the skin shop's refresh shows it owned.
         private static void AddSkin(Exchange e, string type, int skinId)
         {
-            List(e.Own("s2c_get_player_info"), type + "_list").Add(skinId);
+            Exchange.List(e.Own("s2c_get_player_info"), type + "_list").Add(skinId);
             if (type == "partner_skin")
             {
                 e.Notice(new s2c_partner_add_skin { skin_id = skinId });
@@ -161,15 +161,6 @@ namespace GameServer
             {
                 e.Notice(new s2c_major_add_skin { skin_id = skinId });
             }
-        }
-
-        private static JArray List(JObject owner, string name)
-        {
-            if (!(owner[name] is JArray))
-            {
-                owner[name] = new JArray();
-            }
-            return (JArray)owner[name];
         }
     }
 }

@@ -13,7 +13,7 @@ namespace GameServer
         [Answers("c2s_update_system_active")]
         static void KeepSystemActive(Exchange e)
         {
-            JArray kept = Own(e, "s2c_download_guide_info", "actives");
+            JArray kept = Exchange.List(e.Own("s2c_download_guide_info"), "actives");
             foreach (system_active active in ((c2s_update_system_active)e.Request).actives)
             {
                 Remove(kept, "id", active.id);
@@ -26,7 +26,7 @@ namespace GameServer
         {
             s2c_download_guide_info reply = (s2c_download_guide_info)e.Reply;
             reply.actives.Clear();
-            foreach (JToken active in Own(e, "s2c_download_guide_info", "actives"))
+            foreach (JToken active in Exchange.List(e.Own("s2c_download_guide_info"), "actives"))
             {
                 reply.actives.Add(Exchange.Make<system_active>(active));
             }
@@ -36,8 +36,8 @@ namespace GameServer
         [Answers("c2s_collect_train")]
         static void CollectTrain(Exchange e)
         {
-            JArray slots = Own(e, "s2c_get_exp_train_info", "train_info");
-            JArray partners = Own(e, "s2c_get_partner_list", "partner_list");
+            JArray slots = Exchange.List(e.Own("s2c_get_exp_train_info"), "train_info");
+            JArray partners = Exchange.List(e.Own("s2c_get_partner_list"), "partner_list");
             foreach (int pos in ((c2s_collect_train)e.Request).collect_list)
             {
                 JToken slot = Exchange.Find(slots, "pos_id", pos);
@@ -48,7 +48,7 @@ namespace GameServer
                 }
                 partner["exp"] = (int)partner["exp"] + (int)slot["total_exp"];
                 slot["total_exp"] = 0;
-                slot["set_time"] = slot["cal_time"] = Now();
+                slot["set_time"] = slot["cal_time"] = Exchange.Now();
                 s2c_partner_change_notice notice = new s2c_partner_change_notice { id = (long)partner["id"] };
                 notice.attrs.Add(new p_partner_attr { attr_type = e_partner_attr.exp, attr_value = (int)partner["exp"] });
                 e.Push(notice);
@@ -64,7 +64,7 @@ namespace GameServer
         static void PutOn(Exchange e)
         {
             c2s_put_on request = (c2s_put_on)e.Request;
-            JArray slots = Own(e, "s2c_get_exp_train_info", "train_info");
+            JArray slots = Exchange.List(e.Own("s2c_get_exp_train_info"), "train_info");
             foreach (JToken held in slots.Where(s => (long)s["partner_unique_id"] == request.partner_unique_id).ToList())
             {
                 held["partner_unique_id"] = 0;
@@ -74,7 +74,7 @@ namespace GameServer
             if (slot != null)
             {
                 slot["partner_unique_id"] = request.partner_unique_id;
-                slot["set_time"] = slot["cal_time"] = Now();
+                slot["set_time"] = slot["cal_time"] = Exchange.Now();
                 slot["total_exp"] = 0;
             }
         }
@@ -84,7 +84,7 @@ namespace GameServer
         static void GoldUnlock(Exchange e)
         {
             int pos = ((c2s_gold_unlock)e.Request).pos;
-            JToken slot = Exchange.Find(Own(e, "s2c_get_exp_train_info", "train_info"), "pos_id", pos);
+            JToken slot = Exchange.Find(Exchange.List(e.Own("s2c_get_exp_train_info"), "train_info"), "pos_id", pos);
             if (slot != null)
             {
                 slot["is_unlock"] = 1;
@@ -103,7 +103,7 @@ namespace GameServer
             }
             JObject info = e.Own("s2c_get_exp_train_info");
             int until = (int?)info["double_time"] ?? 0;
-            info["double_time"] = (until == 0 ? Now() : until) + (int)price["minutes"] * 60;
+            info["double_time"] = (until == 0 ? Exchange.Now() : until) + (int)price["minutes"] * 60;
             Pay(e, (int)price["cost"], 0);
         }
 
@@ -130,7 +130,7 @@ namespace GameServer
             JObject info = e.Own("s2c_get_choose_get_info");
             info["choose"] = ((c2s_choose_get_choose)e.Request).choose;
             DateTime today = DateTime.UtcNow.Date;
-            JArray history = Own(e, "s2c_get_choose_get_history", "history");
+            JArray history = Exchange.List(e.Own("s2c_get_choose_get_history"), "history");
             foreach (JToken line in history.Where(h => (int)h["year"] == today.Year && (int)h["month"] == today.Month && (int)h["day"] == today.Day).ToList())
             {
                 line.Remove();
@@ -168,7 +168,7 @@ namespace GameServer
 
         private static void RedTip(Exchange e, RedPointEnum key, int num)
         {
-            JArray tips = Own(e, "s2c_red_tip", "red_tip_list");
+            JArray tips = Exchange.List(e.Own("s2c_red_tip"), "red_tip_list");
             JToken tip = Exchange.Find(tips, "key", (int)key);
             if (tip != null && (int)tip["num"] == num)
             {
@@ -180,15 +180,6 @@ namespace GameServer
         }
 
         // The list of the account's own copy of a reply, made empty where the seed has none.
-        private static JArray Own(Exchange e, string reply, string list)
-        {
-            JObject own = e.Own(reply);
-            if (!(own[list] is JArray))
-            {
-                own[list] = new JArray();
-            }
-            return (JArray)own[list];
-        }
 
         private static void Remove(JArray list, string key, long value)
         {
@@ -196,11 +187,6 @@ namespace GameServer
             {
                 t.Remove();
             }
-        }
-
-        private static int Now()
-        {
-            return (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds();
         }
     }
 }

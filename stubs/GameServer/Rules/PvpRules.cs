@@ -45,7 +45,7 @@ namespace GameServer
         static void FirstRankReward(Exchange e)
         {
             int reward = ((c2s_arena_first_rank_reward)e.Request).reward_id;
-            Own(e, "s2c_get_arena_info", "reward_id_list").Add(reward);
+            Exchange.List(e.Own("s2c_get_arena_info"), "reward_id_list").Add(reward);
             PayGold(e, -((int?)e.Seed("s2c_arena_first_rank_reward")["gold"][reward.ToString()] ?? 0));
         }
 
@@ -53,7 +53,7 @@ namespace GameServer
         [Answers("c2s_buy_arena_product")]
         static void BuyArenaProduct(Exchange e)
         {
-            JToken slot = Own(e, "s2c_get_arena_shop", "info")[((c2s_buy_arena_product)e.Request).pos - 1];
+            JToken slot = Exchange.List(e.Own("s2c_get_arena_shop"), "info")[((c2s_buy_arena_product)e.Request).pos - 1];
             JToken score = Score(e, (int)slot["score_type"]);
             if ((int)score["score"] < (int)slot["num"])
             {
@@ -87,7 +87,7 @@ namespace GameServer
         [Answers("c2s_get_arena_rank")]
         static void ArenaRank(Exchange e)
         {
-            ((s2c_get_arena_rank)e.Reply).update_time = Now();
+            ((s2c_get_arena_rank)e.Reply).update_time = Exchange.Now();
         }
 
         // A player of the challenge list or the rank list, as those lists hold them.
@@ -95,7 +95,7 @@ namespace GameServer
         static void ArenaPlayerInfo(Exchange e)
         {
             long id = ((c2s_get_arena_player_info)e.Request).player_id;
-            JToken player = Own(e, "s2c_get_arena_challenge_list", "arena_player_list").Concat(Own(e, "s2c_get_arena_rank", "rank_player_list"))
+            JToken player = Exchange.List(e.Own("s2c_get_arena_challenge_list"), "arena_player_list").Concat(Exchange.List(e.Own("s2c_get_arena_rank"), "rank_player_list"))
                 .First(p => (long)p["player_id"] == id);
             ((s2c_get_arena_player_info)e.Reply).arena_player_info = player.ToObject<p_arena_player_info>();
         }
@@ -199,7 +199,7 @@ namespace GameServer
             c2s_arena_challenge request = (c2s_arena_challenge)e.Request;
             JObject info = e.Own("s2c_get_arena_info");
             info["left_times"] = (int)info["left_times"] - 1;
-            JToken opponent = Own(e, "s2c_get_arena_challenge_list", "arena_player_list").First(p => (int)p["rank"] == request.challenge_rank);
+            JToken opponent = Exchange.List(e.Own("s2c_get_arena_challenge_list"), "arena_player_list").First(p => (int)p["rank"] == request.challenge_rank);
             lock (e.Account)
             {
                 StartBattle(e, BattleType.PVP_Offline, (JObject)info["formation"], opponent.ToObject<p_arena_player_info>());
@@ -211,7 +211,7 @@ namespace GameServer
         static void PvpRecord(Exchange e)
         {
             s2c_pvp_record reply = (s2c_pvp_record)e.Reply;
-            JToken record = Own(e, "s2c_pvp_record", "records").FirstOrDefault(r => (long)r["battle_info"]["pvp_id"] == ((c2s_pvp_record)e.Request).reocord_id);
+            JToken record = Exchange.List(e.Own("s2c_pvp_record"), "records").FirstOrDefault(r => (long)r["battle_info"]["pvp_id"] == ((c2s_pvp_record)e.Request).reocord_id);
             reply.result = record == null ? 0 : 1;
             reply.battle_info = record == null ? null : record["battle_info"].ToObject<c_battle_info>();
         }
@@ -256,11 +256,11 @@ namespace GameServer
             JObject battle = e.Own("pvp_battle");
             battle.RemoveAll();
             List<c_battle_actor_info> left = new List<c_battle_actor_info>();
-            JToken major = Own(e, "s2c_get_major_list", "major_list").First(m => (long)m["major_id"] == (long)formation["major_id"]);
+            JToken major = Exchange.List(e.Own("s2c_get_major_list"), "major_list").First(m => (long)m["major_id"] == (long)formation["major_id"]);
             left.Add(Actor(seed, "major", (int)major["major_id"], (int)major["major_id"], (int)major["skin_id"], BattleActorType.Major));
             foreach (JToken pos in formation["partner_pos"])
             {
-                JToken partner = Own(e, "s2c_get_partner_list", "partner_list").First(p => (long)p["id"] == (long)pos["partner_unique_id"]);
+                JToken partner = Exchange.List(e.Own("s2c_get_partner_list"), "partner_list").First(p => (long)p["id"] == (long)pos["partner_unique_id"]);
                 left.Add(Actor(seed, "partner", (long)partner["id"], (int)partner["partner_id"], (int)partner["skin"], BattleActorType.Partner));
             }
             c_battle_info info = Exchange.Make<c_battle_info>(seed["battle"]);
@@ -523,9 +523,9 @@ namespace GameServer
                 {
                     arena["rank"] = theirs;
                     arena["best_rank"] = Math.Min((int)arena["best_rank"], theirs);
-                    Own(e, "s2c_get_arena_challenge_list", "arena_player_list").First(p => (int)p["rank"] == theirs)["rank"] = mine;
+                    Exchange.List(e.Own("s2c_get_arena_challenge_list"), "arena_player_list").First(p => (int)p["rank"] == theirs)["rank"] = mine;
                 }
-                JArray log = Own(e, "s2c_get_arena_log", "log_list");
+                JArray log = Exchange.List(e.Own("s2c_get_arena_log"), "log_list");
                 log.Insert(0, new JObject
                 {
                     ["log_id"] = log.Count + 1,
@@ -540,7 +540,7 @@ namespace GameServer
             {
                 TrialRules.BattleEnd(e, won);
             }
-            Own(e, "s2c_pvp_record", "records").Add(new JObject { ["battle_info"] = info });
+            Exchange.List(e.Own("s2c_pvp_record"), "records").Add(new JObject { ["battle_info"] = info });
             e.Push(new s2c_pvp_result { pvp_result = result });
         }
 
@@ -568,14 +568,14 @@ namespace GameServer
             JObject info = e.Own("s2c_get_realtime_pvp_info");
             if (info["season_start"] == null)
             {
-                info["season_start"] = Now();
+                info["season_start"] = Exchange.Now();
                 info["matching"] = 0;
             }
             next = (int)info["season_start"];
             foreach (JToken period in (JArray)info["periods"])
             {
                 next += (int)period["seconds"];
-                if (Now() < next)
+                if (Exchange.Now() < next)
                 {
                     return period["state1"].ToObject<realtime_pvp_state>();
                 }
@@ -585,7 +585,7 @@ namespace GameServer
 
         private static JToken Score(Exchange e, int type)
         {
-            JArray scores = Own(e, "s2c_get_player_info", "score_list");
+            JArray scores = Exchange.List(e.Own("s2c_get_player_info"), "score_list");
             JToken score = scores.FirstOrDefault(s => (int)s["score_type"] == type);
             if (score == null)
             {
@@ -602,21 +602,6 @@ namespace GameServer
             s2c_refresh_player_attr attrs = new s2c_refresh_player_attr();
             attrs.attrs.Add(new p_player_attr { attr_key = attr_key.gold, attr_value = player["gold"].ToString() });
             e.Push(attrs);
-        }
-
-        private static JArray Own(Exchange e, string reply, string list)
-        {
-            JObject own = e.Own(reply);
-            if (!(own[list] is JArray))
-            {
-                own[list] = new JArray();
-            }
-            return (JArray)own[list];
-        }
-
-        private static int Now()
-        {
-            return (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds();
         }
     }
 }

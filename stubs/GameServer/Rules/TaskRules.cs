@@ -25,7 +25,7 @@ namespace GameServer
         [Answers("c2s_task_daily_active_reward")]
         static void ActiveReward(Exchange e)
         {
-            List(e.Own("s2c_get_daily_task_list"), "reward_active_id_list").Add(((NetProtocal.c2s_task_daily_active_reward)e.Request).active_id);
+            Exchange.List(e.Own("s2c_get_daily_task_list"), "reward_active_id_list").Add(((NetProtocal.c2s_task_daily_active_reward)e.Request).active_id);
         }
 
         // A secret chapter's reward taken: the chapter is marked taken.
@@ -47,7 +47,7 @@ namespace GameServer
         static void AchieveReward(Exchange e)
         {
             JObject own = e.Own("s2c_achieve_list");
-            JArray list = List(own, "achieve_list");
+            JArray list = Exchange.List(own, "achieve_list");
             int id = ((NetProtocal.c2s_get_achieve_reward)e.Request).achieveID;
             foreach (JToken item in list)
             {
@@ -88,7 +88,7 @@ namespace GameServer
         private static void Merge<T>(Exchange e, string field, System.Collections.Generic.List<T> items, string key, string key2)
         {
             JObject own = e.Own("s2c_get_story_branch");
-            JArray list = List(own, field);
+            JArray list = Exchange.List(own, field);
             foreach (T item in items)
             {
                 JObject value = JObject.FromObject(item);
@@ -102,16 +102,6 @@ namespace GameServer
                     list.Add(value);
                 }
             }
-        }
-
-        // The list under name in own, made empty there if it has none.
-        private static JArray List(JObject own, string name)
-        {
-            if (!(own[name] is JArray))
-            {
-                own[name] = new JArray();
-            }
-            return (JArray)own[name];
         }
 
         private static JToken Find(JArray list, string key, int value, string key2 = null, int value2 = 0)
