@@ -94,6 +94,46 @@ namespace GameServer
             return own;
         }
 
+        // Credits each reward (currency or goods) to the account, pushes the changes, then the reward pop-up.
+        public void Give(JObject reward)
+        {
+            JArray goods = List(Own("s2c_goods_list"), "goods_list");
+            foreach (JObject item in reward["rewards"])
+            {
+                int num = (int)item["num"];
+                switch ((string)item["reward_type"])
+                {
+                    case "gold1":
+                        Attr(NetProtocal.attr_key.gold, num);
+                        break;
+                    case "lingshi1":
+                        Attr(NetProtocal.attr_key.lingshi, num);
+                        break;
+                    case "goods1":
+                        int goodsId = (int)item["id"];
+                        JObject stack = goods.Children<JObject>().FirstOrDefault(g => (int)g["goods_id"] == goodsId);
+                        if (stack == null)
+                        {
+                            stack = new JObject { { "id", goods.Count == 0 ? 1 : goods.Max(g => (int)g["id"]) + 1 }, { "goods_id", goodsId }, { "num", 0 } };
+                            goods.Add(stack);
+                        }
+                        stack["num"] = (int)stack["num"] + num;
+                        Push(Make<NetProtocal.s2c_update_goods_list>(new JObject { { "update_list", new JArray(stack.DeepClone()) } }));
+                        break;
+                }
+            }
+            Push(Make<NetProtocal.s2c_reward_info>(reward));
+        }
+
+        // Changes a currency of the player by delta and pushes its new value.
+        public void Attr(NetProtocal.attr_key key, int delta)
+        {
+            JObject player = Own("s2c_get_player_info");
+            int value = (int)(player[key.ToString()] ?? 0) + delta;
+            player[key.ToString()] = value;
+            Push(Make<NetProtocal.s2c_refresh_player_attr>(new JObject { { "attrs", new JArray(new JObject { { "attr_key", key.ToString() }, { "attr_value", value.ToString() } }) } }));
+        }
+
         public JToken Seed(string name)
         {
             return m_Seed[name];

@@ -27,7 +27,7 @@ namespace GameServer
             {
                 item["num"] = (int)item["num"] * request.num;
             }
-            Give(e, reward);
+            e.Give(reward);
         }
 
         // The seeded product's price times the count is paid in its currency, its contents times the count come,
@@ -47,7 +47,7 @@ namespace GameServer
                 product["num_limit"]["bought_num"] = (int)(product["num_limit"]["bought_num"] ?? 0) + request.num;
             }
             string cost = (string)product["cost"]["cost_type"];
-            Attr(e, cost == "gold1" ? attr_key.gold : attr_key.lingshi, -(int)product["cost"]["price"] * request.num);
+            e.Attr(cost == "gold1" ? attr_key.gold : attr_key.lingshi, -(int)product["cost"]["price"] * request.num);
             JArray rewards = new JArray();
             foreach (JObject detail in product["detail"])
             {
@@ -60,7 +60,7 @@ namespace GameServer
                 }
                 rewards.Add(new JObject { { "reward_type", type + "1" }, { "id", detail["id"] }, { "num", num } });
             }
-            Give(e, new JObject { { "reward_id", 0 }, { "rewards", rewards } });
+            e.Give(new JObject { { "reward_id", 0 }, { "rewards", rewards } });
         }
 
         // The first one or ten partners of the seeded draw (s2c_draw's ids, their records in s2c_update_partner_notice) join
@@ -85,7 +85,7 @@ namespace GameServer
                 ids.Add((long)partner["id"]);
             }
             e.Push(Exchange.Make<s2c_update_partner_notice>(new JObject { { "partner_list", drawn } }));
-            Attr(e, request.pool_id == 1 ? attr_key.spell : attr_key.super_spell, -count);
+            e.Attr(request.pool_id == 1 ? attr_key.spell : attr_key.super_spell, -count);
             s2c_broadcast broadcast = Exchange.Make<s2c_broadcast>(e.Seed("s2c_broadcast"));
             broadcast.param.Insert(0, new broadcast_param { type = e_broadcast_param_type.normal, str = e.Account.Nickname });
             e.Push(broadcast);
@@ -107,46 +107,6 @@ namespace GameServer
             }
             stack.Remove();
             e.Push(Exchange.Make<s2c_delete_goods>(new JObject { { "del_id_list", new JArray(id) } }));
-        }
-
-        // Credits each reward (currency or goods) to the account, pushes the changes, then the reward pop-up.
-        private static void Give(Exchange e, JObject reward)
-        {
-            JArray goods = Exchange.List(e.Own("s2c_goods_list"), "goods_list");
-            foreach (JObject item in reward["rewards"])
-            {
-                int num = (int)item["num"];
-                switch ((string)item["reward_type"])
-                {
-                    case "gold1":
-                        Attr(e, attr_key.gold, num);
-                        break;
-                    case "lingshi1":
-                        Attr(e, attr_key.lingshi, num);
-                        break;
-                    case "goods1":
-                        int goodsId = (int)item["id"];
-                        JObject stack = goods.Children<JObject>().FirstOrDefault(g => (int)g["goods_id"] == goodsId);
-                        if (stack == null)
-                        {
-                            stack = new JObject { { "id", goods.Count == 0 ? 1 : goods.Max(g => (int)g["id"]) + 1 }, { "goods_id", goodsId }, { "num", 0 } };
-                            goods.Add(stack);
-                        }
-                        stack["num"] = (int)stack["num"] + num;
-                        e.Push(Exchange.Make<s2c_update_goods_list>(new JObject { { "update_list", new JArray(stack.DeepClone()) } }));
-                        break;
-                }
-            }
-            e.Push(Exchange.Make<s2c_reward_info>(reward));
-        }
-
-        // Changes a currency of the player by delta and pushes its new value.
-        private static void Attr(Exchange e, attr_key key, int delta)
-        {
-            JObject player = e.Own("s2c_get_player_info");
-            int value = (int)(player[key.ToString()] ?? 0) + delta;
-            player[key.ToString()] = value;
-            e.Push(Exchange.Make<s2c_refresh_player_attr>(new JObject { { "attrs", new JArray(new JObject { { "attr_key", key.ToString() }, { "attr_value", value.ToString() } }) } }));
         }
 
         // A bought skin is the account's before the reply, so the skin shop's refresh shows it owned.

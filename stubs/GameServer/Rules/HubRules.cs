@@ -179,8 +179,6 @@ namespace GameServer
             e.Push(new s2c_update_red_tip { update_red_tip = new p_red_tip { key = (int)key, num = num } });
         }
 
-        // The list of the account's own copy of a reply, made empty where the seed has none.
-
         private static void Remove(JArray list, string key, long value)
         {
             foreach (JToken t in list.Where(t => t[key] != null && (long)t[key] == value).ToList())
