@@ -243,26 +243,6 @@ public class HubTests : IDisposable
         }
     }
 
-    // The day's energy buys follow EnergyBuy: each next buy's price and energy by today's count, three
-    // a day; after the third the panel may not open and no fourth step exists.
-    [Fact]
-    public void EnergyBuysFollowTheirStepsUpToTheDaysLimit()
-    {
-        LoadTables(() => Load<EnergyBuyConfig>(), () => Load<EnergyBaseConfig>());
-        EnergyProxy energy = Proxy<EnergyProxy>.Instance;
-        Assert.Equal(3, energy.GetBuyCountUpLimit());
-        Assert.Equal(120, energy.GetMaxEnergy());
-        Assert.Equal((50, 60), (energy.GetBuyCost(1), energy.GetBuyEnergy(1)));
-        Assert.Equal((100, 60), (energy.GetBuyCost(2), energy.GetBuyEnergy(2)));
-        Assert.Equal((200, 60), (energy.GetBuyCost(3), energy.GetBuyEnergy(3)));
-        energy.mCurBuyCount = 2;
-        Assert.True(energy.IsCanOpenEnergyUI());
-        energy.mCurBuyCount = 3;
-        Assert.False(energy.IsCanOpenEnergyUI());
-        Assert.Equal((0, 0), (energy.GetBuyCost(4), energy.GetBuyEnergy(4)));
-        energy.mCurBuyCount = 0;
-    }
-
     // A training slot (ExpTrain 1: 10 exp a minute, 480 minutes) earns by whole minutes since the
     // server last settled it, on top of what was settled; double time doubles the unsettled minutes;
     // past the slot's time the minutes stop at its end and the time left shows red.

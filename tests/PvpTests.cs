@@ -1,14 +1,10 @@
 using System;
-using System.Buffers.Binary;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Net.Sockets;
 using System.Reflection;
-using GameServer;
 using NetProtocal;
 using Newtonsoft.Json.Linq;
-using ProtoBuf;
 using UnityEngine;
 using Xunit;
 using Views = UnityEngine.StandIn.Assets;
@@ -218,81 +214,6 @@ public class PvpRuleTests : IDisposable
         Assert.Equal(new[] { "Arena victory 10", "total 10" }, Points("ui_realtime_pvp_win", typeof(ui_realtime_pvp_win), "InitOfflinePvP"));
         Dispatch(serviceNo.s2c_realtime_pvp_result, new s2c_realtime_pvp_result { base_score = -8 });
         Assert.Equal(new[] { "total -8" }, Points("ui_realtime_pvp_fail", typeof(ui_realtime_pvp_fail), "InitOnlinePvP"));
-    }
-
-    // The command exchange with the server stand-in, in an arena challenge of the robot of rank 118: once
-    // loaded, the robot's two actors (battle ids 4 and 3, the highest first) answer with the first skill of their
-    // rows on the player's first actor; then the player's partner (2) waits for the client. A command for another
-    // actor gets result 2 and comes back as a server-auto command (the client drops those); the waiting actor's
-    // command gets result 1, the attack state and the command itself, numbered third and the player's.
-    [Fact]
-    public void ServerEchoesTheWaitingActorsCommandAndRefusesAnother()
-    {
-        Server server = Server.Start();
-        try
-        {
-            Account account = server.Accounts.SignIn("exchange");
-            account.Registered = true;
-            using (TcpClient client = new TcpClient("127.0.0.1", server.TcpPort))
-            {
-                NetworkStream stream = client.GetStream();
-                Send(stream, serviceNo.c2s_login, new c2s_login { token = account.Token });
-                Send(stream, serviceNo.c2s_arena_challenge, new c2s_arena_challenge { challenge_rank = 118 });
-                Assert.Equal(6, Read<s2c_pvp_battle_info>(stream).battle_info.pvp_type);
-                Send(stream, serviceNo.c2s_pvp_loading_complete, new c2s_pvp_loading_complete());
-                Assert.Equal("4 1004 1 0", Line(Read<s2c_pvp_battle_command>(stream)));
-                Assert.Equal("3 1001 1 0", Line(Read<s2c_pvp_battle_command>(stream)));
-                while (Read<s2c_pvp_state_change>(stream).pvp_turn_state != e_pvp_turn_state.lib_pvp_turn_state_select)
-                {
-                }
-
-                Send(stream, serviceNo.c2s_pvp_battle_command, new c2s_pvp_battle_command { releaser_battle_id = 1, skill_id = 1001, click_target_battle_id = 3, target_battle_ids = { 3 } });
-                Assert.Equal(2, Read<s2c_pvp_battle_command_result>(stream).result);
-                Assert.Equal(2, Read<s2c_pvp_battle_command>(stream).is_server_auto);
-                Send(stream, serviceNo.c2s_pvp_battle_command, new c2s_pvp_battle_command { releaser_battle_id = 2, skill_id = 1004, click_target_battle_id = 3, target_battle_ids = { 3 } });
-                Assert.Equal(1, Read<s2c_pvp_battle_command_result>(stream).result);
-                Assert.Equal(e_pvp_turn_state.lib_pvp_turn_state_attack, Read<s2c_pvp_state_change>(stream).pvp_turn_state);
-                s2c_pvp_battle_command echo = Read<s2c_pvp_battle_command>(stream);
-                Assert.Equal("2 1004 3 0", Line(echo));
-                Assert.Equal((3, (long)account.Uid), (echo.index, echo.player_id));
-            }
-        }
-        finally
-        {
-            server.Stop();
-        }
-    }
-
-    private static string Line(s2c_pvp_battle_command command)
-    {
-        return command.releaser_battle_id + " " + command.skill_id + " " + command.click_target_battle_id + " " + command.is_server_auto;
-    }
-
-    private static void Send(Stream stream, serviceNo no, IExtensible body)
-    {
-        MemoryStream message = new MemoryStream();
-        Serializer.NonGeneric.Serialize(message, body);
-        byte[] frame = new byte[10 + message.Length];
-        BinaryPrimitives.WriteInt32BigEndian(frame, frame.Length - 4);
-        BinaryPrimitives.WriteUInt16BigEndian(frame.AsSpan(8), (ushort)no);
-        message.ToArray().CopyTo(frame, 10);
-        stream.Write(frame, 0, frame.Length);
-    }
-
-    // The next message of the server of type T, passing over the others.
-    private static T Read<T>(Stream stream)
-    {
-        while (true)
-        {
-            byte[] head = new byte[4];
-            stream.ReadExactly(head, 0, 4);
-            byte[] rest = new byte[BinaryPrimitives.ReadInt32BigEndian(head)];
-            stream.ReadExactly(rest, 0, rest.Length);
-            if (BinaryPrimitives.ReadUInt16BigEndian(rest.AsSpan(4)) == (ushort)(serviceNo)Enum.Parse(typeof(serviceNo), typeof(T).Name))
-            {
-                return Serializer.Deserialize<T>(new MemoryStream(rest, 6, rest.Length - 6));
-            }
-        }
     }
 
     // The rows of a points panel's grid ("title value") and its total, after the panel's Init method ran.

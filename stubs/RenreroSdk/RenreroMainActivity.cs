@@ -13,9 +13,6 @@ namespace RenreroSdk
         private const string Receiver = "_RenreroAPI";
         private static readonly RenreroMainActivity s_Instance = new RenreroMainActivity();
 
-        // Only a test's own call may make a payment answer paid.
-        internal static bool PayAnswersPaid { get; set; }
-
         public static void Register()
         {
             AndroidJavaObject.Register(JavaClass, new Statics());
@@ -59,10 +56,8 @@ namespace RenreroSdk
 
         public void Pay(string amount, string serverId, string roleName, string roleLevel, string skuId, string productName, string orderNumber, string extInfo)
         {
-            Debug.Log("[sdk] Pay " + skuId + " " + amount + (PayAnswersPaid ? " paid" : " unpaid"));
-            Send("OnPay", PayAnswersPaid
-                ? "PayResult{status='success', code=0, message='paid', orderNumber='" + orderNumber + "'}"
-                : "PayResult{status='fail', code=-1, message='unpaid', orderNumber='" + orderNumber + "'}");
+            Debug.Log("[sdk] Pay " + skuId + " " + amount + " unpaid");
+            Send("OnPay", "PayResult{status='fail', code=-1, message='unpaid', orderNumber='" + orderNumber + "'}");
         }
 
         public void OnPay()

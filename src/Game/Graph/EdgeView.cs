@@ -156,7 +156,8 @@ namespace Game.Graph
             // has not loaded yet.
             UpdateRotation(m_edge_model_go);
 
-            // 保证这个模型的朝向一直是： 朝向终点。The target's position, as its view may not be made yet.
+            // 保证这个模型的朝向一直是： 朝向终点。
+            // The target's position, as its view may not be made yet.
             p_go.transform.LookAt(Edge.TargetNode.Position);
 
             const string TRANSFORM_NAME = "Scale";
