@@ -20,7 +20,7 @@ public class BattleTests : IDisposable
     // The battle job, won: node 50 starts the battle; speed x3 while waiting, the line-up takes Tobin and
     // Mira on the pillars beside the hero; the first to act strikes the wolf by hand, then auto plays both
     // waves out; the win shows the rewards of RewardTemplate 2001, and back on the map the node's trigger
-    // is done: walking there again starts nothing.
+    // is done: walking there again starts nothing; at the main menu the hero has the 120 of 300 EXP to level 2.
     [Fact]
     public void PartyWinsBothWavesAndTheNodeIsDone()
     {
@@ -58,6 +58,8 @@ public class BattleTests : IDisposable
             Assert.Equal(string.Empty, game.Send("click " + Node50 + "lin(Clone)").Trim());
             game.Send("wait 5");
             Assert.DoesNotContain("ui_battlewait", game.Send("screen"));
+            game.Send("click UIRoot/ui_main_menu(Clone)/b_back");
+            Assert.NotEqual(-1f, game.WaitFor("b_per \"40%\"", 10f));
             game.Quit();
             Assert.Contains("OnTriggerBattle ==> PVE", game.Log);
             Assert.Contains("CheckTrigger_NodeStopped ==> Skip.Trigger", game.Log.Substring(game.Log.LastIndexOf("SavePlayerNodeId: 1050")));

@@ -25,9 +25,9 @@ public class PvpTests
     private const string Skill = "~~~~~~~~~~~~~ Actor:";
 
     // The arena job: the hub's arena shows rank 120 and one challenge left; the robot of rank 118 is challenged
-    // and, on auto, beaten; back in the arena the rank is 118 and no challenge is left, so a further one offers
-    // the code's box to buy times instead; the record tells of the win and its replay plays the battle's skills
-    // again to the same win.
+    // and, on auto, beaten; back in the arena the rank is 118, the shop has the win's 10 points on its 60, and no
+    // challenge is left, so a further one offers the code's box to buy times instead; the record tells of the
+    // win and its replay plays the battle's skills again to the same win.
     [Fact]
     public void ArenaChallengeTakesTheRankAndItsReplayEndsTheSame()
     {
@@ -44,6 +44,9 @@ public class PvpTests
             game.Send("click UIRoot/ui_realtime_pvp_win(Clone)/b_bg");
             Assert.NotEqual(-1f, game.WaitFor("b_rank_txt \"118\"", 10f));
             Assert.Contains("b_times_txt \"<color=#ff0000>0</color>/5\"", game.Screen);
+            game.Send("click " + Arena + "b_shop_btn");
+            Assert.NotEqual(-1f, game.WaitFor("b_cost_num_txt \"70\"", 5f));
+            game.Send("click UIRoot/ui_arena_shop(Clone)/b_close_btn");
             game.Send("click " + Arena + "b_player_grid/b_t_playerItem(Clone)[1]/b_challenge_btn");
             Assert.NotEqual(-1f, game.WaitFor("No challenges left. Buy 5 more for 20 gold?", 3f));
             game.Send("click UIRoot/ui_common_box(Clone)/b_button_Grid/b_t_sure_item[2]/b_item");
@@ -60,10 +63,10 @@ public class PvpTests
     }
 
     // The realtime job: the hub's second entry shows the season's sign-up, and signing up the code's tip; once
-    // matching opens, the player's rank, points and line-up; a match counts up and, asked for the line-up while
-    // matching, the code refuses; the seeded opponent is met; the player's partner strikes the opponent's
-    // partner by hand, the rest on auto; the win panel lists the result's points and the season page the new
-    // points and streak.
+    // matching opens, the player's name, rank, points and line-up; a match counts up and, asked for the line-up
+    // while matching, the code refuses; the seeded opponent is met, the player under the account's name; the
+    // player's partner strikes the opponent's partner by hand, the rest on auto; the win panel lists the result's
+    // points and the season page the new points and streak.
     [Fact]
     public void RealtimeMatchEndsOnTheWinPanelWithItsPoints()
     {
@@ -75,11 +78,13 @@ public class PvpTests
             Assert.NotEqual(-1f, game.WaitFor("Signed up for the season.", 2f));
             Assert.NotEqual(-1f, game.WaitFor("b_activity_time \"Matching ends in", 15f));
             Assert.Contains("b_my_point \"1000\"", game.Screen);
+            Assert.Contains("b_my_name \"Ashen\"", game.Screen);
             Assert.Contains("b_name \"Reedwalker\"", game.Screen);
             game.Send("click " + Match + "b_match_btn");
             Assert.NotEqual(-1f, game.WaitFor("b_match_txt <ui_qunxiandabi_jiemian_pipeizhong>", 2f));
             game.Send("click " + Match + "b_partner_config_btn");
             Assert.NotEqual(-1f, game.WaitFor("The line-up can't be changed while matching.", 2f));
+            Assert.NotEqual(-1f, game.WaitFor("b_left_name \"Ashen\"", 5f));
             Assert.NotEqual(-1f, game.WaitFor("b_roundTxt \"Round 3/30\"", 20f));
             Assert.NotEqual(-1f, game.WaitFor("<skill/skill_cut.png>", 5f));
             game.Send("touch [BattleActors]/m_partner_tobin(Clone)");
@@ -96,10 +101,14 @@ public class PvpTests
         }
     }
 
-    // A new role on the main menu with every system opened by the GM box, and the main scene's PVP hub opened.
+    // A new role, Ashen, on the main menu with every system opened by the GM box, and the main scene's PVP hub opened.
     private static GameProcess OpenHub()
     {
-        GameProcess game = GameProcess.NewRole(GameProcess.NewFolder());
+        GameProcess game = GameProcess.Start(GameProcess.NewFolder());
+        Assert.NotEqual(-1f, game.WaitFor("ui_create_role(Clone)", 15f));
+        game.Send("type UIRoot/ui_create_role(Clone)/b_InputField Ashen");
+        game.Send("click UIRoot/ui_create_role(Clone)/b_btn_create");
+        Assert.NotEqual(-1f, game.WaitFor("b_name \"Ashen\"", 15f));
         game.Send("click UIRoot/Canvas/test/btn_debug");
         game.Send("type UIRoot/Canvas/test/m_panel/m_gm_input -激活所有系统");
         game.Send("click UIRoot/Canvas/test/m_panel/m_gm");

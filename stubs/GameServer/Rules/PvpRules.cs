@@ -114,6 +114,7 @@ namespace GameServer
             int next;
             reply.state1 = Season(e, out next);
             reply.next_period_time = next;
+            reply.rank.name = e.Account.Nickname;
         }
 
         [Answers("c2s_realtime_pvp_sign")]
@@ -170,7 +171,9 @@ namespace GameServer
         [Answers("c2s_realtime_pvp_get_base_info")]
         static void RealtimeBaseInfo(Exchange e)
         {
-            ((s2c_realtime_pvp_get_base_info)e.Reply).info1 = e.Own("s2c_get_realtime_pvp_info")["rank"].ToObject<p_realtime_pvp_rank>();
+            s2c_realtime_pvp_get_base_info reply = (s2c_realtime_pvp_get_base_info)e.Reply;
+            reply.info1 = e.Own("s2c_get_realtime_pvp_info")["rank"].ToObject<p_realtime_pvp_rank>();
+            reply.info1.name = e.Account.Nickname;
         }
 
         [Answers("c2s_pvp_global_join")]
@@ -484,8 +487,9 @@ namespace GameServer
             });
         }
 
-        // The battle's end: the points of a realtime battle, a won arena challenge's rank (the opponent's, if higher)
-        // and its line in the log, a trial fight's end (TrialRules), the record for replays, and the result.
+        // The battle's end: the points of a realtime battle, a won arena challenge's rank (the opponent's, if higher),
+        // its line in the log and its arena points (the seed's, as the win and lose panels show them), a trial fight's
+        // end (TrialRules), the record for replays, and the result.
         private static void Finish(Exchange e, bool won)
         {
             JObject battle = e.Own("pvp_battle");
@@ -535,6 +539,10 @@ namespace GameServer
                     ["rank"] = rises ? theirs : 0,
                     ["video_id"] = long.Parse((string)info["pvp_id"]),
                 });
+                JToken points = e.Seed("arena_points");
+                JToken score = Score(e, (int)points["score_type"]);
+                score["score"] = (int)score["score"] + (int)points[won ? "win" : "lose"];
+                e.Push(new s2c_update_score { score_info = score.ToObject<p_score>() });
             }
             else if ((int)info["pvp_type"] == (int)BattleType.PVP_Trial)
             {
