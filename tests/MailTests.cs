@@ -15,7 +15,8 @@ public class MailTests
     private const string Sign = "UIRoot/ui_sign_in(Clone)/b_sign_grid/b_t_sign_item";
 
     // The mail job: the seeded list, the first mail read and its rewards taken (the pop-up, the mail
-    // marked taken, a second take refused by the code); then the server's new mail and deleted one.
+    // marked taken, a second take refused by the code); then the server's new mail and deleted one;
+    // back at the main menu the top bar holds the mail's gold.
     [Fact]
     public void TakingAMailsRewardShowsItAndMarksTheMailTaken()
     {
@@ -32,6 +33,9 @@ public class MailTests
             game.Send("click " + Mail + "b_get_one");
             Assert.NotEqual(-1f, game.WaitFor("b_title \"Lantern Festival\"", 15f));
             Assert.DoesNotContain("\"Notice\"", game.Screen);
+            game.Send("click UIRoot/ui_reward(Clone)/b_sure");
+            game.Send("click " + Mail + "b_close");
+            Assert.NotEqual(-1f, game.WaitFor("b_text \"1200\"", 3f));
             game.Quit();
             Assert.Single(game.Log.Split("######## c2s_get_mail_rewards").Skip(1));
         }
@@ -69,8 +73,8 @@ public class MailTests
         }
     }
 
-    // The sign-in job from the main scene: today's reward shows and the day is marked; clicking the
-    // signed day or tomorrow's sends nothing more.
+    // The sign-in job from the main scene: today's reward shows, is credited to the top bar's gold and
+    // the day is marked; clicking the signed day or tomorrow's sends nothing more.
     [Fact]
     public void SigningTodayShowsTheRewardAndMarksTheDay()
     {
@@ -80,6 +84,7 @@ public class MailTests
             Assert.NotEqual(-1f, game.WaitFor("b_num \"500\"", 5f));
             game.Send("click " + Sign + "[1]/b_bg_click");
             Assert.NotEqual(-1f, game.WaitFor("b_nameTxt \"Gold\"", 5f));
+            Assert.NotEqual(-1f, game.WaitFor("b_text \"1500\"", 3f));
             Assert.Contains(Lines("b_num \"500\"", "        b_signed"), game.Screen);
             Assert.Contains(Lines("b_num \"5\"", "        b_tips"), game.Screen);
             game.Send("click " + Sign + "[1]/b_bg_click");

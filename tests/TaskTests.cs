@@ -47,6 +47,8 @@ public class TaskTests
             game.Send("click " + Day + "/b_grid/b_t_task[1]/b_taskbutton");
             Assert.NotEqual(-1f, game.WaitFor("Task reward claimed.", 3f));
             Assert.Contains("b_total_vitality \"40\"", game.Screen);
+            game.Send("click UIRoot/ui_reward(Clone)/b_sure");
+            game.Send("wait 1");
             game.Send("click " + Day + "/b_reward_zone/b_t_icon(Clone)[2]/b_image");
             Assert.NotEqual(-1f, game.WaitFor("Activity reward claimed.", 3f));
             Assert.Contains("<item/box_open_2>", game.Screen);
@@ -62,7 +64,8 @@ public class TaskTests
 
     // The progress job: a new player's guide opens the PVE layout's task button; entering the map
     // (the trigger of the node the traveller stands on) completes the first main task, so chapter
-    // 1's secret is finished and its reward is taken and marked; chapter 2's is still locked.
+    // 1's secret is finished and its reward is taken, marked and credited (spirit stones 50 to 70);
+    // chapter 2's is still locked.
     [Fact]
     public void FinishedChaptersSecretRewardIsTakenInTheProgressPanel()
     {
@@ -82,6 +85,7 @@ public class TaskTests
 
             game.Send("click " + Chapters + "/b_t_newsItem000/b_GetRewardBtn");
             Assert.NotEqual(-1f, game.WaitFor("Story reward claimed.", 3f));
+            Assert.NotEqual(-1f, game.WaitFor("b_text \"70\"", 3f));
             chapters = game.Screen.Split("b_t_newsItem00");
             Assert.Contains("e_text \"Claimed\"", chapters[1]);
             Assert.Contains("b_completeIcon", chapters[1]);

@@ -94,8 +94,9 @@ namespace GameServer
             return own;
         }
 
-        // Credits each reward (currency or goods) to the account, pushes the changes, then the reward pop-up.
-        public void Give(JObject reward)
+        // Credits each reward (currency or goods) to the account, pushes the changes, then the reward pop-up
+        // (none where the client shows its own from the reply).
+        public void Give(JObject reward, bool popUp = true)
         {
             JArray goods = List(Own("s2c_goods_list"), "goods_list");
             foreach (JObject item in reward["rewards"])
@@ -122,7 +123,10 @@ namespace GameServer
                         break;
                 }
             }
-            Push(Make<NetProtocal.s2c_reward_info>(reward));
+            if (popUp)
+            {
+                Push(Make<NetProtocal.s2c_reward_info>(reward));
+            }
         }
 
         // Changes a currency of the player by delta and pushes its new value.

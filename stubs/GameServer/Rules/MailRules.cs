@@ -22,7 +22,8 @@ namespace GameServer
             }
         }
 
-        // A mail not in the list, or one whose rewards were taken, fails; the others are marked taken and read.
+        // A mail not in the list, or one whose rewards were taken, fails; the others are marked taken and read, and
+        // their attachments credited (the client shows the pop-up from the reply).
         [Answers("c2s_get_mail_rewards")]
         static void TakeMailRewards(Exchange e)
         {
@@ -37,6 +38,10 @@ namespace GameServer
                 }
                 mail["reward_state"] = 1;
                 mail["read_state"] = 1;
+                if (mail["rewards"] != null)
+                {
+                    e.Give(mail, false);
+                }
             }
         }
 
@@ -161,7 +166,7 @@ namespace GameServer
             e.Push(Exchange.Make<s2c_refresh_donate_info>(new JObject { ["left_donate_times"] = own["left_donate_times"], ["receive_donate"] = own["receive_donate"] }));
         }
 
-        // Today's reward (the seeded day's) is shown and the day is marked; a day already signed is refused.
+        // Today's reward (the seeded day's) is credited and shown, and the day is marked; a day already signed is refused.
         [Answers("c2s_sign")]
         static void Sign(Exchange e)
         {
@@ -174,7 +179,7 @@ namespace GameServer
             int day = (int?)own["day"] ?? 1;
             own["is_sign"] = 1;
             own["day"] = day + 1;
-            e.Push(Exchange.Make<s2c_reward_info>(new JObject { ["rewards"] = own["reward_list"][day - 1]["reward"] }));
+            e.Give(new JObject { ["rewards"] = own["reward_list"][day - 1]["reward"] });
         }
     }
 }

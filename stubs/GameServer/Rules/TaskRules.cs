@@ -1,11 +1,13 @@
 // Stand-in for the game server: what the daily tasks, secret chapters, side quests and achievements change on the account's own lists.
+using System.Linq;
 using Newtonsoft.Json.Linq;
 
 namespace GameServer
 {
     static class TaskRules
     {
-        // A daily task's reward taken: the task is marked taken and the activity points its seed entry names are added.
+        // A daily task's reward taken: a finished one's seeded reward is credited and shown, the task is marked taken and
+        // the activity points its seed entry names are added.
         [Answers("c2s_task_daily_reward")]
         static void DailyReward(Exchange e)
         {
@@ -15,20 +17,25 @@ namespace GameServer
             {
                 if ((int)task["task_id"] == id)
                 {
+                    Give(e, (string)task["state"] == "finish_not_reward", "s2c_task_daily_reward", id, true);
                     task["state"] = "reward";
                     own["total_active"] = (int)(own["total_active"] ?? 0) + (int)(task["active"] ?? 0);
                 }
             }
         }
 
-        // An activity chest opened: its id joins the opened ones.
+        // An activity chest opened: its id joins the opened ones and, the first time, its seeded reward is credited (the
+        // client shows the pop-up from the reply).
         [Answers("c2s_task_daily_active_reward")]
         static void ActiveReward(Exchange e)
         {
-            Exchange.List(e.Own("s2c_get_daily_task_list"), "reward_active_id_list").Add(((NetProtocal.c2s_task_daily_active_reward)e.Request).active_id);
+            int id = ((NetProtocal.c2s_task_daily_active_reward)e.Request).active_id;
+            JArray opened = Exchange.List(e.Own("s2c_get_daily_task_list"), "reward_active_id_list");
+            Give(e, !opened.Any(o => (int)o == id), "s2c_task_daily_active_reward", id, false);
+            opened.Add(id);
         }
 
-        // A secret chapter's reward taken: the chapter is marked taken.
+        // A secret chapter's reward taken: a finished one's seeded reward is credited and shown, the chapter is marked taken.
         [Answers("c2s_task_secret_reward")]
         static void SecretReward(Exchange e)
         {
@@ -37,12 +44,14 @@ namespace GameServer
             {
                 if ((int)item["id"] == id)
                 {
+                    Give(e, (string)item["state"] == "finish_not_reward", "s2c_task_secret_reward", id, true);
                     item["state"] = "reward";
                 }
             }
         }
 
-        // An achievement's reward taken: it is marked taken (3), and the seeded update that this first claim brings is pushed and kept.
+        // An achievement's reward taken: a reached one's (2) seeded reward is credited and shown, it is marked taken (3), and
+        // the seeded update that this first claim brings is pushed and kept.
         [Answers("c2s_get_achieve_reward")]
         static void AchieveReward(Exchange e)
         {
@@ -53,6 +62,7 @@ namespace GameServer
             {
                 if ((int)item["achieveID"] == id)
                 {
+                    Give(e, (int)item["state"] == 2, "s2c_get_achieve_reward", id, true);
                     item["state"] = 3;
                 }
             }
@@ -101,6 +111,16 @@ namespace GameServer
                 {
                     list.Add(value);
                 }
+            }
+        }
+
+        // Credits the reward the seed keeps under reply for id, when owed (not yet taken).
+        private static void Give(Exchange e, bool owed, string reply, int id, bool popUp)
+        {
+            JObject reward = e.Seed(reply)?["reward"]?[id.ToString()] as JObject;
+            if (owed && reward != null)
+            {
+                e.Give(reward, popUp);
             }
         }
 
