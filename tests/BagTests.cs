@@ -127,7 +127,8 @@ public class BagTests
     }
 
     // The card draw job: one draw with a talisman reveals the seeded quality-4 partner in
-    // ui_card_get, the broadcast of it shows once it is revealed, and the card stays on the page;
+    // ui_card_get, the broadcast of it shows once it is revealed, and the card stays on the page, its
+    // long press showing the partner's info;
     // a ten-draw with two talismans and too few spirit stones for the rest is refused.
     [Fact]
     public void DrawingOnceShowsThePartnerAndTenWithoutTheCostIsRefused()
@@ -144,12 +145,16 @@ public class BagTests
             Assert.NotEqual(-1f, game.WaitFor("b_again_desc \"Recruit once more\"", 3f));
             Assert.Contains("b_name \"Aurel\"", game.Screen);
             Assert.Contains("b_cost_num \"2/1\"", game.Screen);
+            Assert.Contains("b_text \"A wandering swordsman with a quiet blade.\"", game.Send("press " + Card + "/b_state2/b_card_grid/b_t_card_item/b_click_icon 1"));
+            game.Send("click UIRoot/ui_partnerinfor(Clone)/b_closeBtn");
 
             game.Send("click " + Card + "/b_state2/b_back");
             game.Send("click " + Card + "/b_state1/b_take_ten");
             Assert.NotEqual(-1f, game.WaitFor("b_text_temp \"Not enough Spirit Stones.\"", 2f));
             Assert.Contains("b_cash_num2 \"<color=#ff0000>2</color>/10\"", game.Screen);
             Assert.DoesNotContain("b_state2", game.Screen);
+            game.Quit();
+            Assert.DoesNotContain("Exception:", game.Log);
         }
     }
 

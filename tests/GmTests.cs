@@ -159,6 +159,7 @@ public class GmTests
     // A new player's first guide group (1) opens ui_guide over the menu button; a click elsewhere
     // leaves it there, a click on the button goes to the next step, and the finished group is saved
     // (c2s_update_guides) so that it is not shown again at the next login, on this device or another.
+    // The menu's background then closes it; the PVP panel it also asks for has no prefab and fails to load.
     [Fact]
     public void FirstGuideGroupLeadsThroughItsStepsAndIsNotShownAgain()
     {
@@ -175,6 +176,12 @@ public class GmTests
             game.Send("click " + Menu + "b_menuback");
             game.Send("wait 0.5");
             Assert.DoesNotContain("ui_guide", game.Send("screen"));
+            game.Send("click " + Menu + "b_menu");
+            game.Send("click " + Menu + "b_menubg3");
+            Assert.DoesNotContain("b_t_menu_item(Clone)", game.Send("screen"));
+            game.Quit();
+            Assert.Contains("load panel error:ui_pvp_global_main", game.Log);
+            Assert.DoesNotContain("Exception:", game.Log);
         }
         string other = GameProcess.NewFolder();
         System.IO.File.Copy(System.IO.Path.Combine(folder, "gameserver.json"), System.IO.Path.Combine(other, "gameserver.json"));

@@ -84,8 +84,9 @@ public class HubTests : IDisposable
         }
     }
 
-    // Settings: music volume, mute and quality are saved when the panel closes and read back at the
-    // next start; switching the account logs out through the SDK and signs in again to the main menu.
+    // Settings: the quality toggles are a group (picking low unticks middle, a second click keeps it
+    // on); music volume, mute and quality are saved when the panel closes and read back at the next
+    // start; switching the account logs out through the SDK and signs in again to the main menu.
     [Fact]
     public void SettingsAreKeptAcrossStartsAndSwitchAccountSignsInAgain()
     {
@@ -95,6 +96,10 @@ public class HubTests : IDisposable
             game.Send("click " + Menu + "/b_setting");
             Assert.NotEqual(-1f, game.WaitFor("ui_setting(Clone)", 2f));
             game.Send("click " + Setting + "/b_picture_view/b_tog_low");
+            game.Send("click " + Setting + "/b_picture_view/b_tog_low");
+            string quality = game.Send("screen");
+            Assert.Contains("b_tog_low [toggle on]", quality);
+            Assert.Contains("b_tog_middle [toggle off]", quality);
             game.Send("click " + Setting + "/b_page_audio");
             game.Send("slide " + Setting + "/b_audio_view/b_slider_music 0.3");
             game.Send("click " + Setting + "/b_audio_view/b_toggle_mute");

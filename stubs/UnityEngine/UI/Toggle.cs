@@ -62,6 +62,31 @@ namespace UnityEngine.UI
             }
         }
 
+        // A prefab names the group; a view cannot, so a toggle takes the ToggleGroup of its parent.
+        protected override void Awake()
+        {
+            if (m_Group == null && transform.parent != null)
+            {
+                m_Group = transform.parent.GetComponent<ToggleGroup>();
+            }
+        }
+
+        // As in Unity, a toggle is in its group while enabled.
+        protected override void OnEnable()
+        {
+            base.OnEnable();
+            group = m_Group;
+        }
+
+        protected override void OnDisable()
+        {
+            if (m_Group != null)
+            {
+                m_Group.UnregisterToggle(this);
+            }
+            base.OnDisable();
+        }
+
         public virtual void OnPointerClick(PointerEventData eventData)
         {
             if (!IsActive() || !IsInteractable())
