@@ -52,10 +52,11 @@ public class BagTests
         }
     }
 
-    // The shop job: buying two of the daily-limited pouch shows the reward and counts 2/3; the
-    // feather costs more gold than the player has, so the top-up offer opens and nothing is sent;
-    // its button goes to the top-up page, whose product the billing stand-in leaves unpaid; a
-    // long press on a gift pack's content shows the item's tips.
+    // The shop job: buying two of the daily-limited pouch shows the reward and counts 2/3; a third, for
+    // 20 of the 10 spirit stones left, is refused with the client's message; the feather costs more
+    // gold than the player has, so the top-up offer opens and nothing is sent; its button goes to the
+    // top-up page, whose product the billing stand-in leaves unpaid; a long press on a gift pack's
+    // content shows the item's tips.
     [Fact]
     public void BuyingShowsTheRewardAndTooLittleGoldOrAnUnpaidTopUpBuysNothing()
     {
@@ -72,6 +73,11 @@ public class BagTests
             Assert.Contains("b_countTxt \"2\"", game.Screen);
             Assert.Contains("b_limited \"Daily limit 2/3\"", game.Screen);
             game.Send("click UIRoot/ui_reward(Clone)/b_sure");
+            game.Send("click " + Products + "[2]/b_click");
+            Assert.NotEqual(-1f, game.WaitFor("ui_shop_tips2(Clone)", 2f));
+            game.Send("click UIRoot/ui_shop_tips2(Clone)/b_bottom1/b_cost");
+            Assert.NotEqual(-1f, game.WaitFor("b_text_temp \"靈石不足\"", 3f));
+            Assert.Contains("b_limited \"Daily limit 2/3\"", game.Screen);
 
             game.Send("click " + Products + "[4]/b_click");
             Assert.NotEqual(-1f, game.WaitFor("ui_shop_tips3(Clone)", 2f));
@@ -103,7 +109,8 @@ public class BagTests
     }
 
     // The skin shop: from the hero's skin page a skin not owned goes to the shop's skin page, which
-    // lists the partner and hero skins on sale; buying the hero's leaves it owned (a skin sells once).
+    // lists the partner and hero skins on sale; buying the hero's leaves it owned (a skin sells once)
+    // and the page's gold at 500 of 1000.
     [Fact]
     public void SkinShopFromTheSkinPageSellsASkinOnce()
     {
@@ -122,6 +129,7 @@ public class BagTests
             game.Send("click UIRoot/ui_shop_skin(Clone)/b_buy");
             Assert.NotEqual(-1f, game.WaitFor("b_text_temp \"Purchase complete.\"", 3f));
             Assert.Contains("b_have \"Owned\"", game.Screen);
+            Assert.Contains("b_have_num \"500\"", game.Screen);
             Assert.DoesNotContain("b_buy [button]", game.Screen);
         }
     }

@@ -12,7 +12,8 @@ using Views = UnityEngine.StandIn.Assets;
 
 // The dungeon job from the main scene's gate: a dungeon not open yet is refused; the first stage of
 // another starts its server-driven battle, whose boss bar opens the boss's skills; the battle is won on
-// auto, and back at its stages the count has gone down.
+// auto, and back at its stages the count has gone down and stage II is open. The 3 counts bought
+// before it cost 20 of the 50 spirit stones.
 public class DungeonTests
 {
     private const string Choose = "UIRoot/ui_dungeon_choose(Clone)/";
@@ -37,6 +38,10 @@ public class DungeonTests
 
             game.Send("click UIRoot/ui_dungeon(Clone)/b_jing_yan");
             Assert.NotEqual(-1f, game.WaitFor("b_count \"3\"", 2f));
+            game.Send("click " + Choose + "b_buy");
+            Assert.NotEqual(-1f, game.WaitFor("b_text \"是否花费20灵石购买3次挑战次数？\"", 2f));
+            game.Send("click UIRoot/ui_common_box(Clone)/b_button_Grid/b_t_sure_item[1]/b_item");
+            Assert.NotEqual(-1f, game.WaitFor("b_count \"6\"", 2f));
             game.Send("click " + Choose + "b_stage_grid/b_t_stage_item001/b_challenge");
             Assert.NotEqual(-1f, game.WaitFor("b_bossicon <headicon/head_m_mist_wolf.png>", 15f));
             game.Send("click " + Battle + "b_boss/b_boss_skill_grid/b_t_boss_skill_icon");
@@ -45,7 +50,11 @@ public class DungeonTests
             game.Send("click " + Battle + "b_autoBtn");
             Assert.NotEqual(-1f, game.WaitFor("ui_battlewin(Clone)", 30f));
             game.Send("click UIRoot/ui_battlewin(Clone)/b_hotArea");
-            Assert.NotEqual(-1f, game.WaitFor("b_count \"2\"", 10f));
+            Assert.NotEqual(-1f, game.WaitFor("b_count \"5\"", 10f));
+            Assert.Contains("b_name \"Quiet Pool II\"\n        b_energy \"12\"\n        b_challenge [button]", game.Screen.Replace("\r", ""));
+            game.Send("click " + Choose + "b_close");
+            game.Send("click UIRoot/ui_dungeon(Clone)/b_close");
+            Assert.NotEqual(-1f, game.WaitFor("b_text \"30\"", 3f));
             game.Quit();
             Assert.DoesNotContain("Exception:", game.Log);
         }

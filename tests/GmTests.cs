@@ -158,7 +158,8 @@ public class GmTests
 
     // A new player's first guide group (1) opens ui_guide over the menu button; a click elsewhere
     // leaves it there, a click on the button goes to the next step, and the finished group is saved
-    // (c2s_update_guides) so that it is not shown again at the next login, on this device or another.
+    // (c2s_update_guides) so that it is not shown again at the next login, on this device or another,
+    // also after GM -完成所有非线性引导 has saved only the other groups.
     [Fact]
     public void FirstGuideGroupLeadsThroughItsStepsAndIsNotShownAgain()
     {
@@ -175,6 +176,10 @@ public class GmTests
             game.Send("click " + Menu + "b_menuback");
             game.Send("wait 0.5");
             Assert.DoesNotContain("ui_guide", game.Send("screen"));
+            game.Send("click UIRoot/Canvas/test/btn_debug");
+            game.Send("type UIRoot/Canvas/test/m_panel/m_gm_input -完成所有非线性引导");
+            game.Send("click UIRoot/Canvas/test/m_panel/m_gm");
+            game.Send("wait 1");
         }
         string other = GameProcess.NewFolder();
         System.IO.File.Copy(System.IO.Path.Combine(folder, "gameserver.json"), System.IO.Path.Combine(other, "gameserver.json"));

@@ -19,6 +19,8 @@ namespace GameServer
             { "c2s_download_guide_info", new[] { "c2s_update_system_active", "c2s_update_guides" } },
             { "c2s_get_arena_info", new[] { "c2s_arena_camp" } },
         };
+        // Requests whose reply their rule sends once it has it (a dungeon challenge's, at its battle's end).
+        private static readonly HashSet<string> Later = new HashSet<string> { "c2s_challenge" };
         private readonly Accounts m_Accounts;
         private readonly string m_Ip;
         private readonly int m_Port;
@@ -59,7 +61,7 @@ namespace GameServer
             NetProtocal.serviceNo replyNo;
             List<MethodInfo> rules;
             Rules.TryGetValue(name, out rules);
-            if (replyType == null || !Enum.TryParse(replyName, out replyNo))
+            if (replyType == null || Later.Contains(name) || !Enum.TryParse(replyName, out replyNo))
             {
                 if (rules == null)
                 {

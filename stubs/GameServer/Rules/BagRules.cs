@@ -30,8 +30,9 @@ namespace GameServer
             e.Give(reward);
         }
 
-        // The seeded product's price times the count is paid in its currency, its contents times the count come,
-        // a limited product counts what was bought, and the reward pop-up shows what came.
+        // The seeded product's price times the count is paid in its currency (refused with the client's code when the
+        // account has less), its new value pushed before the reply, which the skin shop's refresh shows; its contents
+        // times the count come, a limited product counts what was bought, and the reward pop-up shows what came.
         [Answers("c2s_buy_product")]
         static void Buy(Exchange e)
         {
@@ -42,12 +43,20 @@ namespace GameServer
                 ((s2c_buy_product)e.Reply).code = e_code.e_config_error;
                 return;
             }
+            attr_key key = (string)product["cost"]["cost_type"] == "gold1" ? attr_key.gold : attr_key.lingshi;
+            JObject player = e.Own("s2c_get_player_info");
+            int value = (int)(player[key.ToString()] ?? 0) - (int)product["cost"]["price"] * request.num;
+            if (value < 0)
+            {
+                ((s2c_buy_product)e.Reply).code = key == attr_key.gold ? e_code.e_gold_not_enough : e_code.e_lingshi_not_enough;
+                return;
+            }
+            player[key.ToString()] = value;
+            e.Notice(Exchange.Make<s2c_refresh_player_attr>(new JObject { { "attrs", new JArray(new JObject { { "attr_key", key.ToString() }, { "attr_value", value.ToString() } }) } }));
             if (product["num_limit"] != null)
             {
                 product["num_limit"]["bought_num"] = (int)(product["num_limit"]["bought_num"] ?? 0) + request.num;
             }
-            string cost = (string)product["cost"]["cost_type"];
-            e.Attr(cost == "gold1" ? attr_key.gold : attr_key.lingshi, -(int)product["cost"]["price"] * request.num);
             JArray rewards = new JArray();
             foreach (JObject detail in product["detail"])
             {

@@ -1,4 +1,4 @@
-// Stand-in for the game server: the dungeon requests state their change on the account's own dungeon list, which answers c2s_get_dungeon_info from then on; a challenge starts its battle.
+// Stand-in for the game server: the dungeon requests state their change on the account's own dungeon list, which answers c2s_get_dungeon_info from then on; a challenge starts its battle, whose end answers it.
 using System.Collections.Generic;
 using System.Linq;
 using Battle;
@@ -22,7 +22,8 @@ namespace GameServer
         }
 
         // A challenge spends one count of the type asked (or of the type that holds its count) and starts the server-driven battle (PvpRules) of the
-        // dungeon's saved line-up against the stage's monsters, as the seed states them by the stage's pos.
+        // dungeon's saved line-up against the stage's monsters, as the seed states them by the stage's pos. Its reply
+        // (s2c_challenge) comes at the battle's end (BattleEnd).
         [Answers("c2s_challenge")]
         static void Challenge(Exchange e)
         {
@@ -37,16 +38,42 @@ namespace GameServer
             lock (e.Account)
             {
                 PvpRules.StartBattle(e, BattleType.Dungeon_Battle, (JObject)dungeon["formation"], monsters, new JObject { ["player_id"] = 0 });
+                e.Own("pvp_battle")["challenge"] = new JObject { ["type_id"] = request.type_id, ["pos"] = request.pos };
             }
         }
 
-        // A purchase adds the seeded number of counts (the client's DungeonChallengeCount rows give the same).
+        // The challenge's reply, before the battle's result (PvpRules): a loss is e_dungeon_failed; a win of the
+        // dungeon's last open stage opens the next one the seed has monsters for (e_dungeon_unlock_next, as the
+        // client then moves its pos), any other win is ok.
+        internal static void BattleEnd(Exchange e, bool won)
+        {
+            JToken challenge = e.Own("pvp_battle")["challenge"];
+            JObject dungeon = Dungeon(e, (int)challenge["type_id"]);
+            int pos = (int)challenge["pos"];
+            s2c_challenge reply = new s2c_challenge { code = won ? e_code.ok : e_code.e_dungeon_failed };
+            if (won && pos == (int)dungeon["pos"] && e.Seed("s2c_challenge")["monsters"][(pos + 1).ToString()] != null)
+            {
+                dungeon["pos"] = pos + 1;
+                reply.code = e_code.e_dungeon_unlock_next;
+            }
+            e.Push(reply);
+        }
+
+        // A purchase adds the seeded number of counts for the seeded price of the day's next purchase in spirit stones
+        // (the client's DungeonChallengeCount rows give the same), refused when the account has fewer.
         [Answers("c2s_buy_dungeon_challenge_count")]
         static void BuyChallengeCount(Exchange e)
         {
             JObject dungeon = Dungeon(e, ((c2s_buy_dungeon_challenge_count)e.Request).type_id);
             if (dungeon != null)
             {
+                int price = (int)e.Seed("s2c_buy_dungeon_challenge_count")["prices"][(int)dungeon["buy_count"]];
+                if ((int)e.Own("s2c_get_player_info")["lingshi"] < price)
+                {
+                    ((s2c_buy_dungeon_challenge_count)e.Reply).code = e_code.e_lingshi_not_enough;
+                    return;
+                }
+                e.Attr(attr_key.lingshi, -price);
                 dungeon["buy_count"] = (int)dungeon["buy_count"] + 1;
                 dungeon["challenge_count"] = (int)dungeon["challenge_count"] + (int)e.Seed("s2c_buy_dungeon_challenge_count")["recovery_count"];
             }

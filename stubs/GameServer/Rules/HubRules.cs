@@ -1,4 +1,4 @@
-// Stand-in for the game server: the main menu hub's pushes (system unlocks kept for the next login, red tips,
+// Stand-in for the game server: the main menu hub's pushes (system unlocks and guides kept for the next login, red tips,
 // training slots, energy purchases, the chosen gift), stated on the account's own lists.
 using System;
 using System.Linq;
@@ -21,6 +21,18 @@ namespace GameServer
             }
         }
 
+        // So is every guide group's state (the client sends only the groups that changed).
+        [Answers("c2s_update_guides")]
+        static void KeepGuides(Exchange e)
+        {
+            JArray kept = Exchange.List(e.Own("s2c_download_guide_info"), "guide1");
+            foreach (guide group in ((c2s_update_guides)e.Request).guide1)
+            {
+                Remove(kept, "id", group.id);
+                kept.Add(new JObject { ["id"] = group.id, ["state"] = group.state });
+            }
+        }
+
         [Answers("c2s_download_guide_info")]
         static void GiveSystemActive(Exchange e)
         {
@@ -29,6 +41,11 @@ namespace GameServer
             foreach (JToken active in Exchange.List(e.Own("s2c_download_guide_info"), "actives"))
             {
                 reply.actives.Add(Exchange.Make<system_active>(active));
+            }
+            foreach (JToken group in Exchange.List(e.Own("s2c_download_guide_info"), "guide1"))
+            {
+                reply.guide1.RemoveAll(g => g.id == (int)group["id"]);
+                reply.guide1.Add(Exchange.Make<guide>(group));
             }
         }
 

@@ -485,7 +485,7 @@ namespace GameServer
         }
 
         // The battle's end: the points of a realtime battle, a won arena challenge's rank (the opponent's, if higher)
-        // and its line in the log, a trial fight's end (TrialRules), the record for replays, and the result.
+        // and its line in the log, a trial or dungeon fight's end (TrialRules, DungeonRules), the record for replays, and the result.
         private static void Finish(Exchange e, bool won)
         {
             JObject battle = e.Own("pvp_battle");
@@ -539,6 +539,10 @@ namespace GameServer
             else if ((int)info["pvp_type"] == (int)BattleType.PVP_Trial)
             {
                 TrialRules.BattleEnd(e, won);
+            }
+            else if ((int)info["pvp_type"] == (int)BattleType.Dungeon_Battle)
+            {
+                DungeonRules.BattleEnd(e, won);
             }
             Exchange.List(e.Own("s2c_pvp_record"), "records").Add(new JObject { ["battle_info"] = info });
             e.Push(new s2c_pvp_result { pvp_result = result });
