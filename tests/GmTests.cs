@@ -158,8 +158,9 @@ public class GmTests
 
     // A new player's first guide group (1) opens ui_guide over the menu button; a click elsewhere
     // leaves it there, a click on the button goes to the next step, and the finished group is saved
-    // (c2s_update_guides) so that it is not shown again at the next login, on this device or another.
-    // The menu's background then closes it; the PVP panel it also asks for has no prefab and fails to load.
+    // (c2s_update_guides) so that it is not shown again at the next login, on this device or another,
+    // also after GM -完成所有非线性引导 has saved only the other groups. The menu's background closes
+    // the menu; the PVP panel it also asks for has no prefab and fails to load.
     [Fact]
     public void FirstGuideGroupLeadsThroughItsStepsAndIsNotShownAgain()
     {
@@ -179,6 +180,10 @@ public class GmTests
             game.Send("click " + Menu + "b_menu");
             game.Send("click " + Menu + "b_menubg3");
             Assert.DoesNotContain("b_t_menu_item(Clone)", game.Send("screen"));
+            game.Send("click UIRoot/Canvas/test/btn_debug");
+            game.Send("type UIRoot/Canvas/test/m_panel/m_gm_input -完成所有非线性引导");
+            game.Send("click UIRoot/Canvas/test/m_panel/m_gm");
+            game.Send("wait 1");
             game.Quit();
             Assert.Contains("load panel error:ui_pvp_global_main", game.Log);
             Assert.DoesNotContain("Exception:", game.Log);
