@@ -129,13 +129,21 @@ namespace GameServer
             }
         }
 
-        // Changes a currency of the player by delta and pushes its new value.
-        public void Attr(NetProtocal.attr_key key, int delta)
+        // Changes a currency of the player by delta and pushes its new value (before the reply where the reply's handler shows it).
+        public void Attr(NetProtocal.attr_key key, int delta, bool beforeReply = false)
         {
             JObject player = Own("s2c_get_player_info");
             int value = (int)(player[key.ToString()] ?? 0) + delta;
             player[key.ToString()] = value;
-            Push(Make<NetProtocal.s2c_refresh_player_attr>(new JObject { { "attrs", new JArray(new JObject { { "attr_key", key.ToString() }, { "attr_value", value.ToString() } }) } }));
+            NetProtocal.s2c_refresh_player_attr message = Make<NetProtocal.s2c_refresh_player_attr>(new JObject { { "attrs", new JArray(new JObject { { "attr_key", key.ToString() }, { "attr_value", value.ToString() } }) } });
+            if (beforeReply)
+            {
+                Notice(message);
+            }
+            else
+            {
+                Push(message);
+            }
         }
 
         public JToken Seed(string name)

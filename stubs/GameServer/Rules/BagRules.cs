@@ -44,15 +44,13 @@ namespace GameServer
                 return;
             }
             attr_key key = (string)product["cost"]["cost_type"] == "gold1" ? attr_key.gold : attr_key.lingshi;
-            JObject player = e.Own("s2c_get_player_info");
-            int value = (int)(player[key.ToString()] ?? 0) - (int)product["cost"]["price"] * request.num;
-            if (value < 0)
+            int price = (int)product["cost"]["price"] * request.num;
+            if ((int)(e.Own("s2c_get_player_info")[key.ToString()] ?? 0) < price)
             {
                 ((s2c_buy_product)e.Reply).code = key == attr_key.gold ? e_code.e_gold_not_enough : e_code.e_lingshi_not_enough;
                 return;
             }
-            player[key.ToString()] = value;
-            e.Notice(Exchange.Make<s2c_refresh_player_attr>(new JObject { { "attrs", new JArray(new JObject { { "attr_key", key.ToString() }, { "attr_value", value.ToString() } }) } }));
+            e.Attr(key, -price, true);
             if (product["num_limit"] != null)
             {
                 product["num_limit"]["bought_num"] = (int)(product["num_limit"]["bought_num"] ?? 0) + request.num;
