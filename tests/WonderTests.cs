@@ -153,21 +153,27 @@ public class WonderRulesTests : IDisposable
     }
 }
 
-// The wonderland job: GM -进入秘境 on the PVE map opens Misty Grove's entry, the team and the grid map;
-// the gold gate refuses the traveller without its key; the key, the lever, the chest, the patrolling
-// shade's battle and the final treasure lead to the pass reward and back to the PVE map.
+// The wonderland job: the grove gate's bubble at Node 1002 on the PVE map opens Misty Grove's entry, the
+// team and the grid map; the gold gate refuses the traveller without its key; the key, the lever, the
+// chest, the patrolling shade's battle and the final treasure lead to the pass reward and back to the PVE
+// map, where the main thread's exit trigger 792 (the grove passed) plays its story.
 public class WonderTests
 {
     [Fact]
-    public void GmEntersMistyGroveAndItsTreasureLeadsBackToTheMap()
+    public void GateBubbleEntersMistyGroveAndItsTreasureLeadsBackThroughTheExitTrigger()
     {
         using (GameProcess game = GameProcess.NewRole(GameProcess.NewFolder()))
         {
             BranchTaskTests.EnterMapAsNewPlayer(game);
             game.Send("click UIRoot/ui_common_box(Clone)/b_button_Grid/b_t_sure_item[2]/b_item");
+            // GM: the main thread past the road battle (trigger 3), as a player who won it; it waits at 792.
             game.Send("click UIRoot/Canvas/test/btn_debug");
-            game.Send("type UIRoot/Canvas/test/m_panel/m_gm_input -进入秘境 1");
+            game.Send("type UIRoot/Canvas/test/m_panel/m_gm_input -设触发器进度 3");
             game.Send("click UIRoot/Canvas/test/m_panel/m_gm");
+            game.Send("wait 1");
+            game.Send("click Node 1002/s_pve_jiediankailin(Clone)");
+            game.Send("wait 3");
+            game.Send("click " + Bubble("Attachment TemplateName:Grove gate id:6( Template:8) at 1002"));
             Assert.NotEqual(-1f, game.WaitFor("b_title \"Misty Grove\"", 3f));
             game.Send("click UIRoot/ui_wonder_entry(Clone)/root/b_auto");
             Assert.NotEqual(-1f, game.WaitFor("ui_wonder_entry_choose(Clone)", 2f));
@@ -215,7 +221,7 @@ public class WonderTests
             game.Send("click UIRoot/ui_reward(Clone)/b_sure");
             Assert.NotEqual(-1f, game.WaitFor("b_sceneName \"Misty Vale\"", 2f));
             Assert.DoesNotContain("ui_wonder_main", game.Screen);
-            WaitForCurtain(game);
+            Assert.NotEqual(-1f, game.WaitFor("b_words \"The road forks at the old pine.\"", 5f));
             game.Quit();
             Assert.Contains("EscapeDoneCallback ==> Node 1006", game.Log);
             Assert.Contains("MonsterDefeatedEvent.Execute()", game.Log);
