@@ -263,7 +263,7 @@ public class BattleTests : IDisposable
     }
 
     // A new player on the PVE map (the guide, the opening story, Old Mo's offer declined), whose main
-    // thread reaches the battle's trigger 2001 once the shrine's story (trigger 2) is done; then node 50,
+    // thread reaches the battle's trigger 3 once the shrine's story (trigger 2) is done; then node 50,
     // whose battle waits for its start.
     private static GameProcess EnterBattle()
     {
