@@ -22,8 +22,9 @@ public class TrialTests : IDisposable
     // allows, enter floor 1 after the code's question; the supply fills the draughts and the seal charm;
     // a draught on a hale hero and a purchase beyond the trial score are refused with the code's words;
     // the blessing chosen shows among the team's buffs; the boss is fought in the server's battle (one
-    // strike), which gives its buff, hurts the hero (a draught is then spent) and scores 40; its exit
-    // leads up to floor 2; leaving the trial goes back to the PVE map.
+    // strike), its fighters under the blessing, which gives its buff, hurts the hero (a draught is then
+    // spent) and scores 40; its exit leads up to floor 2; leaving the trial goes back to the PVE map,
+    // the trial's energy (5) taken.
     [Fact]
     public void GmEntersTheTrialFightsItsBossAndClimbsToTheNextFloor()
     {
@@ -79,6 +80,7 @@ public class TrialTests : IDisposable
             Tap(game, Change + "b_t_partner001");
             Tap(game, "UIRoot/ui_dungeon_change(Clone)/b_save");
             Assert.NotEqual(-1f, game.WaitFor("b_iconImgR <skill/", 20f));
+            Assert.NotEqual(-1f, game.WaitFor("b_t_bufficon <buff/buff_tiebi.png>", 2f));
             Tap(game, "UIRoot/ui_battlemain(Clone)/b_skillContainer/b_skillGrid/b_t_skillIcon[1]");
             game.Send("touch [BattleActors]/m_bandit(Clone)");
             Assert.NotEqual(-1f, game.WaitFor("ui_battlewin(Clone)", 20f));
@@ -102,6 +104,7 @@ public class TrialTests : IDisposable
             Tap(game, Box);
             Assert.NotEqual(-1f, game.WaitFor("b_sceneName \"Misty Vale\"", 10f));
             Assert.DoesNotContain("ui_trial_main", game.Screen);
+            Assert.Contains("b_text \"95/120\"", game.Screen);
             game.Quit();
             Assert.DoesNotContain("Exception:", game.Log);
         }

@@ -249,8 +249,8 @@ namespace GameServer
         }
 
         // The battle of the account's line-up against the given side, whose player (player_id; 0 for monsters) is
-        // the opponent.
-        internal static void StartBattle(Exchange e, BattleType type, JObject formation, List<c_battle_actor_info> right, JObject opponent)
+        // the opponent; kept, if given, states what the account keeps for that battle (a trial's HP and blessings).
+        internal static void StartBattle(Exchange e, BattleType type, JObject formation, List<c_battle_actor_info> right, JObject opponent, Action<c_battle_info> kept = null)
         {
             JToken seed = e.Seed("s2c_pvp_battle_info");
             JObject battle = e.Own("pvp_battle");
@@ -286,6 +286,7 @@ namespace GameServer
             }
             info.actor_infos_left.AddRange(left);
             info.actor_infos_right.Add(new c_battle_actor_info_arr { actor_infos = right });
+            kept?.Invoke(info);
             battle["info"] = JObject.FromObject(info);
             battle["actors"] = actors;
             battle["opponent"] = opponent;

@@ -1,6 +1,7 @@
 // Stand-in for the game server: what the trial tower's events change on the account's own trial package (s2c_trial_reward:
-// score, rewards, blessings) and shop, and the package sent before the reply that shows the change; a node's fight is
-// the server-driven battle (PvpRules) against the monsters the floor's event list gives that node.
+// score, rewards, blessings) and shop, and the package sent before the reply that shows the change; the team's HP kept
+// between fights; a node's fight is the server-driven battle (PvpRules) against the monsters the floor's event list
+// gives that node.
 using System.Collections.Generic;
 using System.Linq;
 using Battle;
@@ -11,14 +12,17 @@ namespace GameServer
 {
     static class TrialRules
     {
-        // A new run starts from the seeded package and shop, which the client is sent.
+        // A new run starts from the seeded package and shop, which the client is sent, and the team at full HP; it
+        // takes the trial's energy (trial_energy, by trial id, as its Trial row states it).
         [Answers("c2s_trial_register")]
         static void Register(Exchange e)
         {
             e.Account.Own["s2c_trial_reward"] = (JObject)e.Seed("s2c_trial_reward").DeepClone();
             e.Account.Own.Remove("s2c_trial_shop_list");
             e.Account.Own["trial_floor"] = new JObject { ["events"] = "s2c_trial_register" };
+            e.Account.Own["trial_hp"] = new JObject();
             Package(e);
+            e.Attr(attr_key.energy, -(int)e.Seed("trial_energy")[((c2s_trial_register)e.Request).trial_id.ToString()]);
         }
 
         // A new floor has a new shop and its own events.
@@ -29,7 +33,9 @@ namespace GameServer
             e.Account.Own["trial_floor"] = new JObject { ["events"] = "s2c_trial_next_floor" };
         }
 
-        // The request's line-up against the monsters of the node at pos, as the floor's seeded event list has them.
+        // The request's line-up against the monsters of the node at pos, as the floor's seeded event list has them; the
+        // team starts at its kept HP with the battle buffs of the package's blessings and curios (trial_battle_buffs, by
+        // blessing id and by reward id, as the TrialBuff and TrialRewardType rows state them; a curio once a piece).
         [Answers("c2s_trial_camp_battle")]
         static void Battle(Exchange e)
         {
@@ -41,13 +47,25 @@ namespace GameServer
             JToken seed = e.Seed("s2c_pvp_battle_info");
             List<c_battle_actor_info> monsters = node["kill_mon_list"]["batch_list"].SelectMany(b => b["mon_id_list"])
                 .Select(id => PvpRules.Actor(seed, "monster", (int)id, (int)id, 0, BattleActorType.Monster)).ToList();
+            JObject package = e.Own("s2c_trial_reward");
+            JObject hp = e.Own("trial_hp");
+            JToken buffs = e.Seed("trial_battle_buffs");
             lock (e.Account)
             {
-                PvpRules.StartBattle(e, BattleType.PVP_Trial, JObject.FromObject(request.formation), monsters, new JObject { ["player_id"] = 0 });
+                PvpRules.StartBattle(e, BattleType.PVP_Trial, JObject.FromObject(request.formation), monsters, new JObject { ["player_id"] = 0 }, info =>
+                {
+                    info.left_all_buffs.AddRange(package["buff_id_list"].Select(id => (int)buffs["blessing:" + id]));
+                    info.left_random_buffs.AddRange(package["reward_list"].Where(r => buffs["curio:" + r["reward_id"]] != null)
+                        .SelectMany(r => Enumerable.Repeat((int)buffs["curio:" + r["reward_id"]], (int)r["num"])));
+                    foreach (c_battle_actor_info actor in info.actor_infos_left.Where(a => hp[a.id.ToString()] != null))
+                    {
+                        actor.attrib_info.cur_hp = (int)hp[actor.id.ToString()];
+                    }
+                });
             }
         }
 
-        // The fight's end (PvpRules): the team's HP after it (the seed's, trial_battle_hp, by actor or partner id), its
+        // The fight's end (PvpRules): the team's HP after it (the seed's, trial_battle_hp, by actor or partner id, kept), its
         // result with the seed's buff and, once won, the seed's score for a fight.
         internal static void BattleEnd(Exchange e, bool won)
         {
@@ -55,6 +73,7 @@ namespace GameServer
             JToken hp = e.Seed("trial_battle_hp");
             s2c_trial_refresh_hp refresh = new s2c_trial_refresh_hp();
             refresh.hp_list.AddRange(floor["team"].Where(id => hp[(string)id] != null).Select(id => new p_trial_hp { id = (long)id, hp = (int)hp[(string)id] }));
+            refresh.hp_list.ForEach(h => e.Own("trial_hp")[h.id.ToString()] = h.hp);
             e.Push(refresh);
             s2c_trial_battle_result result = Exchange.Make<s2c_trial_battle_result>(e.Seed("s2c_trial_battle_result"));
             result.pos = (int)floor["pos"];
@@ -126,12 +145,13 @@ namespace GameServer
             Package(e);
         }
 
-        // A recover item is spent; the healed one's HP is the seeded one (trial_recover_hp, by actor or partner id).
+        // A recover item is spent; the healed one's HP is the seeded one (trial_recover_hp, by actor or partner id), kept.
         [Answers("c2s_trial_use_recover")]
         static void UseRecover(Exchange e)
         {
             s2c_trial_use_recover reply = (s2c_trial_use_recover)e.Reply;
             reply.new_hp = (int)e.Seed("trial_recover_hp")[reply.id.ToString()];
+            e.Own("trial_hp")[reply.id.ToString()] = reply.new_hp;
             Add(e, "recover", -1);
             Package(e);
         }
