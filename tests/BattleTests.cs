@@ -67,11 +67,14 @@ public class BattleTests : IDisposable
 
     // The battle job, lost: the hero alone burns the wolf (its blood bar's tips show the buff); quitting
     // asks first, and he stays; the talisman again, without the energy for it, shows the code's tip; on
-    // auto the bandit's crushes beat him, and the lose panel leads back to the map.
+    // auto the bandit's crushes beat him, and the lose panel leads back to the map. Offline (no server)
+    // node 50's battle starts again from the local database, the pet's skills with it; Kai on the
+    // line-up takes his turns, his staff by hand, then auto, and the win's gold is granted locally.
     [Fact]
-    public void HeroAloneIsBeatenAndTheLosePanelShows()
+    public void HeroAloneIsBeatenThenKaiWinsOffline()
     {
-        using (GameProcess game = EnterBattle())
+        string folder = GameProcess.NewFolder();
+        using (GameProcess game = EnterBattle(folder))
         {
             game.Send("click " + Wait + "b_startBtn");
             Assert.NotEqual(-1f, game.WaitFor("b_iconImgR <skill/skill_flame.png>", 10f));
@@ -98,6 +101,34 @@ public class BattleTests : IDisposable
             game.Send("click UIRoot/ui_battlelose(Clone)/b_hotArea");
             Assert.NotEqual(-1f, game.WaitFor("ui_pvefangwei(Clone)", 10f));
             game.Quit();
+            Assert.DoesNotContain("Exception:", game.Log);
+        }
+        using (GameProcess game = GameProcess.Start(folder, ("GAME_SERVER_EXTERNAL", "1"), ("GAME_SERVER_HTTP_PORT", GameProcess.FreePort().ToString())))
+        {
+            Assert.NotEqual(-1f, game.WaitFor("b_name \"Hero\"", 15f));
+            for (int i = 0; i < 10 && !game.Screen.Contains("b_sceneName \"Misty Vale\""); i++)
+            {
+                game.Send("click s_map_mainmenu(Clone)/s_wujian_lilian");
+                game.WaitFor("b_sceneName \"Misty Vale\"", 3f);
+            }
+            game.Send("wait 3");
+            game.Send("click " + Node50 + "lin(Clone)");
+            Assert.NotEqual(-1f, game.WaitFor("ui_battlewait(Clone)", 10f));
+            game.Send("click " + Wait + "b_embattleBtn");
+            Assert.NotEqual(-1f, game.WaitFor("b_icon <headicon/partner_kai.png>", 5f));
+            game.Send("click " + Card + "[1]");
+            game.Send("touch Pillar1");
+            game.Send("wait 0.5");
+            game.Send("click " + Embattle + "b_startBtn");
+            Assert.NotEqual(-1f, game.WaitFor("b_iconImgR <skill/skill_staff.png>", 10f));
+            game.Send("click " + SkillIcon + "[1]");
+            game.Send("touch " + Wolf);
+            game.Send("click " + Main + "b_autoBtn");
+            Assert.NotEqual(-1f, game.WaitFor("ui_battlewin(Clone)", 40f));
+            game.Send("click UIRoot/ui_battlewin(Clone)/b_hotArea");
+            Assert.NotEqual(-1f, game.WaitFor("b_text \"1200\"", 10f));
+            game.Quit();
+            Assert.Contains("release Skill:1005", game.Log);
             Assert.DoesNotContain("Exception:", game.Log);
         }
     }
@@ -263,9 +294,9 @@ public class BattleTests : IDisposable
     // A new player on the PVE map (the guide, the opening story, Old Mo's offer declined), whose main
     // thread reaches the battle's trigger 2001 once the shrine's story (trigger 2) is done; then node 50,
     // whose battle waits for its start.
-    private static GameProcess EnterBattle()
+    private static GameProcess EnterBattle(string folder = null)
     {
-        GameProcess game = GameProcess.NewRole(GameProcess.NewFolder());
+        GameProcess game = GameProcess.NewRole(folder ?? GameProcess.NewFolder());
         BranchTaskTests.EnterMapAsNewPlayer(game);
         game.Send("click UIRoot/ui_common_box(Clone)/b_button_Grid/b_t_sure_item[2]/b_item");
         game.Send("click Node 1003/s_pve_jiediankai(Clone)");

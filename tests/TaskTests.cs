@@ -91,7 +91,8 @@ public class TaskTests
     }
 
     // The achievement job: a reached achievement's reward is taken and marked; the update the server
-    // pushes then moves the second chapter's progress and red point; an unreached one can't be taken.
+    // pushes then moves the second chapter's progress and red point; an unreached one can't be taken;
+    // the sets tab lists the sets.
     [Fact]
     public void AchievementRewardIsTakenAndThePushedUpdateMovesTheProgress()
     {
@@ -109,6 +110,11 @@ public class TaskTests
             Assert.Contains("b_red_point", chapters[1].Split("b_right")[0]);
             Assert.DoesNotContain("b_red_point", chapters[0].Split("b_t_left000")[1]);
             Assert.Contains("b_yilingqu", game.Screen.Split("Novice Traveller")[1].Split("b_t_chengjiu")[0]);
+            // The sets tab: Achieve's chapter-0 sets, the first one open with its partners.
+            game.Send("click UIRoot/ui_achievement(Clone)/b_right_Grid/b_t_right_btn(Clone)[2]");
+            Assert.NotEqual(-1f, game.WaitFor("hb_icon <headicon/partner_sela.png>", 2f));
+            Assert.Contains("b_right_title \"River Friends\"", game.Screen);
+            Assert.Contains("b_leftgrid_text \"Hammer and Staff\"", game.Screen);
             game.Quit();
             Assert.DoesNotContain("Exception:", game.Log);
         }
