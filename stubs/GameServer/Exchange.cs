@@ -110,6 +110,9 @@ namespace GameServer
                     case "lingshi1":
                         Attr(NetProtocal.attr_key.lingshi, num);
                         break;
+                    case "exp1":
+                        Attr(NetProtocal.attr_key.exp, num);
+                        break;
                     case "goods1":
                         int goodsId = (int)item["id"];
                         JObject stack = goods.Children<JObject>().FirstOrDefault(g => (int)g["goods_id"] == goodsId);
@@ -144,6 +147,15 @@ namespace GameServer
             {
                 Push(message);
             }
+        }
+
+        // Adds exp to a partner of the account's list and pushes its new exp.
+        public void PartnerExp(JToken partner, int num)
+        {
+            partner["exp"] = (int)partner["exp"] + num;
+            NetProtocal.s2c_partner_change_notice notice = new NetProtocal.s2c_partner_change_notice { id = (long)partner["id"] };
+            notice.attrs.Add(new NetProtocal.p_partner_attr { attr_type = NetProtocal.e_partner_attr.exp, attr_value = (int)partner["exp"] });
+            Push(notice);
         }
 
         public JToken Seed(string name)

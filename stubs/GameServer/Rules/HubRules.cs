@@ -63,12 +63,9 @@ namespace GameServer
                 {
                     continue;
                 }
-                partner["exp"] = (int)partner["exp"] + (int)slot["total_exp"];
+                e.PartnerExp(partner, (int)slot["total_exp"]);
                 slot["total_exp"] = 0;
                 slot["set_time"] = slot["cal_time"] = Exchange.Now();
-                s2c_partner_change_notice notice = new s2c_partner_change_notice { id = (long)partner["id"] };
-                notice.attrs.Add(new p_partner_attr { attr_type = e_partner_attr.exp, attr_value = (int)partner["exp"] });
-                e.Push(notice);
             }
             if (!slots.Any(s => (int)s["total_exp"] > 0))
             {
@@ -165,21 +162,13 @@ namespace GameServer
 
         private static void Pay(Exchange e, int gold, int energy)
         {
-            JObject player = e.Own("s2c_get_player_info");
-            s2c_refresh_player_attr attrs = new s2c_refresh_player_attr();
             if (gold != 0)
             {
-                player["gold"] = ((int?)player["gold"] ?? 0) - gold;
-                attrs.attrs.Add(new p_player_attr { attr_key = attr_key.gold, attr_value = player["gold"].ToString() });
+                e.Attr(attr_key.gold, -gold);
             }
             if (energy != 0)
             {
-                player["energy"] = ((int?)player["energy"] ?? 0) + energy;
-                attrs.attrs.Add(new p_player_attr { attr_key = attr_key.energy, attr_value = player["energy"].ToString() });
-            }
-            if (attrs.attrs.Count > 0)
-            {
-                e.Push(attrs);
+                e.Attr(attr_key.energy, energy);
             }
         }
 

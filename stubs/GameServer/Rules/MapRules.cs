@@ -1,4 +1,5 @@
 // Stand-in for the game server: what the PVE map saves (trigger progress, the traveller's node, the map objects) comes back at the next login; a won battle's reward is credited.
+using System.Linq;
 using Newtonsoft.Json.Linq;
 
 namespace GameServer
@@ -24,27 +25,17 @@ namespace GameServer
             foreach (NetProtocal.p_battle battle in ((NetProtocal.c2s_pve_battle_reward)e.Request).battle)
             {
                 KeepTrigger(e.Own("s2c_download_pve"), battle.trigger_id);
-                foreach (JToken item in e.Seed("pve_battle_rewards")?[battle.battle_id.ToString()]?["rewards"] ?? new JArray())
+                JObject reward = e.Seed("pve_battle_rewards")?[battle.battle_id.ToString()] as JObject;
+                if (reward == null)
                 {
-                    int num = (int)item["num"];
-                    switch ((string)item["reward_type"])
+                    continue;
+                }
+                e.Give(reward, false);
+                foreach (JToken item in reward["rewards"].Where(r => (string)r["reward_type"] == "partner_exp1"))
+                {
+                    foreach (long id in battle.partner_unique_ids)
                     {
-                        case "gold1":
-                            e.Attr(NetProtocal.attr_key.gold, num);
-                            break;
-                        case "exp1":
-                            e.Attr(NetProtocal.attr_key.exp, num);
-                            break;
-                        case "partner_exp1":
-                            foreach (long id in battle.partner_unique_ids)
-                            {
-                                JToken partner = Exchange.Find(e.Own("s2c_get_partner_list")["partner_list"], "id", id);
-                                partner["exp"] = (int)partner["exp"] + num;
-                                NetProtocal.s2c_partner_change_notice notice = new NetProtocal.s2c_partner_change_notice { id = id };
-                                notice.attrs.Add(new NetProtocal.p_partner_attr { attr_type = NetProtocal.e_partner_attr.exp, attr_value = (int)partner["exp"] });
-                                e.Push(notice);
-                            }
-                            break;
+                        e.PartnerExp(Exchange.Find(e.Own("s2c_get_partner_list")["partner_list"], "id", id), (int)item["num"]);
                     }
                 }
             }
