@@ -29,12 +29,12 @@ public class PVPGlobalManager : Singleton<PVPGlobalManager>
 	
 	private void OnUIPVPGlobalOpen(INotification noti)
 	{
-		GlobalFunction.OpenPanel("ui_pvp_global_main");
+		GlobalFunction.OpenPanel("ui_pvp_entry_choose");
 	}	
 	
 	private void OnUIPVPGlobalClos(INotification noti)
 	{
-		GlobalFunction.ClosePanel("ui_pvp_global_main");
+		GlobalFunction.ClosePanel("ui_pvp_entry_choose");
 	}
 
 	

@@ -37,7 +37,7 @@ public sealed class GameProcess : IDisposable
         return game;
     }
 
-    // Signs in a new account and creates the role Hero; returns once the main menu shows the name.
+    // Signs in a new account and creates the role Hero; returns once the main menu shows the name and takes clicks.
     public static GameProcess NewRole(string folder, params (string, string)[] settings)
     {
         GameProcess game = GameProcess.Start(folder, settings);
@@ -45,7 +45,15 @@ public sealed class GameProcess : IDisposable
         game.Send("type UIRoot/ui_create_role(Clone)/b_InputField Hero");
         game.Send("click UIRoot/ui_create_role(Clone)/b_btn_create");
         Assert.NotEqual(-1f, game.WaitFor("b_name \"Hero\"", 15f));
+        game.TakesClicks();
         return game;
+    }
+
+    // Waits until the first guide has opened: while a panel loads (the guide's, just after the main menu shows), the
+    // EventSystem is off and a click is refused.
+    public void TakesClicks()
+    {
+        Assert.NotEqual(-1f, WaitFor("ui_guide(Clone)", 10f));
     }
 
     // Runs one command and returns its output.

@@ -160,7 +160,7 @@ public class GmTests
     // leaves it there, a click on the button goes to the next step, and the finished group is saved
     // (c2s_update_guides) so that it is not shown again at the next login, on this device or another,
     // also after GM -完成所有非线性引导 has saved only the other groups. The menu's background closes
-    // the menu; the PVP panel it also asks for has no prefab and fails to load.
+    // the menu and opens global PVP's lobby.
     [Fact]
     public void FirstGuideGroupLeadsThroughItsStepsAndIsNotShownAgain()
     {
@@ -169,7 +169,7 @@ public class GmTests
         {
             Assert.NotEqual(-1f, game.WaitFor("b_words \"Tap the menu to see what you can do.\"", 3f));
             Assert.Contains("ui_guide(Clone)", game.Screen);
-            game.Send("click " + Menu + "b_menubg3");
+            game.Send("click UIRoot/ui_guide(Clone)/b_click_any");
             game.Send("wait 0.5");
             Assert.Contains("b_words \"Tap the menu to see what you can do.\"", game.Send("screen"));
             game.Send("click " + Menu + "b_menu");
@@ -179,13 +179,13 @@ public class GmTests
             Assert.DoesNotContain("ui_guide", game.Send("screen"));
             game.Send("click " + Menu + "b_menu");
             game.Send("click " + Menu + "b_menubg3");
-            Assert.DoesNotContain("b_t_menu_item(Clone)", game.Send("screen"));
+            Assert.NotEqual(-1f, game.WaitFor("ui_pvp_entry_choose(Clone)", 3f));
+            Assert.DoesNotContain("b_t_menu_item(Clone)", game.Screen);
             game.Send("click UIRoot/Canvas/test/btn_debug");
             game.Send("type UIRoot/Canvas/test/m_panel/m_gm_input -完成所有非线性引导");
             game.Send("click UIRoot/Canvas/test/m_panel/m_gm");
             game.Send("wait 1");
             game.Quit();
-            Assert.Contains("load panel error:ui_pvp_global_main", game.Log);
             Assert.DoesNotContain("Exception:", game.Log);
         }
         string other = GameProcess.NewFolder();

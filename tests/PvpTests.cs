@@ -10,7 +10,8 @@ using Xunit;
 using Views = UnityEngine.StandIn.Assets;
 
 // The arena (issue 25) and realtime PVP (issue 26) jobs from the main scene's PVP hub (its system opened by the
-// GM box, as a level 1 player's is closed), through the server-driven PVP battle.
+// GM box, as a level 1 player's is closed), and global PVP's from the main menu's background (issue 39), through
+// the server-driven PVP battle.
 public class PvpTests
 {
     private const string Hub = "UIRoot/ui_pvpactive_main(Clone)/";
@@ -18,6 +19,8 @@ public class PvpTests
     private const string Realtime = "UIRoot/ui_realtime_pvp_main(Clone)/";
     private const string Match = Realtime + "b_rank_node/b_my_partner/";
     private const string Battle = "UIRoot/ui_battlemain(Clone)/";
+    private const string Menu = "UIRoot/ui_main_menu(Clone)/";
+    private const string Lobby = "UIRoot/ui_pvp_entry_choose(Clone)/";
     private const string Skill = "~~~~~~~~~~~~~ Actor:";
 
     // The arena job: the hub's arena shows rank 120 and one challenge left; the robot of rank 118 is challenged
@@ -97,6 +100,43 @@ public class PvpTests
         }
     }
 
+    // Global PVP's job: the main menu's background opens the lobby; with two partners picked, a match cancelled
+    // before the seed's seconds brings no battle; matched again, the battle loads through ui_pvp_matching and is won
+    // on auto, and after its win panel the main menu shows without the lobby.
+    [Fact]
+    public void GlobalMatchFromTheMenuBackgroundIsWonAndACancelledOneHasNoBattle()
+    {
+        using (GameProcess game = GameProcess.NewRole(GameProcess.NewFolder()))
+        {
+            game.Send("click " + Menu + "b_menu");
+            game.Send("wait 0.5");
+            game.Send("click " + Menu + "b_menuback");
+            game.Send("wait 0.5");
+            game.Send("click " + Menu + "b_menu");
+            game.Send("click " + Menu + "b_menubg3");
+            Assert.NotEqual(-1f, game.WaitFor("ui_pvp_entry_choose(Clone)", 3f));
+            game.Send("click " + Lobby + "b_ScrollView/b_partner_Grid/b_t_partner_item000/b_item");
+            game.Send("click " + Lobby + "b_ScrollView/b_partner_Grid/b_t_partner_item001/b_item");
+            Assert.NotEqual(-1f, game.WaitFor("b_name <rolename/name_tobin.png>", 2f));
+            game.Send("click " + Lobby + "b_matching");
+            Assert.NotEqual(-1f, game.WaitFor("b_match_desc \"Matching...\"", 2f));
+            game.Send("click " + Lobby + "b_matching");
+            Assert.NotEqual(-1f, game.WaitFor("b_match_desc \"Match\"", 2f));
+            game.Send("wait 3");
+            Assert.DoesNotContain("ui_pvp_matching", game.Send("screen"));
+            game.Send("click " + Lobby + "b_matching");
+            Assert.NotEqual(-1f, game.WaitFor("ui_pvp_matching(Clone)", 5f));
+            Assert.NotEqual(-1f, game.WaitFor("ui_battlemain(Clone)", 10f));
+            game.Send("click " + Battle + "b_autoBtn");
+            Assert.NotEqual(-1f, game.WaitFor("ui_battlewin(Clone)", 30f));
+            game.Send("click UIRoot/ui_battlewin(Clone)/b_hotArea");
+            Assert.NotEqual(-1f, game.WaitFor("ui_main_menu(Clone)", 10f));
+            Assert.DoesNotContain("ui_pvp_entry_choose", game.Screen);
+            game.Quit();
+            Assert.DoesNotContain("Exception:", game.Log);
+        }
+    }
+
     // A new role, Ashen, on the main menu with every system opened by the GM box, and the main scene's PVP hub opened.
     private static GameProcess OpenHub()
     {
@@ -105,6 +145,7 @@ public class PvpTests
         game.Send("type UIRoot/ui_create_role(Clone)/b_InputField Ashen");
         game.Send("click UIRoot/ui_create_role(Clone)/b_btn_create");
         Assert.NotEqual(-1f, game.WaitFor("b_name \"Ashen\"", 15f));
+        game.TakesClicks();
         game.Send("click UIRoot/Canvas/test/btn_debug");
         game.Send("type UIRoot/Canvas/test/m_panel/m_gm_input -激活所有系统");
         game.Send("click UIRoot/Canvas/test/m_panel/m_gm");

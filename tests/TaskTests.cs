@@ -96,7 +96,7 @@ public class TaskTests
 
     // The achievement job: a reached achievement's reward is taken and marked; the update the server
     // pushes then moves the second chapter's progress and red point; an unreached one can't be taken;
-    // the sets tab lists the sets.
+    // the sets tab lists the sets; the codex tab shows its chosen quality filter alone as chosen.
     [Fact]
     public void AchievementRewardIsTakenAndThePushedUpdateMovesTheProgress()
     {
@@ -119,6 +119,12 @@ public class TaskTests
             Assert.NotEqual(-1f, game.WaitFor("hb_icon <headicon/partner_sela.png>", 2f));
             Assert.Contains("b_right_title \"River Friends\"", game.Screen);
             Assert.Contains("b_leftgrid_text \"Hammer and Staff\"", game.Screen);
+            // The codex tab: only the chosen quality filter shows its chosen look.
+            game.Send("click UIRoot/ui_achievement(Clone)/b_right_Grid/b_t_right_btn(Clone)[3]");
+            game.Send("click UIRoot/ui_achievement(Clone)/b_tujian/b_shaixuan_grid/b_t_sx(Clone)[3]");
+            Assert.NotEqual(-1f, game.WaitFor("b_sxchoosetext \"Fine\"", 2f));
+            Assert.Contains("b_sxtext \"All\"", game.Screen);
+            Assert.DoesNotContain("b_sxchoosetext \"All\"", game.Screen);
             game.Quit();
             Assert.DoesNotContain("Exception:", game.Log);
         }

@@ -1,6 +1,6 @@
 // Stand-in for the game server: the arena (times, first-rank rewards, shop, challenges, records) and the realtime
-// season (its phases by the seed's periods, sign-up, line-up, matching) and global PVP's queue, stated on the
-// account's own lists; and the server-driven PVP battle, played plainly (see Battle below).
+// season (its phases by the seed's periods, sign-up, line-up, matching) and global PVP's queue and match, stated on
+// the account's own lists; and the server-driven PVP battle, played plainly (see Battle below).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -176,15 +176,42 @@ namespace GameServer
             reply.info1.name = e.Account.Nickname;
         }
 
+        // Joined (the seed's result 1), the player waits the seed's seconds and meets the seed's opponent in a battle of
+        // the join's line-up (pos 1 the hero, the partners after it); leaving before then ends the wait.
         [Answers("c2s_pvp_global_join")]
         static void GlobalJoin(Exchange e)
         {
-            e.Push(Exchange.Make<s2c_pvp_global_join_result>(e.Seed("s2c_pvp_global_join_result")));
+            s2c_pvp_global_join_result result = Exchange.Make<s2c_pvp_global_join_result>(e.Seed("s2c_pvp_global_join_result"));
+            e.Push(result);
+            if (result.result != 1)
+            {
+                return;
+            }
+            List<c_pvp_pos> poses = ((c2s_pvp_global_join)e.Request).pvp_poses;
+            JObject formation = new JObject
+            {
+                ["major_id"] = poses.First(p => p.pos == 1).id,
+                ["partner_pos"] = new JArray(poses.Where(p => p.pos > 1).OrderBy(p => p.pos).Select(p => new JObject { ["partner_unique_id"] = p.id })),
+            };
+            JObject queue = e.Own("pvp_global");
+            int match = ((int?)queue["matching"] ?? 0) + 1;
+            queue["matching"] = match;
+            JToken seed = e.Seed("pvp_global_match");
+            e.Later((int)seed["seconds"] * 1000, l =>
+            {
+                if ((int)queue["matching"] == match)
+                {
+                    queue["matching"] = match + 1;
+                    StartBattle(l, BattleType.PVP_Test, formation, seed["opponent"].ToObject<p_arena_player_info>());
+                }
+            });
         }
 
         [Answers("c2s_pvp_global_leav")]
         static void GlobalLeave(Exchange e)
         {
+            JObject queue = e.Own("pvp_global");
+            queue["matching"] = ((int?)queue["matching"] ?? 0) + 1;
             e.Push(Exchange.Make<s2c_pvp_global_leav_result>(e.Seed("s2c_pvp_global_leav_result")));
         }
 

@@ -62,9 +62,8 @@ namespace UnityEngine
             return (T)LoadAsset(name, typeof(T));
         }
 
-        // A GameObject is the tree of assets/views/<name>.txt or a blank one named as asked (none for a UI panel, ui_*,
-        // with no view: not in the build, so the caller's error path runs, as in Unity); a TextAsset is the file of that
-        // name under assets/; the manifest is an AssetBundleManifest; anything else a blank placeholder.
+        // A GameObject is the tree of assets/views/<name>.txt or a blank one named as asked; a TextAsset is the
+        // file of that name under assets/; the manifest is an AssetBundleManifest; anything else a blank placeholder.
         public Object LoadAsset(string name, Type type)
         {
             if (type == null || !typeof(Object).IsAssignableFrom(type))
@@ -76,10 +75,6 @@ namespace UnityEngine
                 return m_Manifest ?? (m_Manifest = new AssetBundleManifest { name = "AssetBundleManifest" });
             }
             string baseName = Path.GetFileNameWithoutExtension(name ?? "");
-            if (type == typeof(GameObject) && baseName.StartsWith("ui_") && StandIn.Assets.FindFile("views/" + baseName + ".txt") == null)
-            {
-                return null;
-            }
             string key = type.FullName + "|" + name;
             Object found;
             if (m_Loaded.TryGetValue(key, out found) && found != null)
