@@ -37,23 +37,24 @@ public sealed class GameProcess : IDisposable
         return game;
     }
 
-    // Signs in a new account and creates the role Hero; returns once the main menu shows the name and takes clicks.
+    // Signs in a new account and creates the role Hero (see below).
     public static GameProcess NewRole(string folder, params (string, string)[] settings)
+    {
+        return NewRole(folder, "Hero", settings);
+    }
+
+    // Signs in a new account and creates the role of that name; returns once the main menu shows the name and takes
+    // clicks: while a panel loads (the first guide's, just after the main menu shows), the EventSystem is off and a
+    // click is refused.
+    public static GameProcess NewRole(string folder, string name, params (string, string)[] settings)
     {
         GameProcess game = GameProcess.Start(folder, settings);
         Assert.NotEqual(-1f, game.WaitFor("ui_create_role(Clone)", 15f));
-        game.Send("type UIRoot/ui_create_role(Clone)/b_InputField Hero");
+        game.Send("type UIRoot/ui_create_role(Clone)/b_InputField " + name);
         game.Send("click UIRoot/ui_create_role(Clone)/b_btn_create");
-        Assert.NotEqual(-1f, game.WaitFor("b_name \"Hero\"", 15f));
-        game.TakesClicks();
+        Assert.NotEqual(-1f, game.WaitFor("b_name \"" + name + "\"", 15f));
+        Assert.NotEqual(-1f, game.WaitFor("ui_guide(Clone)", 10f));
         return game;
-    }
-
-    // Waits until the first guide has opened: while a panel loads (the guide's, just after the main menu shows), the
-    // EventSystem is off and a click is refused.
-    public void TakesClicks()
-    {
-        Assert.NotEqual(-1f, WaitFor("ui_guide(Clone)", 10f));
     }
 
     // Runs one command and returns its output.

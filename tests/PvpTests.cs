@@ -140,12 +140,7 @@ public class PvpTests
     // A new role, Ashen, on the main menu with every system opened by the GM box, and the main scene's PVP hub opened.
     private static GameProcess OpenHub()
     {
-        GameProcess game = GameProcess.Start(GameProcess.NewFolder());
-        Assert.NotEqual(-1f, game.WaitFor("ui_create_role(Clone)", 15f));
-        game.Send("type UIRoot/ui_create_role(Clone)/b_InputField Ashen");
-        game.Send("click UIRoot/ui_create_role(Clone)/b_btn_create");
-        Assert.NotEqual(-1f, game.WaitFor("b_name \"Ashen\"", 15f));
-        game.TakesClicks();
+        GameProcess game = GameProcess.NewRole(GameProcess.NewFolder(), "Ashen");
         game.Send("click UIRoot/Canvas/test/btn_debug");
         game.Send("type UIRoot/Canvas/test/m_panel/m_gm_input -激活所有系统");
         game.Send("click UIRoot/Canvas/test/m_panel/m_gm");

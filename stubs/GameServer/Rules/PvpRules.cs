@@ -36,7 +36,7 @@ namespace GameServer
             int bought = (int?)info["have_buy_times"] ?? 0;
             info["have_buy_times"] = bought + 1;
             info["left_times"] = seed["times"];
-            PayGold(e, (int)prices[Math.Min(bought, prices.Count - 1)]);
+            e.Attr(attr_key.gold, -(int)prices[Math.Min(bought, prices.Count - 1)]);
         }
 
         // A claimed first-rank reward is kept, so the panel offers the next one, and its gold (RewardTemplate's, as the
@@ -46,7 +46,7 @@ namespace GameServer
         {
             int reward = ((c2s_arena_first_rank_reward)e.Request).reward_id;
             Exchange.List(e.Own("s2c_get_arena_info"), "reward_id_list").Add(reward);
-            PayGold(e, -((int?)e.Seed("s2c_arena_first_rank_reward")["gold"][reward.ToString()] ?? 0));
+            e.Attr(attr_key.gold, (int?)e.Seed("s2c_arena_first_rank_reward")["gold"][reward.ToString()] ?? 0);
         }
 
         // The slot at pos (from 1) is sold for its price in its score; without enough of that score nothing is sold.
@@ -633,15 +633,6 @@ namespace GameServer
                 scores.Add(score);
             }
             return score;
-        }
-
-        private static void PayGold(Exchange e, int gold)
-        {
-            JObject player = e.Own("s2c_get_player_info");
-            player["gold"] = ((int?)player["gold"] ?? 0) - gold;
-            s2c_refresh_player_attr attrs = new s2c_refresh_player_attr();
-            attrs.attrs.Add(new p_player_attr { attr_key = attr_key.gold, attr_value = player["gold"].ToString() });
-            e.Push(attrs);
         }
     }
 }
