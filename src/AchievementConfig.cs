@@ -61,9 +61,12 @@ internal class AchievementConfig : Singleton<AchievementConfig>, IConfig
     public List<TDStruct.Achieve> GetChapterAchieveList(int chapterId)
     {
         List<TDStruct.Achieve> cfgs = null;
-        chapterDic.TryGetValue(chapterId, out cfgs);
-        // This sorts the cached list in place. An unknown chapter leaves cfgs null and Sort
-        // throws, and a state outside 0 to 3 overruns stateOrderList.
+        if (!chapterDic.TryGetValue(chapterId, out cfgs))
+        {
+            return new List<TDStruct.Achieve>();
+        }
+        // This sorts the cached list in place. An unknown chapter yields an empty list,
+        // and a state outside 0 to 3 overruns stateOrderList.
         cfgs.Sort((info1, info2) =>
         {
 			if (info1.Info.state == info2.Info.state)
