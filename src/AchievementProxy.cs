@@ -132,6 +132,8 @@ internal class AchievementProxy : Proxy<AchievementProxy>
         {
             p_achieve_info info = achieveList[i];
             TDStruct.Achieve cfg = AchievementConfig.instance.Get(achieveList[i].achieveID);
+            if (cfg == null)
+                continue;
             if (!string.IsNullOrEmpty(cfg.Pic))     // 如果是 成就藏品；
                 continue;
             if (p_type_id != 0 && cfg.Chapter != p_type_id)         // 如果没有匹配章节号；
@@ -148,6 +150,8 @@ internal class AchievementProxy : Proxy<AchievementProxy>
         {
             p_achieve_info info = achieveList[i];
             TDStruct.Achieve cfg = AchievementConfig.instance.Get(achieveList[i].achieveID);
+            if (cfg == null)
+                continue;
             if (string.IsNullOrEmpty(cfg.Pic))          // 如果是 成就；
                 continue;
             if (p_type_id != 0 && cfg.Id != p_type_id)              // 如果没有匹配藏品id；
