@@ -231,7 +231,7 @@ namespace Assets.Game.Proxy.Player
             Addc_attrToList(e_attr_type.speed, (int)_speed, list, forceAll);
             Addc_attrToList(e_attr_type.crit, (int)_crit, list, forceAll);
             Addc_attrToList(e_attr_type.anti_crit, (int)_antiCrit, list, forceAll);
-            Addc_attrToList(e_attr_type.crit_hurt, (int)_critHurt, list);
+            Addc_attrToList(e_attr_type.crit_hurt, (int)_critHurt, list, forceAll);
             Addc_attrToList(e_attr_type.hit, (int) _hit, list, forceAll);
             Addc_attrToList(e_attr_type.dodge, (int) _dodge, list, forceAll);
             Addc_attrToList(e_attr_type.att_rate, (int) _attRate, list, forceAll);
