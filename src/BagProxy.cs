@@ -357,6 +357,7 @@ class BagProxy : Proxy<BagProxy>
                 goodsList.RemoveAt(index);
             }
         }
+        itemDic.Remove(deleteId);
     }
 
     public void s2c_delete_goods(s2c_delete_goods s2c)
