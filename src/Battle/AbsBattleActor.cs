@@ -149,6 +149,7 @@ namespace Battle
             // Stop, then a zero-length CrossFade with StopAll, so the clip starts from the
             // beginning with no blending.
             this.animation.Stop();
+            this.currentAnimName = animationName;
             this.animation.CrossFade(animationName, 0.0f, UnityEngine.PlayMode.StopAll);
         }
 
@@ -200,8 +201,8 @@ namespace Battle
         }
 
         /// <summary>
-        /// Pause and Resume act on currentAnimName, which only PlayAnimation2 sets, so they need
-        /// that name to be non-null.
+        /// Pause and Resume act on currentAnimName, which PlayAnimation and PlayAnimation2 set, so
+        /// they need that name to be non-null.
         /// </summary>
         public void Pause()
         {
@@ -356,9 +357,9 @@ namespace Battle
             GameObject effectGO = BattleHelper.InstantiateGO(abName);
             if(effectGO == null)
             {
-                // Shows a message box when loading fails, then keeps going, so the lines after it
-                // still use effectGO.
+                // Shows a message box when loading fails, then returns null.
                 GlobalFunction.ShowBox1(Singleton<CommonMsgConfig>.instance.GetString(1036) + abName, 1, false, null, null, "确认", "取消", null, true);
+                return null;
             }
             BattleHelper.SetEffectScale(effectGO, this.VOBattleActor);
             this.AddToActorsRoot(effectGO);
