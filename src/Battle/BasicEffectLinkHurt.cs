@@ -20,7 +20,7 @@ namespace Battle
             }
 
             // The friend takes paramss[0] of the hit after its own reductions, and the holder
-            // takes the same share.
+            // takes the remainder.
             Fix64 passedLostHP = willLostHP * ((Fix64)paramss[0] / BattleFormula.rate_denominator);
             Fix64 friendHurt = Singleton<BattleBuffsControl>.instance.OnSputterHP(passedLostHP, buff.Target, friend);
 
@@ -32,7 +32,7 @@ namespace Battle
 
             Singleton<BattleHurtsControl>.instance.HurtAnimate(this, new CaculateHurtResult {lostHp = friendHurt}, null,releaser,friend);
 
-            return HurtSelf(passedLostHP, releaser, buff.Target);
+            return HurtSelf(willLostHP - passedLostHP, releaser, buff.Target);
         }
 
         private Fix64 HurtSelf(Fix64 lostHp, IBattleActor releaser, IBattleActor Target)
