@@ -23,6 +23,7 @@ namespace Battle
             // A strong-control holder is revived but skips the follow-up attack.
             if (BattleBuffsControl.instance.IsStrongCtr(buff.Target.BattleID))
             {
+                BattleBuffsControl.instance.RemoveBuff(buff.Target.BattleID, buff);
                 return;
             }
 
