@@ -302,9 +302,12 @@ namespace Battle
 
         public GameObject AddEffectToScene(GameObject target, string abName, string animName, BattleSideType side)
         {
-            // No null check is made on the loaded effect. A failed load reaches CopyScaleValue
-            // with a null effect.
+            // As in AddEffectToTarget, a failed load returns an empty, untracked object.
             GameObject effect = BattleHelper.InstantiateGO(abName, animName);
+            if (effect == null)
+            {
+                return new GameObject();
+            }
             bool hasLeftRight = CheckEffectHasLeftRight(effect);
             if (hasLeftRight)
             {
