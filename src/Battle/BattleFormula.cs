@@ -38,7 +38,7 @@ namespace Battle
 			Fix64 num3 = CaculateChangeAttRated(target, NetProtocal.e_attr_type.add_beheal_rate);
 			Fix64 num4 = CaculateChangeAttRated(target, NetProtocal.e_attr_type.dec_beheal_rate);
 			Fix64 add_heal_fixed = CaculateChangeAttFixed(target, NetProtocal.e_attr_type.add_heal_fixed);
-			Fix64 num5 = Fix64.One + (num2 + num3 - num4) / rate_denominator;
+			Fix64 num5 = Fix64.One + (num2 + num3 - num4);
 			Fix64 num6 = num * num5;
 			Fix64 result = num6 + add_heal_fixed;
 			return result;
