@@ -71,7 +71,7 @@ namespace Battle
         }
         public static void SetOffset(GameObject go, string offsetStr, BattleSideType side)
         {
-            Vector3 offset = GetOffset(offsetStr, side);
+            Vector3 offset = GetCfgPos(offsetStr);
             SetOffset(go.transform, offset, side);
         }
         public static void SetOffset(GameObject go, Vector3 offset, BattleSideType side)
