@@ -9,8 +9,8 @@ namespace Battle{
     class OrderReleaseActors: IComparer<IBattleActor>
     {
         /// <summary>
-        /// Sorts ascending: negative puts actor1 first. A force-attack actor returns 1 against any
-        /// other, so it never wins a comparison in either argument position.
+        /// Sorts ascending: negative puts actor1 first. A force-attack actor sorts before any
+        /// other, in either argument position.
         /// </summary>
         public int Compare(IBattleActor actor1, IBattleActor actor2){
             var voActor1 = actor1.VOBattleActor;
@@ -24,7 +24,7 @@ namespace Battle{
                 else
                 {
                     UnityEngine.Debug.LogError("Force Attack -------------------BID: " + voActor1.battleId);
-                    return 1;
+                    return -1;
                 }
             }
             if (voActor2.forceAttack)
@@ -63,7 +63,7 @@ namespace Battle{
     class OrderAtkActors: IComparer<IBattleActor>
     {
         /// <summary>
-        /// Higher atk first, then higher speed, then lower battleId. It never returns 0, even for
+        /// Higher atk first, then higher speed, then lower battleId. It returns 0 only for
         /// the same actor compared with itself.
         /// </summary>
         public int Compare(IBattleActor ba1, IBattleActor ba2){
@@ -73,7 +73,7 @@ namespace Battle{
             {
                 if (voActor1.speed == voActor2.speed)
                 {
-                    return voActor1.battleId > voActor2.battleId ? 1 : -1;
+                    return voActor1.battleId == voActor2.battleId ? 0 : (voActor1.battleId > voActor2.battleId ? 1 : -1);
                 }
                 return voActor1.speed > voActor2.speed ? -1 : 1;
             }
