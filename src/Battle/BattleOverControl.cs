@@ -90,8 +90,8 @@ namespace Battle{
         public BattleResultType BattleOverResult(List<IBattleOverReason> battleOverReasons, BattleTurn battleTurn)
         {
             var reason = BattleResultType.None;
-            // Only the result of the last reason in the list is returned; earlier results are
-            // overwritten. An empty list gives None.
+            // A Left or Right result from any reason is returned at once; otherwise the result of
+            // the last reason in the list is returned. An empty list gives None.
             for (int i = 0; i < battleOverReasons.Count; i++)
             {
                 reason = battleOverReasons[i].isBattleOver(battleTurn);
@@ -102,9 +102,9 @@ namespace Battle{
                     case BattleResultType.Next:
                         break;
                     case BattleResultType.Left:
-                        break;
+                        return reason;
                     case BattleResultType.Right:
-                        break;
+                        return reason;
                 }
             }
             return reason;
