@@ -303,10 +303,14 @@ namespace Battle{
 		}
 
 		/// <summary>
-		/// Only the original scene is destroyed here; a temporary scene from SwitchToScene is not.
+		/// Destroys the original scene and any temporary scene from SwitchToScene.
 		/// </summary>
 		public void Clear(){
 			battleSceneCfg = null;
+			if (SceneGOCurre && SceneGOCurre != SceneGOOrgin) {
+				BattleHelper.Destroy (SceneGOCurre);
+			}
+			SceneGOCurre = null;
 			BattleHelper.Destroy (SceneGOOrgin);
 			SceneGOOrgin = null;
 		}
