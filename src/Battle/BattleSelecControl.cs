@@ -131,13 +131,13 @@ namespace Battle
                 Debug.Log("IsTouchDown");
                 isTouchDown = true;
             }
-            if (IsTouchUp() && CheckUIClick())
+            if (IsTouchUp())
             {
                 Debug.Log("IsTouchUp");
 
                 // The selection fires only when the press began off the UI and the pointer is
                 // still over a tagged object at release.
-                if (isTouchDown && lastDetectTrans)
+                if (isTouchDown && lastDetectTrans && CheckUIClick())
                 {
                     if (targetSelectedEvent != null)
                     {
