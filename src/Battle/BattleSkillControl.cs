@@ -181,6 +181,10 @@ namespace Battle
                 }
             }
             int size = skilllist.Count;
+            if (size == 0)
+            {
+                return null;
+            }
             int randomIndex = UnityEngine.Random.Range(0, size);
 
             return skilllist[randomIndex];
