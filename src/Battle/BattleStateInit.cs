@@ -27,6 +27,7 @@ namespace Battle
     /// loading.
     /// </summary>
     protected Stack<string> loadArr = new Stack<string>();
+    private HashSet<int> addedMonsterIds = new HashSet<int>();
 
     public BattleStateInit()
     {
@@ -60,6 +61,9 @@ namespace Battle
 
     protected void StartLoad()
     {
+      // The summoned-monster ids only guard the list just built; the subclasses' Exit does not
+      // run this one, so they are dropped here.
+      addedMonsterIds.Clear();
       FilterOutSameLoad();
       totalLoadSize = loadArr.Count;
       DoLoad();
@@ -270,6 +274,7 @@ namespace Battle
           for (int j = 1; j < battleSkillEffect.Effect_num.Length; j++)
           {
             int monsterId = battleSkillEffect.Effect_num[j];
+            if (!addedMonsterIds.Add(monsterId)) continue;
             Monster monsterCfg = MonsterConfig.instance.Get(monsterId);
             BattleActorInfo actorInfo = new BattleActorInfo(monsterCfg);
             TDStruct.BattleActor actorcfg = BattleActorConfig.instance.Get(actorInfo.battleCfgId);
