@@ -30,9 +30,10 @@ namespace Battle
       BattleUIControl.instance.Reset();
       BattleUIControl.instance.ShowBattleMain(false);
       // When the wait is skipped, the start still goes through the pre-start check.
-      if (BattleManager.instance.BattleInfo.isSkipWait)
+      if (BattleManager.instance.BattleInfo.isSkipWait
+        && BattleInfoCheckControl.instance.CheckBeforeStartBattle())
       {
-        OnUIBattleStart(null);
+        PlayBattle();
       }
       else
       {
