@@ -303,6 +303,8 @@ namespace Battle
             if (ui_battleblood == null)
                 yield break;
             yield return new BattleWait(delay);
+            if (ui_battleblood == null)
+                yield break;
             var bindPoint = target.gameobject.GetComponent<BindPoint>();
             var pos = BattleHelper.GetBindPointPos(bindPoint, BindPointType.HP);
             // duration is in milliseconds, so 1500 becomes 1.5 seconds, counted down with
