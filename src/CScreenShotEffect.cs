@@ -47,6 +47,7 @@ public class CScreenShotEffect : MonoBehaviour
                 m_fTimeStart = Time.fixedTime;
                 m_fTimeLength = clip.length;
                 m_callback = callback;
+                m_bCallbackExecuted = false;
 
                 anim.Play("e_plane_cm");
             }
@@ -64,8 +65,7 @@ public class CScreenShotEffect : MonoBehaviour
         if (Time.fixedTime - m_fTimeStart >= m_fTimeLength && !m_bCallbackExecuted)
         {
             m_fTimeLength = 0;
-            // This flag is never cleared, so the callback runs at most once over the component's
-            // life.
+            // This flag is cleared by each Play, so the callback runs at most once per play.
             m_bCallbackExecuted = true;
             if (m_callback != null)
             {
