@@ -133,7 +133,7 @@ public class CTrialPackage
         for (int i = 0; i < m_listRewardList.Count; i++)
         {
             TDStruct.TrialRewardType item = Singleton<TrialRewardTypeConfig>.instance.GetRewardById(m_listRewardList[i].m_iRewardID);
-            if(item.Type == "curio1" || item.Type == "curio2" || item.Type == "curio3")
+            if(item != null && (item.Type == "curio1" || item.Type == "curio2" || item.Type == "curio3"))
             {
                 for (int j = 0; j < m_listRewardList[i].m_iNum; j++)
                     List.Add(m_listRewardList[i].m_iRewardID);
@@ -154,7 +154,7 @@ public class CTrialPackage
         for (int i = 0; i < m_listRewardList.Count; i++)
         {
             TDStruct.TrialRewardType item = Singleton<TrialRewardTypeConfig>.instance.GetRewardById(m_listRewardList[i].m_iRewardID);
-            if (item.Type == "curio1" || item.Type == "curio2" || item.Type == "curio3")
+            if (item != null && (item.Type == "curio1" || item.Type == "curio2" || item.Type == "curio3"))
             {
                 for(int j=0; j<m_listRewardList[i].m_iNum; j++)
                     listBuffId.Add(item.Battle_skill_buff_id);
