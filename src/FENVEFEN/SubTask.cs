@@ -147,9 +147,9 @@ namespace FENVEFEN
             }
             if (subTaskType == SubTaskType.winBattle)
             {
-                // A won battle adds one, but this path returns before the progress is saved
-                // through the proxy.
+                // A won battle adds one, and the progress is saved through the proxy.
                 progress[0] = progress[0] + 1;
+                Proxy<BranchTaskProxy>.Instance.SetBranchTaskProgress(branchTaskId, id, this.progress.ToArray());
                 return;
             }
 
