@@ -718,7 +718,7 @@ namespace Game.Graph
                 if (tmpTriggerList.Count > 0)
                 {
                     // The list always starts with this attachment's id, so its count is at least 1
-                    // and the selection panel opens whenever any conflict config exists.
+                    // and the selection panel opens only when a conflicting trigger was added.
                     List<int> conflictList = new List<int>() { m_attachment_id };
                     SceneInstanceCfg cfg = Singleton<SceneInstanceConfig>.instance.GetInfoById(m_attachment_id);
                     // An empty conflict config, or one whose first entry is 0, means there are no
@@ -732,7 +732,7 @@ namespace Game.Graph
                                 conflictList.Add(tmpT);
                             }
                         }
-                        if (conflictList.Count > 0)
+                        if (conflictList.Count > 1)
                         {
                             ui_trigger_select.OpenPanel(null, conflictList);
                             return true;
@@ -780,7 +780,7 @@ namespace Game.Graph
                                 conflictList.Add(tmpT);
                             }
                         }
-                        if (conflictList.Count > 0)
+                        if (conflictList.Count > 1)
                         {
                             ui_trigger_select.OpenPanel(null, conflictList);
                             return true;
