@@ -131,6 +131,12 @@ namespace Game.Graph
                 return;
             }
 
+            if (m_attachment_root_go == null)
+            {
+                GameObject.Destroy(p_go);
+                return;
+            }
+
             m_attachment_model_go = p_go;
 
             p_go.transform.parent = m_attachment_root_go.transform;
@@ -146,6 +152,12 @@ namespace Game.Graph
 
         void LoadNameCallback(string p_res_name, GameObject p_go)
         {
+            if (m_attachment_root_go == null)
+            {
+                GameObject.Destroy(p_go);
+                return;
+            }
+
             m_attachment_name_go = p_go;
             // The label keeps local coordinates (worldPositionStays false) and sits 2 units above
             // the node.
@@ -167,6 +179,12 @@ namespace Game.Graph
                 return;
             }
 
+            if (FxGoManager == null || m_attachment_root_go == null)
+            {
+                GameObject.Destroy(p_go);
+                return;
+            }
+
             FxGoManager.Add(p_res_name, p_go);
             p_go.transform.parent = m_attachment_root_go.transform;
             TransformHelper.ResetLocalPosition(p_go);
@@ -174,6 +192,12 @@ namespace Game.Graph
 
         void LoadKeeperCallBack(string p_res_name, GameObject p_go)
         {
+            if (m_attachment_root_go == null)
+            {
+                GameObject.Destroy(p_go);
+                return;
+            }
+
             p_go.transform.parent = m_attachment_root_go.transform;
             TransformHelper.ResetLocalPosition(p_go);
             p_go.transform.localPosition = new Vector3(0, 2, 0);
@@ -330,6 +354,12 @@ namespace Game.Graph
             if (FxGoManager == null)
                 return;
 
+            if (m_attachment_root_go == null)
+            {
+                GameObject.Destroy(p_go);
+                return;
+            }
+
             FxGoManager.Add(p_res_name, p_go);
 
             p_go.transform.parent = m_attachment_root_go.transform;
@@ -442,6 +472,9 @@ namespace Game.Graph
 
         public void UpdateRotation(Vector3 p_target_world_pos)
         {
+            if (m_attachment_model_go == null)
+                return;
+
             // The model's height is dropped so the facing direction is horizontal.
             Vector2 attachment_position_2d = new Vector2(m_attachment_model_go.transform.position.x, m_attachment_model_go.transform.position.z);
             Vector3 attachment_position = new Vector3(attachment_position_2d.x, 0, attachment_position_2d.y);
@@ -527,6 +560,12 @@ namespace Game.Graph
                 return;
             }
 
+            if (m_attachment_root_go == null)
+            {
+                GameObject.Destroy(p_go);
+                return;
+            }
+
             m_attachment_interaction_bubble_go = p_go;
             p_go.transform.parent = m_attachment_root_go.transform;
             TransformHelper.ResetLocalPosition(p_go);
@@ -555,6 +594,10 @@ namespace Game.Graph
             {
                 case BubbleType.DefaultAction:
                     ExecuteBubbleDefaultAction();
+                    if (m_is_click_to_clear)
+                    {
+                        this.HideInteractionBubble();
+                    }
                     break;
                 case BubbleType.Story:
                     Proxy<GameStoryProxy>.Instance.StartStory(m_bubble_param);
