@@ -148,13 +148,22 @@ namespace Game.Graph
                 return;
             } // if
 
+            if (m_edge_root_go == null)
+            {
+                GameObjectHelper.DestroyGameObject(p_go);
+                return;
+            } // if
+
             m_edge_model_go = p_go;
             p_go.transform.parent = m_edge_root_go.transform;
             TransformHelper.ResetLocalPosition(p_go);
 
-            // UpdateRotation reads the highlight model position, so this throws if the highlight
-            // has not loaded yet.
-            UpdateRotation(m_edge_model_go);
+            // UpdateRotation reads the highlight model position, so it runs only once the
+            // highlight has loaded.
+            if (m_edge_high_light_model_go != null)
+            {
+                UpdateRotation(m_edge_model_go);
+            } // if
 
             // 保证这个模型的朝向一直是： 朝向终点。
             // The target's position, as its view may not be made yet.
@@ -184,6 +193,12 @@ namespace Game.Graph
             if (p_go == null)
             {
                 LogHelper.LogError("p_go is null, not loaded.");
+                return;
+            } // if
+
+            if (m_edge_root_go == null)
+            {
+                GameObjectHelper.DestroyGameObject(p_go);
                 return;
             } // if
 
