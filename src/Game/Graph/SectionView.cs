@@ -102,6 +102,11 @@ namespace Game.Graph
                 LogHelper.LogError("p_go is null, not loaded."); 
                 return; 
             }
+            if (m_dict_go_group == null || m_section_root_go == null)
+            {
+                GameObjectHelper.DestroyGameObject(p_go);
+                return;
+            }
             // Creates the Terrain group if it is missing, so the root must already be set.
             GameObject t_go_parent = this.GetLayerGo(LayerEnum.Terrain);
             p_go.transform.parent = t_go_parent.transform;
