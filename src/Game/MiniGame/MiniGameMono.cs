@@ -52,12 +52,12 @@ namespace Game.MiniGame
             yield return new WaitForEndOfFrame();
             {
                 MiniGameManager t_mini_game = MiniGameManager.GetInstance;
-                // The instance is captured once before the loop, so if it was null this loop never
-                // ends.
+                // The instance is read again each frame until it exists.
                 while (t_mini_game == null)
                 {
                     LogHelper.LogWarnning("MiniGame.Instance is null.");
                     yield return new WaitForEndOfFrame();
+                    t_mini_game = MiniGameManager.GetInstance;
                 }
 
                 while (t_mini_game.MiniGameView == null)
