@@ -38,7 +38,7 @@ namespace Game.PVE
 
         override public void OnStartUnload(System.Action p_on_execute_unload, ILoader p_next_loader)
         {
-            base.OnStartLoad(p_on_execute_unload, p_next_loader);
+            base.OnStartUnload(p_on_execute_unload, p_next_loader);
         }
 
         override public void OnUnload(ILoader p_next_loader)
