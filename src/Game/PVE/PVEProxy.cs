@@ -270,7 +270,8 @@ namespace Game.PVE
             var branch4 = Proxy<TriggerProxy>.Instance.GetCurrentProgress((int)TriggerThreadType.branch4);
 
             // The flag turns on if the server is ahead on any thread; the global thread is not
-            // compared. It is never turned off here, only by Clear.
+            // compared. It is reset on every check, so each download is judged on its own.
+            needLoadPveStateFormServer = false;
             if (main < s2c.main)
             {
                 needLoadPveStateFormServer = true;
