@@ -8,9 +8,9 @@ namespace Game.Timeline
     public class TimelineLoader : Loader
     {
         /// <summary>
-        /// Static, so a newer TimelineLoader replaces the list that earlier instances return.
+        /// Per instance, so each TimelineLoader returns the list it was given.
         /// </summary>
-        private static List<ILoadingItemInfo> mLoadItemList = null;
+        private List<ILoadingItemInfo> mLoadItemList = null;
         private UnityAction mLoadComplete;
 
         public TimelineLoader(List<ILoadingItemInfo> loadItemList, UnityAction loadComplete)
