@@ -155,8 +155,8 @@ namespace Game.Wonderland.Circuit
                 else
                 {
                     // Group in the middle: the split falls at the last operator in the whole
-                    // string. That operator may lie inside a later bracket pair.
-                    int operator_index = IndexofLastOperator(p_circuit_diagram);
+                    // string that lies outside every bracket pair.
+                    int operator_index = IndexofLastTopLevelOperator(p_circuit_diagram);
 
                     ICircuitNode node_left = new CircuitNode();
                     node_left.Init(p_graph_manager, p_circuit_diagram.Substring(0, operator_index));
@@ -388,6 +388,29 @@ namespace Game.Wonderland.Circuit
             if (operator_index >= 0)
             {
                 return operator_index;
+            }
+            return -1;
+        }
+
+        private static int IndexofLastTopLevelOperator(string p_diagram)
+        {
+            int depth = 0;
+            for (int i = p_diagram.Length - 1; i >= 0; i--)
+            {
+                string char_at_i = p_diagram.Substring(i, 1);
+                if (IsRightBracket(char_at_i))
+                {
+                    depth += 1;
+                }
+                else if (IsLeftBracket(char_at_i))
+                {
+                    depth -= 1;
+                }
+                else if (depth == 0
+                    && (char_at_i == OPERATOR_AND || char_at_i == OPERATOR_OR_1ST || char_at_i == OPERATOR_OR_2ND))
+                {
+                    return i;
+                }
             }
             return -1;
         }
