@@ -61,13 +61,17 @@ namespace Game.Wonderland
             if (null != AttachmentView.AttachmentRootGo)
             {
                 AttachmentView.AttachmentRootGo.transform.DOKill();
+                // This tween moves the trap root to its own position, so nothing moves. It serves only
+                // as a 1.5 s timer that fires DOTweenComplete after the drop animation. The DOKill
+                // above stops earlier tweens on the root from fighting it.
+                DG.Tweening.Tweener tweener = AttachmentView.AttachmentRootGo.transform.DOLocalMove(AttachmentView.AttachmentRootGo.transform.localPosition, DROP_ANIM_DURATION_SEC);
+                tweener.SetEase(DG.Tweening.Ease.Linear);
+                tweener.OnComplete(DOTweenComplete);
             }
-            // This tween moves the trap root to its own position, so nothing moves. It serves only
-            // as a 1.5 s timer that fires DOTweenComplete after the drop animation. The DOKill
-            // above stops earlier tweens on the root from fighting it.
-            DG.Tweening.Tweener tweener = AttachmentView.AttachmentRootGo.transform.DOLocalMove(AttachmentView.AttachmentRootGo.transform.localPosition, DROP_ANIM_DURATION_SEC);
-            tweener.SetEase(DG.Tweening.Ease.Linear);
-            tweener.OnComplete(DOTweenComplete);
+            else
+            {
+                Singleton<TimerManager>.instance.AddTimerAction(DROP_ANIM_DURATION_SEC, (p_obj) => DOTweenComplete());
+            }
 
             // Returning false here, together with WillInterruptOnStopped, ends the move at the
             // trap.
