@@ -34,7 +34,12 @@ namespace Game.Wonderland.Event
             float t_duration = p_wonderland_manager.WonderlandTraveller.ActionDuration;
 
             Tweener t_tweener = p_monster.AttachmentView.AttachmentRootGo.transform.DOLocalMove(p_target_node.Position, t_duration, false).SetEase(Ease.Linear);
-            t_tweener.OnComplete(MoveDoneCallback);
+            t_tweener.OnComplete(() =>
+            {
+                m_monster = p_monster;
+                m_dst_node = p_target_node;
+                MoveDoneCallback();
+            });
         }
 
         protected static void MoveDoneCallback()
