@@ -50,8 +50,8 @@ namespace Game.Wonderland
 
         public override void OnStartUnload(Action p_on_execute_unload, ILoader p_next_loader)
         {
-            // The unload hook calls the base load-start method.
-            base.OnStartLoad(p_on_execute_unload, p_next_loader);
+            // The unload hook calls the base unload-start method.
+            base.OnStartUnload(p_on_execute_unload, p_next_loader);
 
             Proxy<WonderlandProxy>.Instance.SetWonderlandEntered(LoaderParam.ChapterId);
         }
