@@ -116,14 +116,14 @@ namespace Game.Wonderland
             }
             else
             {
-                // This branch needs a PlayerTraveller; the earlier null check does not protect it.
-                if(GraphManager.PlayerTraveller.AttachedNode==this)
+                // The traveller checks below apply only when a PlayerTraveller exists.
+                if(GraphManager.PlayerTraveller != null && GraphManager.PlayerTraveller.AttachedNode==this)
                 {
                     NodeState = NodeState.Normal;
                     SelfVisibility = true;
                     return;
                 }
-                if (GraphManager.PlayerTraveller.TravellerNavigator.MovingTarget==this)
+                if (GraphManager.PlayerTraveller != null && GraphManager.PlayerTraveller.TravellerNavigator.MovingTarget==this)
                 {
                     NodeState = NodeState.Normal;
                     SelfVisibility = true;
