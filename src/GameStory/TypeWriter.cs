@@ -51,11 +51,12 @@ namespace GameStory
                     m_time = 0;
                     if (!m_match)
                     {
-                        // With empty text, DoEnd runs here and again below because m_index 1 >= 0;
-                        // the end callback fires twice.
+                        // With empty text, DoEnd runs here once and the tick returns, so the end
+                        // callback fires once.
                         if (m_words.Length == 0)
                         {
                             DoEnd();
+                            return;
                         }
 
                         m_index++;
