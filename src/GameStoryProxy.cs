@@ -188,9 +188,10 @@ public class GameStoryProxy : Proxy<GameStoryProxy>
 
         if(m_story_end_action !=  null)
         {
-            // The callback is cleared after it runs, so it fires at most once per story.
-            m_story_end_action();
+            // The callback is cleared before it runs, so it fires at most once per story.
+            Action t_end_action = m_story_end_action;
             m_story_end_action = null;
+            t_end_action();
         }
         m_cur_story._fsm = null;
         m_cur_story._obj = null;
@@ -380,6 +381,8 @@ public class GameStoryProxy : Proxy<GameStoryProxy>
     private void LoadError(string p_name)
     {
         Debug.Log("######### LoadError " + p_name);
+        is_story_playing = false;
+        m_cur_story._stroy_id = 0;
     }
 
     private string GetConfig(int id)
