@@ -540,15 +540,14 @@ public static class GlobalFunction {
 	}
 
 	/// <summary>
-	/// Unpacks three 5-bit channels at bit offsets 10, 5 and 0. The byte casts keep the low 8 bits,
-	/// so red and green can pick up bits from the channel above. Each channel is divided by 255,
-	/// which means a full 5-bit value of 31 gives only about 0.12 brightness.
+	/// Unpacks three 5-bit channels at bit offsets 10, 5 and 0. Each channel is masked to its own
+	/// 5 bits and divided by 31, so a full 5-bit value of 31 gives full brightness.
 	/// </summary>
 	public static Color GetColorByInt( int color ){
-		byte r = (byte)(color >> 10);
-		byte g = (byte)(color >> 5 );
+		byte r = (byte)((color >> 10) & 31);
+		byte g = (byte)((color >> 5 ) & 31);
 		byte b = (byte)(color & 31);
-		float f = 255;
+		float f = 31;
 		Color color1 = new Color(r / f,g / f , b / f);
 		return color1;
 	}
