@@ -173,7 +173,7 @@ class GuideProxy : Proxy<GuideProxy>
 	}
 
 	/// <summary>
-	/// Existing entries are kept, not replaced, so only new group ids are added. Then every changed
+	/// Existing entries are replaced and new group ids are added. Then every changed
 	/// entry with _version &gt; 0 is uploaded in one request.
 	/// </summary>
 	public void SaveNonlinear(List<GuideStruct.GuideSaveItem> p_data)
@@ -182,10 +182,7 @@ class GuideProxy : Proxy<GuideProxy>
 
 		for (int i = 0; i < p_data.Count; i++)
 		{
-			if (!_guide_nonlinear.ContainsKey(p_data[i]._group_id))
-			{
-				_guide_nonlinear.Add(p_data[i]._group_id, p_data[i]);
-			}
+			_guide_nonlinear[p_data[i]._group_id] = p_data[i];
 		}
 
 		List<NetProtocal.guide> t_list = new List<NetProtocal.guide>();
