@@ -188,10 +188,13 @@ public class GuideSubItem : MonoBehaviour
     {
         for (int i = 0; i < _finish_condition.Count; ++i)
         {
-            // Every matching condition calls GoNextGuide, so two conditions with the same type and
-            // parameter advance the step twice within one event.
+            // The first matching condition calls GoNextGuide, and the check stops there, so one
+            // event advances the step at most once.
             if (_finish_condition[i]._type == p_type && para == _finish_condition[i]._para)
+            {
                 GoNextGuide();
+                return;
+            }
         }
     }
 
@@ -291,11 +294,10 @@ public class GuideSubItem : MonoBehaviour
                 case GuideFinishType.e_none:
                     break;
                 case GuideFinishType.e_guide:
-                    // An e_guide condition advances right away during registration, so entries
-                    // after it in the same list are registered against the stage GoNextGuide has
-                    // already moved to.
+                    // An e_guide condition advances right away during registration, and the entries
+                    // after it in the same list are not registered.
                     GoNextGuide();
-                    break;
+                    return;
                 case GuideFinishType.e_click_button:
                     Singleton<NotificationCenter>.instance.AddObserver(this, ENotificationIDs.guide_sub_click_button, OnClickButton, null);
                     break;
@@ -327,6 +329,7 @@ public class GuideSubItem : MonoBehaviour
                     if(Singleton<ViewControl>.instance.IsOpenedUI(_finish_condition[i]._para))
                     {
                         GoNextGuide();
+                        return;
                     }
                     else
                     {
