@@ -532,7 +532,7 @@ class ConvertEndian
 
     public static ulong Convert(ulong value)
     {
-        var i = (ulong)(Convert((uint)(value & 0x00000000FFFFFFFF)) << 0x20
+        var i = (ulong)((ulong)Convert((uint)(value & 0x00000000FFFFFFFF)) << 0x20
             | Convert((uint)((value >> 0x20) & 0x00000000FFFFFFFF)));
         return i;
     }
