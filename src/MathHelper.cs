@@ -170,11 +170,12 @@ internal class MathHelper
 
 
     /// <summary>
-    /// Wraps into [0, p_max_angle) by repeated adding or subtracting, so very large values take
-    /// many loop steps.
+    /// Wraps into [0, p_max_angle) by taking the remainder, then adding or subtracting to bring a
+    /// negative or edge result into range.
     /// </summary>
     public static float ClampAngle(float p_angle, float p_max_angle = 360f)
     {
+        p_angle %= p_max_angle;
         while (p_angle < 0)
         {
             p_angle += p_max_angle;
