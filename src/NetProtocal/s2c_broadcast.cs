@@ -79,7 +79,10 @@ namespace NetProtocal
                                     // Content read.
                                     int goodsId = int.Parse(param[i].str);
                                     TDStruct.Goods goods = Singleton<GoodsConfig>.instance.Get(goodsId);
-                                    tempStr = goods.Goods_name;
+                                    if (goods != null)
+                                        tempStr = goods.Goods_name;
+                                    else
+                                        tempStr = Singleton<CommonMsgConfig>.instance.GetString(1092);
                                     break;
 
                                 case e_broadcast_param_type.normal:
