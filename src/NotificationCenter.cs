@@ -23,6 +23,7 @@ public class NotificationCenter : Singleton<NotificationCenter> {
         List<NotificationObserver> lstobserver = null;
         if (m_dicobserver.TryGetValue(id, out lstobserver)) {
             for (int i = lstobserver.Count - 1; i >= 0; i--) {
+                if (i >= lstobserver.Count) continue;
                 var t = lstobserver[i];
                 if (t.Handle != null) {
                     t.Handle(noti);
