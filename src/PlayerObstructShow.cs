@@ -229,7 +229,7 @@ public class CameraMaskInfo
     }
     /// <summary>
     /// Alpha rises by 2 per second. At 0.95 or above it is set to 1, the original shaders are put
-    /// back, and fading stops. This relies on at least one material existing.
+    /// back, and fading stops. An object with no materials stops fading at once.
     /// </summary>
     public void Add()
     {
@@ -238,7 +238,7 @@ public class CameraMaskInfo
         {
             ColorMaterials[i].color = new Color(ColorMaterials[i].color.r, ColorMaterials[i].color.g, ColorMaterials[i].color.b, ColorMaterials[i].color.a + Time.deltaTime * 2f);
         }
-        if (ColorMaterials[0].color.a >= 0.95f)
+        if (ColorMaterials.Length == 0 || ColorMaterials[0].color.a >= 0.95f)
         {
             for (int i = 0; i < ColorMaterials.Length; i++)
             {
@@ -259,7 +259,7 @@ public class CameraMaskInfo
         {
             ColorMaterials[i].color = new Color(ColorMaterials[i].color.r, ColorMaterials[i].color.g, ColorMaterials[i].color.b, ColorMaterials[i].color.a - Time.deltaTime * 2f);
         }
-        if (ColorMaterials[0].color.a <= 0.3f)
+        if (ColorMaterials.Length == 0 || ColorMaterials[0].color.a <= 0.3f)
         {
             PlayerObstructShow.instance.InTransparentList.Remove(this);
         }
