@@ -774,6 +774,12 @@ public class PlayerProxy : Proxy<PlayerProxy>
     public void s2c_partner_change_notice(s2c_partner_change_notice s2c)
     {
         PartnerInfo info = GetPartnerInfo(s2c.id);
+        // A partner this client does not hold yet (its list comes later) has nothing to change,
+        // and the cache writes the in-memory partner, so the notice is skipped.
+        if (info == null)
+        {
+            return;
+        }
 
         for (int i = 0; i < s2c.attrs.Count; i++)
         {
