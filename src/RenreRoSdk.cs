@@ -63,7 +63,7 @@ public class RenreroAPI : APIInterface
             string[] strArr = str.Split(',');
             for (int i = 0; i < strArr.Length; i++)
             {
-                string[] temp = strArr[i].Split('=');
+                string[] temp = strArr[i].Split(new char[] { '=' }, 2);
                 if (temp.Length > 1)
                     dic[temp[0]] = temp[1];
             }
