@@ -56,8 +56,8 @@ public class ResourceManager : MonoBehaviour
         LoadedWWW www = AssetManager.GetLoadedAssetBundle(ABName, out Path);
 
         // If the bundle is already loaded, the prefab is instantiated at once and OnPackCompleted
-        // runs before this method returns. If GetPrefabGO returns null here, neither callback is
-        // called.
+        // runs before this method returns. If GetPrefabGO returns null here, OnPackError runs
+        // instead.
         if (www != null)
         {
             GameObject go = ResourceManager.Instance.GetPrefabGO(ABName, AssetName);
@@ -65,6 +65,10 @@ public class ResourceManager : MonoBehaviour
             if (go)
             {
                 OnPackCompleted(AssetName, go);
+            }
+            else if (null != OnPackError)
+            {
+                OnPackError(AssetName);
             }
             return;
         }
