@@ -340,21 +340,22 @@ class SqliteProxy : Proxy<SqliteProxy>
             sqlite.CloseReader(reader);
 
             //账号一致说明是同账号的相同操作，跳过这个判断逻辑
-            if (oldname == server.account)
-                return;
-            //账号不一致说明之前的账户信息需要移除
-            reader = sqlite.Execute("UPDATE account SET recent = 0");
-            sqlite.CloseReader(reader);
+            if (oldname != server.account)
+            {
+                //账号不一致说明之前的账户信息需要移除
+                reader = sqlite.Execute("UPDATE account SET recent = 0");
+                sqlite.CloseReader(reader);
 
-            //判断之前的账号是否登陆过
-            reader = sqlite.Execute(string.Format("select * from account where accname = '{0}'", EscapeSql(server.account)));
-            // An account with a row still in the table has logged in on this device before, so its
-            // PlayerPrefs are kept.
-            newUser = !reader.HasRows;
-            sqlite.CloseReader(reader);
-            // With isDrop false, every table, including account, keeps its structure but loses its
-            // rows. After this only the account row written at the end of this method remains.
-            DeleteAllTable(false);
+                //判断之前的账号是否登陆过
+                reader = sqlite.Execute(string.Format("select * from account where accname = '{0}'", EscapeSql(server.account)));
+                // An account with a row still in the table has logged in on this device before, so its
+                // PlayerPrefs are kept.
+                newUser = !reader.HasRows;
+                sqlite.CloseReader(reader);
+                // With isDrop false, every table, including account, keeps its structure but loses its
+                // rows. After this only the account row written at the end of this method remains.
+                DeleteAllTable(false);
+            }
         }
         else
         {
