@@ -105,7 +105,7 @@ internal class SubTaskThread : BaseTaskThread
                 Debug.LogError(CommonMsgConfig.instance.GetString(1127) + taskId);
                 return;
             }
-            if (CheckCompleteTask(info))
+            if (info.task_state == e_task_state.not_completed && CheckCompleteTask(info))
                 ChageTaskState(info, e_task_state.completed);
         }
     }
