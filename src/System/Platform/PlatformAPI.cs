@@ -400,6 +400,8 @@ public class PlatformAPI : MonoBehaviour
         {
             File.Delete(t.FullName);
         }
+        PlayerPrefs.DeleteKey((UnityEngine.Application.persistentDataPath + "/LocalFiles/" + name).Replace('/', '1'));
+        PlayerPrefs.Save();
     }
 	public void Init(){//接入SDK并初始化，整个游戏只调用一次  
 		if(_api != null)
