@@ -61,7 +61,7 @@ namespace TD
         {
             IDataWriter writer = TDFactory.Instance.GetDataWriter(a_path);
 
-            Table _Table = null;
+            Table _Table = m_table;
 
             if (_Table != null)
             {
