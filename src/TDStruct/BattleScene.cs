@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Reflection;
 using System.Text;
 using TD;
@@ -87,9 +88,9 @@ namespace TDStruct
                     float[] floatValueList = new float[floatValueStrList.Length];
                     for (int i = 0; i < floatValueStrList.Length; i++)
                     {
-                        // float.Parse uses the current culture, so a locale with a comma decimal
-                        // separator would misread "1.5".
-                        floatValueList[i] = float.Parse(floatValueStrList[i]);
+                        // float.Parse uses the invariant culture, so "1.5" reads the same in every
+                        // locale.
+                        floatValueList[i] = float.Parse(floatValueStrList[i], CultureInfo.InvariantCulture);
                     }
 
                     retlist.Add(floatValueList);
