@@ -47,6 +47,9 @@ namespace TDStruct
                 case NetProtocal.e_attr_type.crit_hurt:
                     att = Crit_hurt;
                     break;
+                case NetProtocal.e_attr_type.hit:
+                    att = Hit;
+                    break;
                 case NetProtocal.e_attr_type.dodge:
                     att = Dodge;
                     break;
