@@ -64,16 +64,27 @@ public class TextPic : Text, IPointerClickHandler
     {
         if (this.m_Text == null || this.m_Text.Length == 0)
         {
+            this.m_OutputText = this.m_Text;
+            m_HrefInfos.Clear();
+            this.m_ImagesVertexIndex.Clear();
+            for (int i = 0; i < this.m_ImagesPool.Count; i++)
+            {
+                if (this.m_ImagesPool[i])
+                {
+                    this.m_ImagesPool[i].enabled = false;
+                }
+            }
             return;
         }
 
         {
             string sOutputText = GetOutputText();
-            // When the processed text changes, the next mesh fill is skipped.
+            // Records whether the processed text changed since the last update.
             isChange = m_OutputText != sOutputText;
             this.m_OutputText = sOutputText;
 
-            // Icons are laid out only until the first fill that places them.
+            // Icons are laid out again whenever the processed text changes.
+            if (isChange) isLoadImage = true;
             if (!isLoadImage) return;
 
             this.m_ImagesVertexIndex.Clear();
@@ -151,7 +162,7 @@ public class TextPic : Text, IPointerClickHandler
 
     protected override void OnPopulateMesh(VertexHelper toFill)
     {
-        if (isChange) return;
+        isChange = false;
         string value = m_Text;
 
         // Builds the mesh from the processed text and then restores the original, so the text
