@@ -309,7 +309,7 @@ class TimerManager : Singleton<TimerManager>
 
     public long GetServerTimeLong()
     {
-        return m_servertime + (long)(Time.realtimeSinceStartup - m_clienttime) * 1000;
+        return m_servertime + (long)((Time.realtimeSinceStartup - m_clienttime) * 1000);
     }
 
     public double GetServerFTime()
