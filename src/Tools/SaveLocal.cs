@@ -91,9 +91,9 @@ namespace Tools
 
                 ProtoBuf.Serializer.Serialize(stream, t);
 
-                // Protobuf output is binary, so decoding it as UTF-8 can alter bytes and
-                // DeSerialize may not restore the object.
-                return Encoding.UTF8.GetString(stream.ToArray());
+                // Protobuf output is binary, so it is carried as Base64 to keep every byte
+                // intact for DeSerialize.
+                return System.Convert.ToBase64String(stream.ToArray());
 
             }
 
@@ -109,7 +109,7 @@ namespace Tools
 
         {
 
-            using (MemoryStream stream = new MemoryStream(Encoding.UTF8.GetBytes(content)))
+            using (MemoryStream stream = new MemoryStream(System.Convert.FromBase64String(content)))
 
             {
 
