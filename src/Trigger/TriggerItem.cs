@@ -350,7 +350,7 @@ namespace Trigger
 			else
 			{
 				// Id 0 marks an unset chain, which never fires.
-				if (_curTrigger.id == 0)
+				if (_curTrigger == null || _curTrigger.id == 0)
 				{
 					return false;
 				}
