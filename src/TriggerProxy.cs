@@ -364,9 +364,9 @@ public class TriggerProxy : Proxy<TriggerProxy>
                 //奖励
                 RewardProxy.Instance.c2s_pve_battle_reward();
 
-                // Runs after SetNextTrigger, so the task check receives the new current trigger's
-                // id.
-                Proxy<TaskProxy>.Instance.CheckTask(0,TaskConditionType.trigger, trigger.CurTrigger.id);
+                // Runs after SetNextTrigger but uses the saved id, so the task check receives the
+                // completed trigger's id.
+                Proxy<TaskProxy>.Instance.CheckTask(0,TaskConditionType.trigger, triggerId);
                 if (i == 0)
                 {
                     GlobalFunction.SendNotification(ENotificationIDs.graph_on_trigger_updated);
