@@ -431,9 +431,9 @@ public class Utility
         {
             btn = obj.AddComponent<Button>();
         }
-        // Runtime listeners are cleared only when the button has persistent, inspector-set
+        // Runtime listeners are cleared only when the button has no persistent, inspector-set
         // listeners. Otherwise earlier AddListener handlers stay and fire too.
-        if (btn.onClick.GetPersistentEventCount() > 0)
+        if (btn.onClick.GetPersistentEventCount() == 0)
         {
             btn.onClick.RemoveAllListeners();
         }
@@ -566,7 +566,7 @@ public class Utility
         {
             if (n.Substring(0, 1) == "一" && n.Substring(1, 1) == "十")
                 n = n.Remove(0, 1);
-            if (n.Substring(n.Length - 1, 1) == "零")
+            while (n.Length > 1 && n.Substring(n.Length - 1, 1) == "零")
                 n = n.Remove(n.Length - 1, 1);
         }
         return n;
