@@ -52,6 +52,16 @@ internal class WanMaBenTengAnimation : MonoBehaviour
         }
     }
 
+    private void RemoveMoving(GameObject go)
+    {
+        int idx = m_listObj.IndexOf(go);
+        if (idx >= 0 && idx < m_listSpeed.Count)
+        {
+            m_listObj.RemoveAt(idx);
+            m_listSpeed.RemoveAt(idx);
+        }
+    }
+
     IEnumerator CreateInstance()
     {
         if (pre != null&&horsePre!=null)
@@ -72,12 +82,11 @@ internal class WanMaBenTengAnimation : MonoBehaviour
             }
 
             ins.transform.position = bornPos;
-            // Rotate adds to the current rotation, so a reused pooled object turns a further angle
-            // degrees each time it spawns.
+            // Start from the prefab rotation so a reused pooled object turns by angle only once.
+            ins.transform.rotation = pre.transform.rotation;
             ins.transform.Rotate(0,angle,0);
             ins.transform.localScale = new Vector3(scale,scale,scale);
-            // Objects are never removed from m_listObj, so a pooled object appears again at a
-            // later index and both lists grow with every spawn.
+            // Objects are removed from m_listObj and m_listSpeed when they return to the pool.
             m_listObj.Add(ins);
             m_listSpeed.Add(speed);
 
@@ -101,6 +110,7 @@ internal class WanMaBenTengAnimation : MonoBehaviour
 
 
             horseins.transform.position = bornPos;
+            horseins.transform.rotation = horsePre.transform.rotation;
             horseins.transform.Rotate(0, angle, 0);
             horseins.transform.localScale = new Vector3(scale, scale, scale);
             m_listObj.Add(horseins);
@@ -113,9 +123,10 @@ internal class WanMaBenTengAnimation : MonoBehaviour
             }
 
 
-            // While hidden, earlier entries for this object keep translating it, because Update
-            // only skips null entries.
+            // Entries are removed before the objects are hidden and pooled, so Update stops moving them.
             yield return new WaitForSeconds(lifeTime);
+            RemoveMoving(ins);
+            RemoveMoving(horseins);
             ins.SetActive(false);
             mHumanObjPool.Add(ins);
 
