@@ -77,6 +77,11 @@ public class resolution : MonoBehaviour {
             // 1920x1080 at 0.5 gives 960x540.
             curRes[0] = res[0] * s;
             curRes[1] = res[1] * s;
+            if (rtx != null)
+            {
+                rtx.Release();
+                Destroy(rtx);
+            }
             rtx = new RenderTexture((int)curRes[0], (int)curRes[1], 24);           
         }
     }
