@@ -99,6 +99,7 @@ internal class ui_achievement : BaseUIPanel
         {
             var item = b_shouji.transform.Find("partner_" + i).GetComponent<Button>();
             item.gameObject.AddComponent<CollectItem>();
+            Utility.SetButtonEvent(item, OnClickedPartner);
         }
     }
 
@@ -870,6 +871,7 @@ public class CollectItem : MonoBehaviour
         {
             info = value;
             var icon = transform.Find("hb_icon").GetComponent<RawImage>();
+            icon.gameObject.SetActive(true);
             var icon_name = Singleton<PartnerSkinConfig>.instance.Get(info.Skin_id).Icon;
             var collectionHistory = Proxy<PlayerProxy>.Instance.PlayerInfo.PartnerHistory;
             GlobalFunction.ChangeSprite(transform.Find("hb_bg").GetComponent<Image>(),
