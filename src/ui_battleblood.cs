@@ -682,11 +682,12 @@ class ui_battleblood : BaseUIPanel
                 // Stale ids are collected first because a dictionary cannot be modified while it
                 // is being enumerated.
                 List<int> idxToDestroy = new List<int> ();
+                var shownBuffs = sizeover ? info.buff_infos.GetRange (0, 6) : info.buff_infos;
 
                 foreach (var kp in buffIconDictionary) {
-                    // This test uses the full list, so icons for buffs past the sixth slot are
-                    // kept even though they are not refreshed.
-                    if (!IsInBuffDic (info.buff_infos, kp.Key)) {
+                    // This test uses only the shown slots, so icons for buffs past the sixth slot
+                    // are removed.
+                    if (!IsInBuffDic (shownBuffs, kp.Key)) {
                         idxToDestroy.Add (kp.Key);
                     }
                 }
