@@ -1122,6 +1122,7 @@ class ui_battlemain : BaseUIPanel
             GlobalFunction.ChangeRawImage(item.GetComponent<YYRawImage>(), string.Format("skill/{0}.png", p_info.skills[i].cfgSkill.Icon), false, false);
             // Every boss skill icon opens the same boss panel for boss_id, the config id of the
             // last boss shown.
+            item.GetComponent<Button>().onClick.RemoveAllListeners();
             Utility.AddButtonEvent(item.GetComponent<Button>(), OnClickBossSkill);
         }
     }
