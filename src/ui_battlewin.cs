@@ -126,8 +126,8 @@ class ui_battlewin : BaseUIPanel {
 			else {
 				addExp = totalExpPartner;
 
-				nextExp = Singleton<PartnerLvConfig>.instance.GetLevelExp(lv);
-				curExp = Singleton<PartnerLvConfig>.instance.GetLevelExp(lv - 1);
+				nextExp = Singleton<PartnerLvConfig>.instance.GetLevelExp(lv + 1);
+				curExp = Singleton<PartnerLvConfig>.instance.GetLevelExp(lv);
 
 				int lastTimeCurValue = info.TotalExp - curExp;
 				int lastTimeMaxValue = nextExp - curExp;
