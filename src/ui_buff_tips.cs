@@ -80,10 +80,8 @@ class ui_buff_tips : BaseUIPanel
 
 		Utility.RemoveAllChild(b_buff_grid);
 
-		// With no buffs this returns early, so the skill grid is neither cleared nor refilled on
-		// this refresh.
-		if ( cfg.buff_infos == null )
-			return;
+		// With no buffs the buff grid stays empty; the skill grid is still cleared and refilled.
+		if ( cfg.buff_infos != null )
 
 		for ( int i = 0; i < cfg.buff_infos.Count; i++ ) 
 		{
