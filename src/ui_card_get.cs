@@ -234,6 +234,12 @@ class ui_card_get : BaseUIPanel
         
 
         DestoryDissolveMaterial();
+        if (shadowTexture != null)
+        {
+            shadowTexture.Release();
+            Object.Destroy(shadowTexture);
+            shadowTexture = null;
+        }
         Proxy<CardProxy>.Instance.SetEffect();
         base.OnDestroy();
     }
