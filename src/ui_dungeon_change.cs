@@ -181,9 +181,9 @@ internal class  ui_dungeon_change : BaseUIPanel
         {
             if(m_top_list[i] == 0)
                 continue;
-            // Positions here run from i + 1, while OnClickSave sends i + 2. The same slot gets
-            // different position numbers on the two paths.
-            formation.partner_pos.Add(new NetProtocal.p_partner_pos{formation_pos=i+1,partner_unique_id=m_top_list[i]});
+            // Positions here run from i + 2, as OnClickSave sends. The same slot gets the same
+            // position number on the two paths.
+            formation.partner_pos.Add(new NetProtocal.p_partner_pos{formation_pos=i+2,partner_unique_id=m_top_list[i]});
         }
 
         save_dungeon.formation = formation;
