@@ -1424,6 +1424,7 @@ class ui_exp_room : BaseUIPanel
             // once by EffectFinish when the bar tween ends; both releases are needed to balance
             // the count.
             Main.AddWaitOther();
+            Main.AddWaitOther();
             Singleton<TimerManager>.instance.AddTimerAction(1.1f, (System.Object p_obj) =>
             {
                 Main.SubWaitOther();
