@@ -225,6 +225,8 @@ class ui_mail : BaseUIPanel
 
         if(message.mails.Count == 0)
         {
+            m_choose_mail = 0;
+            m_mail_list_group.DespawnAll();
             return;
         }
 
