@@ -184,6 +184,9 @@ internal class ui_main_menu : BaseUIPanel
         ShowObjByUIType(mUIType);
         this.b_menu_bg.gameObject.SetActive(false);
         this.b_menu_Grid.gameObject.SetActive(false);
+        this.b_menu.gameObject.SetActive(true);
+        this.b_menubg2.gameObject.SetActive(false);
+        this.b_menubg3.gameObject.SetActive(false);
         SystemActiveLogic();
         CreateMenuList();
         SetPlayerInfo();
