@@ -385,6 +385,7 @@ class ui_part_equipment : MonoBehaviour {
     bool[] clearList = {true,true,true,true,true,true};
     if (list == null) {
       ClearAllEquipItem(clearList);
+      mainAttribTextPoolGroup.DespawnAll();
       return;
     }
     List<c_attr> totalList = new  List<c_attr>();
