@@ -43,11 +43,11 @@ class ui_partner : BaseUIPanel
 
             PartnerSkin skin = Singleton<PartnerSkinConfig>.instance.Get(p_info._curSkin);
             GlobalFunction.ChangeRawImage(b_hb_icon, "lihui/{0}.png".F(skin.Imagehalf));
-            // A locked item has its sprite swapped and b_lock is never hidden. An unlocked item
-            // only has b_lock hidden and never reactivated. A pooled item that goes from unlocked
-            // to locked depends on b_lock being active elsewhere.
+            // A locked item has its sprite swapped and b_lock shown. An unlocked item only has
+            // b_lock hidden.
             if (p_info.isLock)
             {
+                b_lock.gameObject.SetActive(true);
                 GlobalFunction.ChangeSprite(b_lock, GetLockSprite());
             }
             else
@@ -507,13 +507,14 @@ class ui_partner : BaseUIPanel
             DestroyImmediate(p_obj);
             return;
         }
-        // Only one model is kept under b_partner_3d. A result that arrives while another model is
-        // attached is thrown away.
-        if (b_partner_3d.transform.childCount > 0)
+        // Only one model is kept under b_partner_3d. A result for a model other than the current
+        // one is thrown away, and the current one replaces any attached model.
+        if (p_name != m_cur_lihui_name)
         {
             DestroyImmediate(p_obj);
             return;
         }
+        DesotryRoleLihui();
         LihuiAlphaAnimation ani = p_obj.AddComponent<LihuiAlphaAnimation>();
         Animation anim = GetComponent<Animation>();
         // The fade lasts as long as the panel's intro clip, so the model appears in step with the
