@@ -642,6 +642,11 @@ internal class ui_partner_upgrade : BaseUIPanel
         {
             SetLvUpPartnerInfo();
             b_skill_change.gameObject.SetActive(false);
+            if (m_now_child_type == RolePanelChildType.E_Star)
+            {
+                ShowChooseItem();
+                return;
+            }
             GotoStar();
         }
     }
