@@ -379,7 +379,7 @@ class ui_progress : BaseUIPanel
             b_GetRewardBtn.gameObject.SetActive(false);
             b_completeIcon.gameObject.SetActive(info_branch.State == BranchTaskStuct.BranchTaskState.e_finished);
             
-            Utility.RemoveAllChild(b_itemGrid.gameObject);
+            Utility.RemoveAllChild(b_mubiaoGrid.gameObject);
 
             for (int i = 0; i < info_branch._sub_list.Count; i++)
             {
