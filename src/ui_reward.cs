@@ -125,8 +125,7 @@ class ui_reward : BaseUIPanel
         m_reward_pool_group.CreatePool(m_reward_pool);
 
         // More than 5 rewards uses the first grid, except for ui_task_day, which always shows the
-        // second. The spawn branch below ignores type, so a long ui_task_day list spawns into the
-        // first grid while that grid is hidden.
+        // second. The spawn branch below follows the same rule.
         b_reward.transform.gameObject.SetActive(m_reward._list.Count > 5 && (m_reward.type != "ui_task_day"));
         b_reward2.transform.gameObject.SetActive(m_reward._list.Count <= 5 || (m_reward.type == "ui_task_day"));
 
@@ -143,7 +142,7 @@ class ui_reward : BaseUIPanel
                 continue;
 
             normalItem item = null;
-            if (m_reward._list.Count > 5)
+            if (m_reward._list.Count > 5 && m_reward.type != "ui_task_day")
             {
                 item = m_reward_pool_group.Spawn(b_t_normalItem.transform, b_partner_Grid.transform).GetComponent<normalItem>();
                 item.transform.SetParent(b_partner_Grid.transform, false);
@@ -241,8 +240,8 @@ class ui_reward : BaseUIPanel
 
     /// <summary>
     /// Waits for the close animation to pass its end before running the base close, polling every
-    /// frame. If mAnimtion is null or the clip is not playing, the condition never holds, so the
-    /// timer keeps looping and the base close never runs.
+    /// frame. If mAnimtion is null or the clip is not playing, the base close runs on the next
+    /// tick and the timer is removed.
     /// </summary>
     public override void OnClickBg()
     {
@@ -254,7 +253,7 @@ class ui_reward : BaseUIPanel
         int timerID = 0;
         timerID = Singleton<TimerManager>.instance.AddLoopFrameTimerAction(1, delegate (object obj)
         {
-            if (mAnimtion != null && mAnimtion.IsPlaying("ui_reward_guan") && mAnimtion["ui_reward_guan"].normalizedTime > 1)
+            if (mAnimtion == null || !mAnimtion.IsPlaying("ui_reward_guan") || mAnimtion["ui_reward_guan"].normalizedTime > 1)
             {
                 base.OnClickBg();
                 Singleton<TimerManager>.instance.RemoveTimer(timerID);
