@@ -127,9 +127,8 @@ class ui_reward_message : BaseUIPanel
                         if (info == null)
                         {
                             DebugLog.Log(Singleton<CommonMsgConfig>.instance.GetString(142));
-                            // Returns before any timer is scheduled, so the panel is never closed
-                            // by its timer.
-                            return;
+                            // Leaves this row's text unset; the timer below is still scheduled.
+                            break;
                         }
                         good = info.cfg;
                     }
