@@ -3205,12 +3205,16 @@ class ui_role : BaseUIPanel
                 return;
             }
 
-            // Unlike the hero callback, this keeps the existing partner model and drops the newly
-            // loaded one. DesotryPartnerLihui must therefore clear the container before loading.
-            if (b_partner_3d.transform.childCount > 0)
+            // Like the hero callback, a late load for a model that is no longer current is
+            // discarded, and the current model replaces any partner model already shown.
+            if (m_cur_lihui != p_name)
             {
                 GameObject.DestroyImmediate(p_obj);
                 return;
+            }
+            if (b_partner_3d.transform.childCount > 0)
+            {
+                GameObject.DestroyImmediate(b_partner_3d.transform.GetChild(0).gameObject);
             }
 
             b_partner_3d.gameObject.SetActive(true);
