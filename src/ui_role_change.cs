@@ -94,7 +94,7 @@ class ui_role_change : BaseUIPanel
         {
             m_role_type = CRoleType.E_ChangeRole;
             m_role_data = obj as CRoleList;
-            if (m_role_data._index != 0)
+            if (m_role_data != null && m_role_data._index != 0)
             {
                 Vector3 l_position = b_item.localPosition;
                 l_position.z = m_role_data._index;
