@@ -933,7 +933,7 @@ internal class ui_shop : BaseUIPanel
                 }
                 else
                 {
-                    t_limited = Singleton<CommonMsgConfig>.instance.GetString(154) + t_info.Name;
+                    t_limited = Singleton<CommonMsgConfig>.instance.GetString(154);
                 }
             }
         }
