@@ -359,7 +359,7 @@ class ui_shop_skin : BaseUIPanel
                 if (is_have_skin == false)
                 {
                     b_tips.gameObject.SetActive(false);
-                    b_buy.gameObject.SetActive(true);
+                    b_buy.gameObject.SetActive(product_info != null);
                     b_have.gameObject.SetActive(false);
                     b_equip.gameObject.SetActive(false);
                     if (product_info != null)
@@ -445,7 +445,7 @@ class ui_shop_skin : BaseUIPanel
                 if (is_have_skin == false)
                 {
                     b_tips.gameObject.SetActive(false);
-                    b_buy.gameObject.SetActive(true);
+                    b_buy.gameObject.SetActive(product_info != null);
                     b_have.gameObject.SetActive(false);
                     b_equip.gameObject.SetActive(false);
                     if (product_info != null)
@@ -568,9 +568,10 @@ class ui_shop_skin : BaseUIPanel
             return;
         }
 
-        // Only one figure is kept: a load that completes after another figure is already attached
-        // is destroyed, so two quick selections cannot stack figures under the same parent.
-        if (b_parter_3d.transform.childCount > 0)
+        // Only one figure is kept: a load for a figure that is no longer selected, or one that
+        // completes after another figure is already attached, is destroyed, so two quick
+        // selections cannot stack figures under the same parent.
+        if (p_name != m_cur_lihui_name || b_parter_3d.transform.childCount > 0)
         {
             GameObject.DestroyImmediate(p_obj);
             return;
