@@ -163,9 +163,9 @@ class ui_sign_in : BaseUIPanel
                         if (item_info == null)
                         {
                             DebugLog.Log(Singleton<CommonMsgConfig>.instance.GetString(1303));
-                            // A missing bag item stops the whole loop, so later days are never
-                            // drawn.
-                            return; 
+                            // A missing bag item leaves only this day's icon undrawn, and the
+                            // later days are still drawn.
+                            break; 
                         }
                         goods = item_info.cfg;
                     }
