@@ -304,8 +304,8 @@ class ui_story : BaseUIPanel
         {
             return;
         }
-        // m_type_writer stays null until a line with text has played, and then this call throws.
-        if(m_type_writer.GetIsWriting())
+        // m_type_writer stays null until a line with text has played.
+        if(m_type_writer!=null&&m_type_writer.GetIsWriting())
         {
             m_type_writer.StopWriting();
             return;
@@ -1236,7 +1236,10 @@ class ui_story : BaseUIPanel
         }
         OpenAudioListener();
         Proxy<GameStoryProxy>.Instance.m_is_play_video = true;
-        m_type_writer.StopWriting();
+        if (m_type_writer != null)
+        {
+            m_type_writer.StopWriting();
+        }
         if (Camera.main != null && Camera.main.enabled)
         {
             Proxy<GameStoryProxy>.Instance.m_cache_camera = Camera.main;
@@ -1356,12 +1359,12 @@ class ui_story : BaseUIPanel
     }
 
     /// <summary>
-    /// Does nothing unless a video timer id is set; any null among the sound, video player or their
+    /// Does nothing unless a video is playing; any null among the sound, video player or their
     /// components also stops the teardown early.
     /// </summary>
     void StopVideo()
     {
-        if (Proxy<GameStoryProxy>.Instance.m_video_timer_id == 0)
+        if (!Proxy<GameStoryProxy>.Instance.m_is_play_video)
         {
             return;
         }
@@ -1409,8 +1412,7 @@ class ui_story : BaseUIPanel
         {
             b_video_bg.gameObject.SetActive(false);
         }
-        // The timer id is cleared last, after everything else is restored, since the checks above
-        // depend on it.
+        // The timer id is cleared after everything else is restored.
         if (Proxy<GameStoryProxy>.Instance.m_video_timer_id != 0)
         {
             Singleton<TimerManager>.instance.RemoveTimer(Proxy<GameStoryProxy>.Instance.m_video_timer_id);
@@ -1448,14 +1450,15 @@ class ui_story : BaseUIPanel
         {
             Proxy<GameStoryProxy>.Instance.m_screen_shake_now_time += Time.deltaTime;
             Proxy<GameStoryProxy>.Instance.m_screen_shake_all_time += Time.deltaTime;
-            // Ends once the total time passes or the panel is gone; StopScreenShake only runs for
-            // UI shakes, so a scene-only shake never clears its own timer id here.
+            // Ends once the total time passes or the panel is gone; a scene-only shake never moved
+            // b_talk, so its offset is cleared before StopScreenShake removes the timer.
             if (b_talk == null || Proxy<GameStoryProxy>.Instance.m_screen_shake_all_time >= t_data._total_time)
             {
-                if(GetShakeUI(t_data._shake))
+                if(!GetShakeUI(t_data._shake))
                 {
-                    StopScreenShake();
+                    Proxy<GameStoryProxy>.Instance.m_shake_delta = Vector3.zero;
                 }
+                StopScreenShake();
                 if (GetShakeScene(t_data._shake))
                 {
                     Proxy<GameStoryProxy>.Instance.StopPveCameraShake();
@@ -1746,6 +1749,7 @@ class ui_story : BaseUIPanel
         }
         m_mail_list_group.DespawnAll();
         _animIndex = 0;
+        _animIndexRemove = 0;
         AddAnimItem(p_data);
     }
 
@@ -1848,8 +1852,8 @@ class ui_story : BaseUIPanel
         }
         Animation t_anim = t_item.GetComponent<Animation>();
         // A click is ignored while the item still animates, so its entry animation cannot be cut
-        // off and a double tap cannot start the removal chain twice.
-        if (t_anim != null && t_anim.isPlaying)
+        // off, and while a removal chain runs, so a double tap cannot start it twice.
+        if ((t_anim != null && t_anim.isPlaying) || _animIndexRemove > 0)
         {
             return;
         }
