@@ -387,13 +387,14 @@ internal class ui_trial_entry_choose : BaseUIPanel
     private void AutoRecommend()
     {
         // Fills the remaining free places in list order. SetPanelData must have sorted partnerList
-        // first for this to pick the best partners. No level-limit check is made here.
+        // first for this to pick the best partners. Partners below the level limit are skipped.
         if (m_choose_list.Count >= m_can_get_bus) return;
 
         List<PartnerInfo> tempList = Proxy<PlayerProxy>.Instance.PlayerInfo.partnerList;
         for (int i = 0; i < tempList.Count; i++)
         {
             if (GetInChooseList(tempList[i].id)) continue;
+            if (tempList[i].Level < m_partner_lv_limit) continue;
             m_choose_list.Add(tempList[i].id);
             if (m_choose_list.Count >= m_can_get_bus)
             {
