@@ -356,7 +356,7 @@ class ui_worldmap : BaseUIPanel
 
     public void OnClickArea(Button btn)
     {
-        if (btn == null)
+        if (btn == null || mIsSwitchScene)
         {
             return;
         }
