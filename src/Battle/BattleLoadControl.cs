@@ -18,12 +18,14 @@ namespace Battle {
         /// one is running replaces the pending queue and callback.
         /// </summary>
         List<string> loadArr;
+        HashSet<int> addedMonsterIds = new HashSet<int>();
         BattleActorInfo actorInfo;
         Action<BattleActorInfo> OnLoadAllComplete;
         public void Load(BattleActorInfo actorInfo, Action<BattleActorInfo> OnLoadAllComplete) {
             this.actorInfo = actorInfo;
             this.OnLoadAllComplete = OnLoadAllComplete;
             loadArr = new List<string>();
+            addedMonsterIds.Clear();
             if (LoadedDic.ContainsKey(actorInfo.battleCfgId))//已经加载
             {
                 OnLoadAllComplete(actorInfo);
@@ -130,6 +132,7 @@ namespace Battle {
                     //召唤角色 第一个数子是召唤角色池子id后面都是monster表id
                     for (int j = 1; j < cfg.Effect_num.Length; j++) {
                         int monsterId = cfg.Effect_num[j];
+                        if (!addedMonsterIds.Add(monsterId)) continue;
                         TDStruct.Monster monsterCfg = MonsterConfig.instance.Get(monsterId);
                         BattleActorInfo bInfo = new BattleActorInfo(monsterCfg);
                         TDStruct.BattleActor battleActorCfg = BattleActorConfig.instance.Get(bInfo.battleCfgId);
