@@ -182,6 +182,11 @@ namespace Battle
         private static IEnumerator AffectAnim(string ab, IBattleActor target, BindPointType bp)
         {
             GameObject go = target.AddBindWorldPosEffect(ab, bp, false);
+            // A failed load gives null, and there is nothing to remove later.
+            if (go == null)
+            {
+                yield break;
+            }
             // The effect stays for 2000 battle-time units before it is removed.
             yield return new BattleWait(2000);
             target.RemoveBindWorldPosEffect(go);
