@@ -198,6 +198,11 @@ namespace Battle
         public static GameObject AddEffectToSideCenter(string ab, BattleSideType side)
         {
             GameObject go = InstantiateGO(ab, ab);
+            // A failed load gives null, as AbsBattleActor's bound effects do.
+            if (go == null)
+            {
+                return null;
+            }
             go.transform.position = GetSceneLeftRightCenter(side);
             return go;
         }
