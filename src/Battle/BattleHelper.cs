@@ -4,6 +4,7 @@ using System;
 using Assets.Game.Proxy.Player;
 using System.Text;
 using System.Collections.Generic;
+using System.Globalization;
 
 namespace Battle
 {
@@ -492,13 +493,13 @@ namespace Battle
         public static Vector3 GetCfgPos(string pos)
         {
             // Config positions are '$'-separated, for example "1$0.5$-2" gives (1, 0.5, -2). Fewer
-            // than three parts throw, extra parts are ignored, and float.Parse follows the current
-            // culture.
+            // than three parts throw, extra parts are ignored, and float.Parse uses the invariant
+            // culture, so "0.5" reads the same in every locale.
             string[] posArray = pos.Split('$');
             Vector3 ret = Vector3.zero;
-            ret.x = float.Parse(posArray[0]);
-            ret.y = float.Parse(posArray[1]);
-            ret.z = float.Parse(posArray[2]);
+            ret.x = float.Parse(posArray[0], CultureInfo.InvariantCulture);
+            ret.y = float.Parse(posArray[1], CultureInfo.InvariantCulture);
+            ret.z = float.Parse(posArray[2], CultureInfo.InvariantCulture);
             return ret;
         }
 
