@@ -892,7 +892,11 @@ public class PlayerProxy : Proxy<PlayerProxy>
     void s2c_update_partner_skill_notice(s2c_update_partner_skill_notice s2c)
     {
         PartnerInfo info = GetPartnerInfo(s2c.id);
-        info.SkillList = s2c.skills;
+        // A partner this client does not hold yet has no skills to set; the cache still takes them.
+        if (info != null)
+        {
+            info.SkillList = s2c.skills;
+        }
 
         SqliteProxy.Instance.s2c_update_partner_skill_notice(s2c);
     }
