@@ -23,9 +23,9 @@ internal class UnityEngineHelper
     }
 
     /// <summary>
-    /// If the bundle is already loaded, the callback runs only when the resource is found in it.
-    /// Otherwise the bundle is loaded and the given error callback is used, or the shared logging
-    /// handler when none is given.
+    /// If the bundle is already loaded, the callback runs when the resource is found in it, and the
+    /// given error callback when it is not. Otherwise the bundle is loaded and the given error
+    /// callback is used, or the shared logging handler when none is given.
     /// </summary>
     public static void LoadAssetBundleAsset(string p_ab_name, string p_res_name, Action<string> p_callback, Action<string> p_error_callback = null)
     {
@@ -36,6 +36,10 @@ internal class UnityEngineHelper
             if (ResourceManager.Instance.IsHavePrefab(p_ab_name, p_res_name))
             {
                 p_callback(p_res_name);
+            }
+            else if (p_error_callback != null)
+            {
+                p_error_callback(p_res_name);
             }
         }
         else
