@@ -314,7 +314,7 @@ class TimerManager : Singleton<TimerManager>
 
     public double GetServerFTime()
     {
-        return m_servertime / 1000 + (Time.realtimeSinceStartup - m_clienttime);
+        return m_servertime / 1000.0 + (Time.realtimeSinceStartup - m_clienttime);
     }
 
     public void UpdateServerTime(long t)
