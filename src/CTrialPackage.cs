@@ -101,8 +101,8 @@ public class CTrialPackage
     }
 
     /// <summary>
-    /// One score entry per reward entry. The score is the configured score times the count: score 5
-    /// with num 3 gives 15.
+    /// One score entry per reward entry; ids with no config entry are skipped. The score is the
+    /// configured score times the count: score 5 with num 3 gives 15.
     /// </summary>
     public List<CRewardScore> GetRewardsScore()
     {
@@ -111,6 +111,8 @@ public class CTrialPackage
         for(int i=0; i<m_listRewardList.Count; i++)
         {
             TDStruct.TrialRewardType  item = Singleton<TrialRewardTypeConfig>.instance.GetRewardById(m_listRewardList[i].m_iRewardID);
+            if (item == null)
+                continue;
             
             CRewardScore S = new CRewardScore();
             S.m_iID     = m_listRewardList[i].m_iRewardID;
