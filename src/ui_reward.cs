@@ -183,9 +183,9 @@ class ui_reward : BaseUIPanel
                         if (info == null)
                         {
                             DebugLog.Log(Singleton<CommonMsgConfig>.instance.GetString(142));
-                            // A missing bag item stops the whole loop. Entries already spawned
-                            // stay, and later rewards are not shown.
-                            return;
+                            // A missing bag item leaves only this entry undrawn, and the later
+                            // rewards are still shown.
+                            break;
                         }
                         good = info.cfg;
                     }
