@@ -396,7 +396,7 @@ class ui_mail : BaseUIPanel
                             if (itemInfo == null)
                             {
                                 DebugLog.Log(Singleton<CommonMsgConfig>.instance.GetString(1232));
-                                return;
+                                break;
                             }
 
                             goodsCfg = itemInfo.cfg;
