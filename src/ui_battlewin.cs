@@ -332,9 +332,9 @@ class ui_battlewin : BaseUIPanel {
 						Assets.Game.Proxy.Bag.ItemInfo info = Proxy<BagProxy>.Instance.GetItemInfo(goodCfgId);
 						if(info == null) {
 							DebugLog.Log(Singleton<CommonMsgConfig>.instance.GetString(1232));
-							// This return stops the whole list, so any rewards after a missing
-							// trump item are not shown.
-							return;
+							// A missing trump item is left out, and the rewards after it are
+							// still shown.
+							break;
 						}
 						cfg = info.cfg;
 					} else {
