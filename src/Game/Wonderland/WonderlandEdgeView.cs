@@ -24,6 +24,12 @@ namespace Game.Wonderland
                 return;
             }
 
+            if (this.m_edge_root_go == null)
+            {
+                GameObjectHelper.DestroyGameObject(p_go);
+                return;
+            }
+
             m_edge_high_light_model_go = p_go;
             m_model_up = p_go.transform.up;
 
@@ -48,6 +54,12 @@ namespace Game.Wonderland
             if (p_go == null)
             {
                 LogHelper.LogError("p_go is null, not loaded.");
+                return;
+            }
+
+            if (this.GateFxGoManager == null || this.EdgeRootGo == null)
+            {
+                GameObjectHelper.DestroyGameObject(p_go);
                 return;
             }
 
