@@ -50,6 +50,11 @@ namespace Game.Graph
                 LogHelper.LogError("p_go is null, not loaded.");
                 return;
             }
+            if (m_node_root_go == null)
+            {
+                GameObjectHelper.DestroyGameObject(p_go);
+                return;
+            }
             m_node_model_focused_go = p_go;
             Node.InitModel(p_go, 1.5f);
             Node.UpdateNodeAppearance();
@@ -61,6 +66,11 @@ namespace Game.Graph
                 LogHelper.LogError("p_go is null, not loaded.");
                 return;
             }
+            if (m_node_root_go == null)
+            {
+                GameObjectHelper.DestroyGameObject(p_go);
+                return;
+            }
             m_node_model_normal_go = p_go;
             Node.InitModel(p_go, 1.5f);
             Node.UpdateNodeAppearance();
@@ -70,6 +80,11 @@ namespace Game.Graph
             if (p_go == null)
             {
                 LogHelper.LogError("p_go is null, not loaded.");
+                return;
+            }
+            if (m_node_root_go == null)
+            {
+                GameObjectHelper.DestroyGameObject(p_go);
                 return;
             }
             m_node_model_locked_go = p_go;
