@@ -50,6 +50,12 @@ namespace Game.Wonderland
                 return;
             }
 
+            if (RootGo == null)
+            {
+                GameObjectHelper.DestroyGameObject(p_go);
+                return;
+            }
+
             m_node_model_normal_go = p_go;
 
             // Every non-null result is stored as the normal model before it is passed to
@@ -71,6 +77,12 @@ namespace Game.Wonderland
             if (p_go == null)
             {
                 LogHelper.LogError("p_go is null, not loaded.");
+                return;
+            }
+
+            if (RootGo == null)
+            {
+                GameObjectHelper.DestroyGameObject(p_go);
                 return;
             }
 
