@@ -25,12 +25,11 @@ namespace Game.MainMenuScene
         }
 
         /// <summary>
-        /// Unloading is routed through the base OnStartLoad. It still calls the given action at
-        /// once, and it takes the next loader in the previous-loader slot.
+        /// Unloading goes through the base OnStartUnload, which calls the given action at once.
         /// </summary>
         public override void OnStartUnload(System.Action p_on_execute_unload, ILoader p_next_loader)
         {
-            base.OnStartLoad(p_on_execute_unload, p_next_loader);
+            base.OnStartUnload(p_on_execute_unload, p_next_loader);
         }
 
         public override void OnUnload(ILoader p_next_loader)
