@@ -28,12 +28,11 @@ public class CTrialLoader : Loader
         return true;
     }
     /// <summary>
-    /// This calls base.OnStartLoad and not base.OnStartUnload, so the unload start goes through the
-    /// load-start path.
+    /// The unload start goes through base.OnStartUnload.
     /// </summary>
     public override void OnStartUnload(System.Action p_on_execute_unload, ILoader p_next_loader)
     {
-        base.OnStartLoad(p_on_execute_unload, p_next_loader);
+        base.OnStartUnload(p_on_execute_unload, p_next_loader);
     }
     public override void OnUnload(ILoader p_next_loader)
     {
