@@ -18,6 +18,7 @@ public class RoleTests : IDisposable
     private const string Right = "UIRoot/ui_role(Clone)/rightbg";
     private const string Partner = "UIRoot/ui_partner(Clone)";
     private const string Upgrade = "UIRoot/ui_partner_upgrade(Clone)";
+    private const string Arrow = "UIRoot/ui_role(Clone)/b_partner_lihui/b_arrow/b_rightArrow";
 
     public void Dispose()
     {
@@ -76,6 +77,27 @@ public class RoleTests : IDisposable
             Assert.Contains("b_partner_num \"3\"", game.Screen);
             game.Quit();
             Assert.DoesNotContain("Exception:", game.Log);
+        }
+    }
+
+    // Two quick steps from a partner's page to the next partners show the model of the one named, not
+    // the model of one passed on the way whose load came late.
+    [Fact]
+    public void PartnerPageShowsTheNamedPartnersModelAfterQuickSteps()
+    {
+        using (GameProcess game = GameProcess.NewRole(GameProcess.NewFolder()))
+        {
+            game.Send("click " + Menu);
+            Assert.NotEqual(-1f, game.WaitFor("ui_mainmenu_button_huoban", 2f));
+            game.Send("click " + Item + "[2]/b_item_bt");
+            Assert.NotEqual(-1f, game.WaitFor("b_partner_num \"5\"", 5f));
+            game.Send("click " + Partner + "/b_detail");
+            Assert.NotEqual(-1f, game.WaitFor("b_rightArrow [button]", 5f));
+            game.Send("click " + Arrow);
+            game.Send("click " + Arrow);
+            Assert.NotEqual(-1f, game.WaitFor("partner_mira_3d(Clone)", 5f));
+            Assert.Contains("b_partner_name <rolename/name_mira.png>", game.Screen);
+            Assert.DoesNotContain("partner_tobin_3d(Clone)", game.Send("screen"));
         }
     }
 
