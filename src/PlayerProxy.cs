@@ -774,6 +774,12 @@ public class PlayerProxy : Proxy<PlayerProxy>
     public void s2c_partner_change_notice(s2c_partner_change_notice s2c)
     {
         PartnerInfo info = GetPartnerInfo(s2c.id);
+        // A partner this client does not hold yet (its list comes later) has nothing to change,
+        // and the cache writes the in-memory partner, so the notice is skipped.
+        if (info == null)
+        {
+            return;
+        }
 
         for (int i = 0; i < s2c.attrs.Count; i++)
         {
@@ -886,7 +892,11 @@ public class PlayerProxy : Proxy<PlayerProxy>
     void s2c_update_partner_skill_notice(s2c_update_partner_skill_notice s2c)
     {
         PartnerInfo info = GetPartnerInfo(s2c.id);
-        info.SkillList = s2c.skills;
+        // A partner this client does not hold yet has no skills to set; the cache still takes them.
+        if (info != null)
+        {
+            info.SkillList = s2c.skills;
+        }
 
         SqliteProxy.Instance.s2c_update_partner_skill_notice(s2c);
     }

@@ -309,12 +309,12 @@ class TimerManager : Singleton<TimerManager>
 
     public long GetServerTimeLong()
     {
-        return m_servertime + (long)(Time.realtimeSinceStartup - m_clienttime) * 1000;
+        return m_servertime + (long)((Time.realtimeSinceStartup - m_clienttime) * 1000);
     }
 
     public double GetServerFTime()
     {
-        return m_servertime / 1000 + (Time.realtimeSinceStartup - m_clienttime);
+        return m_servertime / 1000.0 + (Time.realtimeSinceStartup - m_clienttime);
     }
 
     public void UpdateServerTime(long t)

@@ -225,6 +225,8 @@ class ui_mail : BaseUIPanel
 
         if(message.mails.Count == 0)
         {
+            m_choose_mail = 0;
+            m_mail_list_group.DespawnAll();
             return;
         }
 
@@ -394,7 +396,7 @@ class ui_mail : BaseUIPanel
                             if (itemInfo == null)
                             {
                                 DebugLog.Log(Singleton<CommonMsgConfig>.instance.GetString(1232));
-                                return;
+                                break;
                             }
 
                             goodsCfg = itemInfo.cfg;
