@@ -7,7 +7,7 @@ using UnityEngine.StandIn;
 using UnityEngine.UI;
 using Xunit;
 
-// The bag, the shop and the card draw (issue 19): one process test per job from the main menu's
+// The bag, the shop and the card draw: one process test per job from the main menu's
 // items, then the rules they rest on.
 public class BagTests
 {

@@ -7,7 +7,7 @@ using UnityEngine.StandIn;
 using UnityEngine.UI;
 using Xunit;
 
-// The main menu hub (issue 30) and its exp room, energy purchase and choose-a-gift jobs (issue 22).
+// The main menu hub and its exp room, energy purchase and choose-a-gift jobs.
 public class HubTests : IDisposable
 {
     private const string Menu = "UIRoot/ui_main_menu(Clone)";

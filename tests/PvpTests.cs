@@ -9,8 +9,8 @@ using UnityEngine;
 using Xunit;
 using Views = UnityEngine.StandIn.Assets;
 
-// The arena (issue 25) and realtime PVP (issue 26) jobs from the main scene's PVP hub (its system opened by the
-// GM box, as a level 1 player's is closed), and global PVP's from the main menu's background (issue 39), through
+// The arena and realtime PVP jobs from the main scene's PVP hub (its system opened by the
+// GM box, as a level 1 player's is closed), and global PVP's from the main menu's background, through
 // the server-driven PVP battle.
 public class PvpTests
 {
@@ -157,7 +157,7 @@ public class PvpTests
     }
 }
 
-// The rules the arena (issue 25) and realtime PVP (issue 26) jobs rest on, on the game's configs and proxies
+// The rules the arena and realtime PVP jobs rest on, on the game's configs and proxies
 // as the start leaves them; the panels' tips and boxes are read from the notifications they send.
 public class PvpRuleTests : IDisposable
 {

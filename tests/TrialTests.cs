@@ -7,7 +7,7 @@ using NetProtocal;
 using UnityEngine.StandIn;
 using Xunit;
 
-// The trial tower (issue 28): trial 1000, two floors of ten events each from the seed; floor 1 has the
+// The trial tower: trial 1000, two floors of ten events each from the seed; floor 1 has the
 // supply at node 10, the blessing at 20, the merchant at 21, a battle with a chest at 30, the sealed
 // barrier at 32 and the boss at 50, the floor's exit.
 public class TrialTests : IDisposable
