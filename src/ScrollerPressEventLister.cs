@@ -71,15 +71,15 @@ class ScrollerPressEventLister : MonoBehaviour,IDragHandler,IPointerClickHandler
     {
         // Copied so callbacks may change the dictionary; the first rect that contains the point
         // wins when items overlap.
-        List<GameObject> tkesy = new List<GameObject>(funDic.Keys);
-        for (int i = 0; i < tkesy.Count; i++)
+        List<GameObject> keys = new List<GameObject>(funDic.Keys);
+        for (int i = 0; i < keys.Count; i++)
         {
-            RectTransform UIElement = tkesy[i].GetComponent<RectTransform>();
+            RectTransform UIElement = keys[i].GetComponent<RectTransform>();
             Vector2 ep;
             RectTransformUtility.ScreenPointToLocalPointInRectangle(UIElement, eventData.position, eventData.pressEventCamera, out ep);
             if (UIElement.rect.Contains(ep))
             {
-                return tkesy[i];
+                return keys[i];
             }
         }
         return null;

@@ -252,9 +252,9 @@ internal class ViewControl : Singleton<ViewControl>
 
                 // The panel script type is looked up by the prefab name, so the class name must
                 // equal the panel name.
-                Type bbb = Type.GetType(panelname);
+                Type panelType = Type.GetType(panelname);
 
-                Component monobeh = ScriptTools.AutoBindScriptAndField(panel, bbb);
+                Component monobeh = ScriptTools.AutoBindScriptAndField(panel, panelType);
 
                 if (null != monobeh)
                 {

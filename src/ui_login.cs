@@ -210,10 +210,10 @@ class ui_login : BaseUIPanel
     {
         ResourceManager.Instance.LoadPrefabGO("buttonaudio",
         delegate(string name, GameObject obj) {
-            AudioSource auiosrt = obj.GetComponent<AudioSource>();
-            if (auiosrt != null)
+            AudioSource audioSource = obj.GetComponent<AudioSource>();
+            if (audioSource != null)
             {
-                auiosrt.Play();
+                audioSource.Play();
 
             }
         }

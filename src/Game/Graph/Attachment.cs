@@ -555,11 +555,11 @@ namespace Game.Graph
             duration = nodeDistance / m_story_speed_per_sec;
 
 
-            var tamyVar = AttachmentView.AttachmentRootGo.transform.DOLocalMove(target_pos, duration)
+            var tween = AttachmentView.AttachmentRootGo.transform.DOLocalMove(target_pos, duration)
                 .SetEase(Ease.Linear);
             // Each finished leg moves on to the next node, which makes the path a chain of linear
             // tweens.
-            tamyVar.OnComplete(DOCompleteNodePassedBy);
+            tween.OnComplete(DOCompleteNodePassedBy);
         }
         public void DOCompleteNodePassedBy()
         {

@@ -387,8 +387,8 @@ public class PlatformAPI : MonoBehaviour
         }
         // Lines are split only on "\r\n". Remove drops only the first empty entry, such as the one
         // left by a trailing newline.
-        string[] tmpp = tPath.Split(new string[] { "\r\n" }, StringSplitOptions.None);
-        List<string> tmp = new List<string>(tmpp);
+        string[] lines = tPath.Split(new string[] { "\r\n" }, StringSplitOptions.None);
+        List<string> tmp = new List<string>(lines);
         tmp.Remove(string.Empty);
         return tmp;
     }

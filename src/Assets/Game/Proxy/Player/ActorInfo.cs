@@ -200,9 +200,9 @@ namespace Assets.Game.Proxy.Player
 
             _totalSkillList = new List<ActorSkillInfo>(cfg.Total_skill.Length);
             ActorSkillInfo tempInfo;
-            foreach (var sss in skillN)
+            foreach (var skill in skillN)
             {
-                tempInfo = new ActorSkillInfo() { id = sss.Key, level = sss.Value };
+                tempInfo = new ActorSkillInfo() { id = skill.Key, level = skill.Value };
                 _totalSkillList.Add(tempInfo);
             }
             for (int i = 0; i < _totalSkillList.Count; i++)
