@@ -15,7 +15,7 @@ public class BattleTests : IDisposable
     private const string Embattle = "UIRoot/ui_battle_embattle(Clone)/";
     private const string Card = Embattle + "b_partnerContainer/Viewport/Content/b_t_partnerCardBtn";
     private const string Wolf = "[BattleActors]/m_mist_wolf(Clone)";
-    private const string Node50 = "Node 1050/s_pve_jiediankai";
+    private const string Node1050 = "Node 1050/s_pve_jiediankai";
 
     // The battle job, won: node 50 starts the battle; speed x3 while waiting, the line-up takes Tobin and
     // Mira on the pillars beside the hero; the first to act strikes the wolf by hand, then auto plays both
@@ -55,7 +55,7 @@ public class BattleTests : IDisposable
             game.Send("wait 2");
             Assert.Equal(string.Empty, game.Send("click Node 1002/s_pve_jiediankailin(Clone)").Trim());
             game.Send("wait 3");
-            Assert.Equal(string.Empty, game.Send("click " + Node50 + "lin(Clone)").Trim());
+            Assert.Equal(string.Empty, game.Send("click " + Node1050 + "lin(Clone)").Trim());
             game.Send("wait 5");
             Assert.DoesNotContain("ui_battlewait", game.Send("screen"));
             game.Send("click UIRoot/ui_main_menu(Clone)/b_back");
@@ -114,7 +114,7 @@ public class BattleTests : IDisposable
                 game.WaitFor("b_sceneName \"Misty Vale\"", 3f);
             }
             game.Send("wait 3");
-            game.Send("click " + Node50 + "lin(Clone)");
+            game.Send("click " + Node1050 + "lin(Clone)");
             Assert.NotEqual(-1f, game.WaitFor("ui_battlewait(Clone)", 10f));
             game.Send("click " + Wait + "b_embattleBtn");
             Assert.NotEqual(-1f, game.WaitFor("b_icon <headicon/partner_kai.png>", 5f));
@@ -309,7 +309,7 @@ public class BattleTests : IDisposable
             game.Send("wait 0.5");
         }
         game.Send("wait 1");
-        game.Send("click " + Node50 + "(Clone)");
+        game.Send("click " + Node1050 + "(Clone)");
         Assert.NotEqual(-1f, game.WaitFor("ui_battlewait(Clone)", 20f));
         return game;
     }
