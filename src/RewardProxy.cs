@@ -79,7 +79,7 @@ internal class RewardProxy : Proxy<RewardProxy>
         {
             if (rewardId != 0)
             {
-                RewardTemplate template = Singleton<RewardConfig>.instance.Get((int) rewardId);
+                RewardTemplate template = Singleton<RewardConfig>.instance.Get(rewardId);
                 List<RewardInfo> rewardList = template.GetRewardList();
                 // Set only for changes held on PlayerInfo, so the player record is saved once
                 // after the loop rather than once per item.
@@ -308,7 +308,7 @@ internal class RewardProxy : Proxy<RewardProxy>
     private void s2c_reward_info(s2c_reward_info s2c)
     {
         ui_reward.C_reward t_data = new ui_reward.C_reward();
-        RewardTemplate template = Singleton<RewardConfig>.instance.Get((int) s2c.reward_id);
+        RewardTemplate template = Singleton<RewardConfig>.instance.Get(s2c.reward_id);
         t_data._rewardCfgId = s2c.reward_id;
         t_data._title = template.Name;
         t_data._list = new List<RewardInfo>();
@@ -333,7 +333,7 @@ internal class RewardProxy : Proxy<RewardProxy>
         {
             if ((t_data._list.Count != 1) || (t_data._list[0].type != e_reward_type.score1))
             {
-                RewardTemplate template = Singleton<RewardConfig>.instance.Get((int) t_data._rewardCfgId);
+                RewardTemplate template = Singleton<RewardConfig>.instance.Get(t_data._rewardCfgId);
                 switch (template.Pop_type)
                 {
                     case 1:
