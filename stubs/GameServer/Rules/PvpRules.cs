@@ -103,8 +103,7 @@ namespace GameServer
         [Answers("c2s_get_realtime_pvp_state")]
         static void RealtimeState(Exchange e)
         {
-            int next;
-            ((s2c_get_realtime_pvp_state)e.Reply).state1 = Season(e, out next);
+            ((s2c_get_realtime_pvp_state)e.Reply).state1 = Season(e, out _);
         }
 
         [Answers("c2s_get_realtime_pvp_info")]

@@ -434,7 +434,6 @@ namespace UnityEngine
             {
                 return;
             }
-            bool wasActive = activeInHierarchy;
             // As in Unity, the object's own scripts see their children still there in OnDestroy.
             foreach (Component c in m_Components.ToArray())
             {
