@@ -30,7 +30,7 @@ namespace GameServer
             c2s_challenge request = (c2s_challenge)e.Request;
             JObject dungeon = Dungeon(e, request.type_id);
             // The four element dungeons (types 3 to 6) spend the count kept under type 3, as the client charges them.
-            JObject counted = Dungeon(e, request.type_id >= 3 && request.type_id <= 6 ? 3 : request.type_id);
+            JObject counted = Dungeon(e, request.type_id >= (int)DungeonType.e_yuan_shu_di && request.type_id <= (int)DungeonType.e_yuan_shu_feng ? (int)DungeonType.e_yuan_shu_di : request.type_id);
             counted["challenge_count"] = (int)counted["challenge_count"] - 1;
             JToken seed = e.Seed("s2c_pvp_battle_info");
             List<c_battle_actor_info> monsters = e.Seed("s2c_challenge")["monsters"][request.pos.ToString()]
