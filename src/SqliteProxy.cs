@@ -618,7 +618,7 @@ class SqliteProxy : Proxy<SqliteProxy>
         {
             var p = new p_partner
             {
-                id = (Int64)reader.GetInt64(0),
+                id = reader.GetInt64(0),
                 partner_id = reader.GetInt32(1),
                 skills = GetIntArr((string)reader["skills"]),
                 star = (int)reader["star"],
@@ -919,7 +919,7 @@ class SqliteProxy : Proxy<SqliteProxy>
             if (isNew != 1)
             {
                 // Ordinal 0 is the id column.
-                list.Add((int)reader.GetInt32(0));
+                list.Add(reader.GetInt32(0));
             }
         }
         sqlite.CloseReader(reader);

@@ -48,7 +48,7 @@ class ui_bag : BaseUIPanel
             PanelName = panelName,
             OpenedHandle = openedHandle,
             Body = body,
-            BgType = (int)EBGType.e_fullScreen,
+            BgType = EBGType.e_fullScreen,
             IsInStack = true
         };
         Proxy<LoginProxy>.Instance.DoNetworkAction(GlobalFunction.OpenPanel, msg);

@@ -19,7 +19,7 @@ namespace Battle
             {
                 return;
             }
-            BattleSideType target_side = (BattleSideType)(releaser.VOBattleActor.side == BattleSideType.Left ? BattleSideType.Right : BattleSideType.Left);
+            BattleSideType target_side = releaser.VOBattleActor.side == BattleSideType.Left ? BattleSideType.Right : BattleSideType.Left;
             // Heal grows with the number of sleeping enemies: paramss[0] of the releaser's hpMax
             // per sleeper. Example: 500/10000, hpMax 2000, 3 sleepers gives 300.
             int count = Singleton<BattleBuffsControl>.instance.GetAllActorsWithSameBasicEffectBuff(BasicEffectType.Sleep, target_side).Count;

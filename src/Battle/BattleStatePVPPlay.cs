@@ -44,7 +44,7 @@ namespace Battle
         /// </summary>
         public override void SwitchAutoBattle(bool autoBattle)
         {
-            Proxy<PVPProxy>.Instance.c2s_pvp_autofight((autoBattle) ? (int)1 : (int)0);
+            Proxy<PVPProxy>.Instance.c2s_pvp_autofight((autoBattle) ? 1 : 0);
         }
 
         public override void OnPVPBattleCommand(VOBattleCommand voBattleCommand)

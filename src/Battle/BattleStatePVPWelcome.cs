@@ -24,7 +24,7 @@ namespace Battle
 
         public override void SwitchAutoBattle(bool autoBattle)
         {
-            Proxy<PVPProxy>.Instance.c2s_pvp_autofight((autoBattle) ? (int)1 : (int)0);
+            Proxy<PVPProxy>.Instance.c2s_pvp_autofight((autoBattle) ? 1 : 0);
         }
 
         protected void SetBattleLayers()

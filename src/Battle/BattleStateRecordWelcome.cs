@@ -26,7 +26,7 @@ namespace Battle
         /// </summary>
         public override void SwitchAutoBattle(bool autoBattle)
         {
-            Proxy<PVPProxy>.Instance.c2s_pvp_autofight((autoBattle) ? (int)1 : (int)0);
+            Proxy<PVPProxy>.Instance.c2s_pvp_autofight((autoBattle) ? 1 : 0);
         }
 
         protected void SetBattleLayers()

@@ -263,11 +263,11 @@ namespace Game.PVE
 
         private void CheckPveProgress(s2c_download_pve s2c)
         {
-            var main = Proxy<TriggerProxy>.Instance.GetCurrentProgress((int)TriggerThreadType.main);
-            var branch1 = Proxy<TriggerProxy>.Instance.GetCurrentProgress((int)TriggerThreadType.branch1);
-            var branch2 = Proxy<TriggerProxy>.Instance.GetCurrentProgress((int)TriggerThreadType.branch2);
-            var branch3 = Proxy<TriggerProxy>.Instance.GetCurrentProgress((int)TriggerThreadType.branch3);
-            var branch4 = Proxy<TriggerProxy>.Instance.GetCurrentProgress((int)TriggerThreadType.branch4);
+            var main = Proxy<TriggerProxy>.Instance.GetCurrentProgress(TriggerThreadType.main);
+            var branch1 = Proxy<TriggerProxy>.Instance.GetCurrentProgress(TriggerThreadType.branch1);
+            var branch2 = Proxy<TriggerProxy>.Instance.GetCurrentProgress(TriggerThreadType.branch2);
+            var branch3 = Proxy<TriggerProxy>.Instance.GetCurrentProgress(TriggerThreadType.branch3);
+            var branch4 = Proxy<TriggerProxy>.Instance.GetCurrentProgress(TriggerThreadType.branch4);
 
             // The flag turns on if the server is ahead on any thread; the global thread is not
             // compared. It is reset on every check, so each download is judged on its own.
