@@ -1538,7 +1538,7 @@ class ui_exp_room : BaseUIPanel
             if (t_target_info.Level < t_max_lv && t_target_info.Level != _defult_level)
             {
                 int level_now = _defult_level;
-                Tweener tte = DOTween.To(() => level_now, value => { level_now = value; b_hb_lv.text = level_now.ToString(); }, t_target_info.Level, 0.8f);
+                DOTween.To(() => level_now, value => { level_now = value; b_hb_lv.text = level_now.ToString(); }, t_target_info.Level, 0.8f);
             }
         }
 
