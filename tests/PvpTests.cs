@@ -261,6 +261,17 @@ public class PvpRuleTests : IDisposable
         Assert.Equal(new[] { "total -8" }, Points("ui_realtime_pvp_fail", typeof(ui_realtime_pvp_fail), "InitOnlinePvP"));
     }
 
+    // A server-driven battle's actor takes the server hero's stats: its fixed hurt bonus is that bonus, not its heal rate.
+    [Fact]
+    public void ServerHeroGivesTheBattleActorItsStats()
+    {
+        c_battle_actor_info hero = new c_battle_actor_info { attrib_info = new c_hero { att = 120, add_hurt_fixed = 30, add_heal_rate = 500 } };
+        MethodInfo convert = typeof(PVPProxy).GetMethod("Convert_Actor_info", BindingFlags.NonPublic | BindingFlags.Instance, null,
+            new[] { typeof(c_battle_actor_info), typeof(Battle.BattleSideType) }, null);
+        BattleActorInfo actor = (BattleActorInfo)convert.Invoke(Proxy<PVPProxy>.Instance, new object[] { hero, Battle.BattleSideType.Left });
+        Assert.Equal((120, 30), ((int)actor.attribInfo.att, (int)actor.attribInfo.add_hurt_fixed));
+    }
+
     // The rows of a points panel's grid ("title value") and its total, after the panel's Init method ran.
     private static string[] Points(string prefab, Type panelType, string init)
     {

@@ -41,12 +41,9 @@ namespace Assets.Game.Proxy.PVP
             get { return hero.add_heal_rate; }
         }
 
-        /// <summary>
-        /// add_hurt_fixed returns hero.add_heal_rate.
-        /// </summary>
         public double add_hurt_fixed
         {
-            get { return hero.add_heal_rate; }
+            get { return hero.add_hurt_fixed; }
         }
 
         public double add_hurt_rate
