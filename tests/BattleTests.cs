@@ -293,6 +293,21 @@ public class BattleTests : IDisposable
         Assert.Equal(rolls[0] * 4 / 10000, first[0] - '0');
     }
 
+    // Crit theft (buff 2): its holder gains 30% of the crit of the one it is taken from, 600 of 2000.
+    [Fact]
+    public void CritTheftTakesAShareOfTheFoesCrit()
+    {
+        BattleActorInfo keen = Ally(2);
+        Assets.Game.Proxy.Player.MonsterInfo attr = new Assets.Game.Proxy.Player.MonsterInfo(2);
+        attr.AddCfgAttribInfo(new Dictionary<int, int> { { (int)NetProtocal.e_attr_type.crit, 2000 } });
+        keen.attribInfo = new BattleAttribInfo(attr);
+        Battle(new List<BattleActorInfo> { keen }, 5000);
+        IBattleActor bandit = Actor(BattleSideType.Left);
+        IBattleActor wolf = Actor(BattleSideType.Right);
+        Assert.True(Singleton<BattleBuffsControl>.instance.AddBuff(2, bandit, wolf));
+        Assert.Equal(new Fix64(600), BattleFormula.CaculateChangeAttFixed(wolf, NetProtocal.e_attr_type.crit));
+    }
+
     // A new player on the PVE map (the guide, the opening story, Old Mo's offer declined), whose main
     // thread reaches the battle's trigger 3 once the shrine's story (trigger 2) is done; then node 50,
     // whose battle waits for its start.

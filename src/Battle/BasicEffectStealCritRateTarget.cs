@@ -13,7 +13,7 @@ namespace Battle
             IBattleActor bufferTarget = paramss[0] == 0 ? buff.Target : buff.Releaser;
             Fix64 baseCritRate = bufferTarget.VOBattleActor.attribInfo.crit + BattleFormula.CaculateChangeAttRated(bufferTarget, NetProtocal.e_attr_type.crit);
             // The crit value is captured once at apply time and stays fixed afterwards.
-            stealRate = baseCritRate * Fix64.c(paramss[1]);
+            stealRate = baseCritRate * Fix64.c(paramss[1]) / BattleFormula.rate_denominator;
             attrType = NetProtocal.e_attr_type.crit;
         }
 
