@@ -293,7 +293,8 @@ public class BattleTests : IDisposable
         Assert.Equal(rolls[0] * 4 / 10000, first[0] - '0');
     }
 
-    // Crit theft (buff 2): its holder gains 30% of the crit of the one it is taken from, 600 of 2000.
+    // Crit theft (buff 2): its holder gains 30% of the crit of the one it is taken from, 600 of 2000;
+    // taken again once Keen Eye (buff 3) adds 1000 to that crit, it replaces the first: 900 of 3000.
     [Fact]
     public void CritTheftTakesAShareOfTheFoesCrit()
     {
@@ -306,6 +307,9 @@ public class BattleTests : IDisposable
         IBattleActor wolf = Actor(BattleSideType.Right);
         Assert.True(Singleton<BattleBuffsControl>.instance.AddBuff(2, bandit, wolf));
         Assert.Equal(new Fix64(600), BattleFormula.CaculateChangeAttFixed(wolf, NetProtocal.e_attr_type.crit));
+        Assert.True(Singleton<BattleBuffsControl>.instance.AddBuff(3, bandit, bandit));
+        Assert.True(Singleton<BattleBuffsControl>.instance.AddBuff(2, bandit, wolf));
+        Assert.Equal(new Fix64(900), BattleFormula.CaculateChangeAttFixed(wolf, NetProtocal.e_attr_type.crit));
     }
 
     // A new player on the PVE map (the guide, the opening story, Old Mo's offer declined), whose main

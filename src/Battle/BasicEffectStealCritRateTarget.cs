@@ -11,7 +11,7 @@ namespace Battle
             // Parameter zero reads crit from the owner; any other value reads it from the
             // releaser.
             IBattleActor bufferTarget = paramss[0] == 0 ? buff.Target : buff.Releaser;
-            Fix64 baseCritRate = bufferTarget.VOBattleActor.attribInfo.crit + BattleFormula.CaculateChangeAttRated(bufferTarget, NetProtocal.e_attr_type.crit);
+            Fix64 baseCritRate = bufferTarget.VOBattleActor.attribInfo.crit + BattleFormula.CaculateChangeAttFixed(bufferTarget, NetProtocal.e_attr_type.crit);
             // The crit value is captured once at apply time and stays fixed afterwards.
             stealRate = baseCritRate * Fix64.c(paramss[1]) / BattleFormula.rate_denominator;
             attrType = NetProtocal.e_attr_type.crit;
