@@ -312,6 +312,24 @@ public class BattleTests : IDisposable
         Assert.Equal(new Fix64(900), BattleFormula.CaculateChangeAttFixed(wolf, NetProtocal.e_attr_type.crit));
     }
 
+    // An actor placed on the line-up loads its bundles; asked again for the same actor while they load,
+    // the first request keeps its queue and is called back once they are in, the second is not.
+    [Fact]
+    public void ASecondLoadOfAnActorStillLoadingKeepsTheFirstCallback()
+    {
+        BattleManager.instance.LoaderCurrent = new BattleLoader(new List<string>(), null, false);
+        BattleActorInfo aurel = new BattleActorInfo { battleCfgId = 1901, AB = "m_partner_aurel", skillIds = new List<int>() };
+        string called = string.Empty;
+        Singleton<BattleLoadControl>.instance.Clear();
+        Singleton<BattleLoadControl>.instance.Load(aurel, info => called += "first ");
+        Singleton<BattleLoadControl>.instance.Load(aurel, info => called += "second ");
+        for (int i = 0; i < 10; i++)
+        {
+            Player.Frame();
+        }
+        Assert.Equal("first ", called);
+    }
+
     // A new player on the PVE map (the guide, the opening story, Old Mo's offer declined), whose main
     // thread reaches the battle's trigger 3 once the shrine's story (trigger 2) is done; then node 50,
     // whose battle waits for its start.

@@ -22,10 +22,6 @@ namespace Battle {
         BattleActorInfo actorInfo;
         Action<BattleActorInfo> OnLoadAllComplete;
         public void Load(BattleActorInfo actorInfo, Action<BattleActorInfo> OnLoadAllComplete) {
-            this.actorInfo = actorInfo;
-            this.OnLoadAllComplete = OnLoadAllComplete;
-            loadArr = new List<string>();
-            addedMonsterIds.Clear();
             if (LoadedDic.ContainsKey(actorInfo.battleCfgId))//已经加载
             {
                 OnLoadAllComplete(actorInfo);
@@ -35,6 +31,10 @@ namespace Battle {
             {
                 return;
             }
+            this.actorInfo = actorInfo;
+            this.OnLoadAllComplete = OnLoadAllComplete;
+            loadArr = new List<string>();
+            addedMonsterIds.Clear();
             LoadingDic[actorInfo.battleCfgId] = actorInfo;
             SetActorLoadList(actorInfo);
             LoadAsset();
