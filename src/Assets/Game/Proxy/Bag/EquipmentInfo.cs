@@ -275,10 +275,9 @@ namespace Assets.Game.Proxy.Bag
         public List<c_attr> GetAllAttrList()
         {
             List<c_attr> result = new List<c_attr>();
-            // The main entries are the raw values without growth, and the list holds the same
-            // objects as baseMainAttrib, so adding secondary values to a matching type alters
-            // those objects too.
-            result.AddRange(baseMainAttrib);
+            // The main entries are copies of the raw values without growth, so adding secondary
+            // values to a matching type leaves baseMainAttrib as it is.
+            result.AddRange(baseMainAttrib.ConvertAll(attr => new c_attr() { attr_type = attr.attr_type, attr_value = attr.attr_value }));
             var t_added = GetSubc_attrList();
             for (int i = 0; i < t_added.Count; i++)
             {
