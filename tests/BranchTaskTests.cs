@@ -76,6 +76,20 @@ public class BranchTaskTests
         }
     }
 
+    // Saved progress is read back by sub-task: a first sub-task with no progress yet keeps its
+    // place, so the second one's count stays with the second.
+    [Fact]
+    public void SavedProgressStaysWithItsSubTask()
+    {
+        Assert.True(ReconnectTests.s_Game.Value);
+        BranchTaskStuct.BranchTaskMain task = new BranchTaskStuct.BranchTaskMain(1002);
+        task._sub_list.Add(new BranchTaskStuct.BranchSubTaskInfo(101));
+        task.SetSubTaskProgress(";1;");
+        Assert.Empty(task._sub_list[0]._target);
+        Assert.Equal(new[] { 1 }, task._sub_list[1]._target);
+        Assert.Equal(";1;", task.GetSubTaskProgress());
+    }
+
     // A new player's way into the map: the first guide (open the menu, close it), the main scene's
     // trial building, the opening story tapped through, until Old Mo's offer shows.
     internal static void EnterMapAsNewPlayer(GameProcess game)

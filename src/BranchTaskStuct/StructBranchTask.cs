@@ -147,9 +147,10 @@ namespace BranchTaskStuct
         /// <param name="p_progress"></param>
         public void SetSubTaskProgress(string p_progress)
         {
-            // Empty segments are dropped, so a sub-task with empty progress shifts the later
-            // segments onto earlier sub-tasks by index. More segments than sub-tasks throws.
-            string[] targetsStrArr = p_progress.Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
+            // Segments are read by index: an empty one (a sub-task with no progress yet, or the
+            // one after the last ";") is skipped and keeps its place. More non-empty segments than
+            // sub-tasks throws.
+            string[] targetsStrArr = p_progress.Split(new char[] { ';' }, StringSplitOptions.None);
             for (int i = 0; i < targetsStrArr.Length; i++)
             {
                 if (string.IsNullOrEmpty(targetsStrArr[i]))
