@@ -130,4 +130,21 @@ public class LinksRulesTests : IDisposable
         Assert.Empty(trees.BTList);
         Singleton<NotificationCenter>.instance.RemoveObserver(sub);
     }
+
+    // A sub-task whose saved progress already meets its goal (a won round, "1;") is not run again:
+    // it is never loaded, and the tree finishes the task at its first tick.
+    [Fact]
+    public void SubTaskAlreadyWonIsNotRunAgain()
+    {
+        BranchTaskProxy tasks = Proxy<BranchTaskProxy>.Instance;
+        BranchTaskBehaviorTreeProxy trees = Proxy<BranchTaskBehaviorTreeProxy>.Instance;
+        BranchTaskMain task = new BranchTaskMain(1101);
+        task.SetSubTaskProgress("1;");
+        tasks._cur_branch_task.Add(1101, task);
+        trees.AddBranchTask(1101);
+        BranchTask branch = trees.BTList[0];
+        trees.Update();
+        Assert.Empty(branch.subTaskList);
+        Assert.True(tasks.IsFinsihBranchTask(1101));
+    }
 }

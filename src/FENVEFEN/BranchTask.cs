@@ -65,8 +65,8 @@ namespace FENVEFEN
             };
 
             // A sub-task whose saved progress already meets its goal is marked successful and
-            // never loaded or added to the list.
-            if(subTask.CheckProgress())
+            // never loaded or added to the list; one with no saved progress has not met it.
+            if(progress.Length > 0 && subTask.CheckProgress())
             {
                 subTask.subTaskState = EBTStatus.BT_SUCCESS;
                 return;

@@ -22,10 +22,20 @@ namespace FENVEFEN
 
         private Dictionary<SubTaskType, Func<bool>> checkFucDic = new Dictionary<SubTaskType, Func<bool>>();
 
+        public SubTask()
+        {
+            // The check table is filled here, so CheckProgress works before InitSubTask, e.g. on
+            // saved progress in BranchTask.StartSubTask.
+            checkFucDic[SubTaskType.storyEnd] = CheckStoryEnd;
+            checkFucDic[SubTaskType.obtainGoods] = CheckObtainGoods;
+            checkFucDic[SubTaskType.killMonster] = CheckMonsterKilled;
+            checkFucDic[SubTaskType.winBattle] = CheckWinBattle;
+            checkFucDic[SubTaskType.miniGame] = CheckMiniGame;
+        }
+
         public bool CheckProgress()
         {
             Func<bool> checkFunc = null;
-            // Returns false until InitSubTask has filled the check table.
             if (checkFucDic.TryGetValue(subTaskType, out checkFunc))
             {
                 return checkFunc();
@@ -70,12 +80,6 @@ namespace FENVEFEN
                         break;
                     }
             }
-
-            checkFucDic[SubTaskType.storyEnd] = CheckStoryEnd;
-            checkFucDic[SubTaskType.obtainGoods] = CheckObtainGoods;
-            checkFucDic[SubTaskType.killMonster] = CheckMonsterKilled;
-            checkFucDic[SubTaskType.winBattle] = CheckWinBattle;
-            checkFucDic[SubTaskType.miniGame] = CheckMiniGame;
 
             // Ensures progress[0] exists, since every check and handler reads it.
             if (progress.Count == 0)
