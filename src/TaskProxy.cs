@@ -258,9 +258,16 @@ class TaskProxy : Proxy<TaskProxy>
         else
         {
             var task = TaskConfig.instance.Get(s2c.task_id);
-            // The client adds the task's activity points itself, because this reply carries only
-            // the task id.
+            // The client adds the task's activity points itself and marks the task claimed in its
+            // list, because this reply carries only the task id.
             activePoint += task.Active;
+            for (int i = 0; i < dailyTaskList.Count; i++)
+            {
+                if (dailyTaskList[i].task_id == s2c.task_id)
+                {
+                    dailyTaskList[i].state = e_task_reward_state.reward;
+                }
+            }
             GlobalFunction.ShowTipsWords(CommonMsgConfig.instance.GetString(50));
             GlobalFunction.SendNotification(ENotificationIDs.ui_task_daily_get_reward, s2c.task_id);
             CheckRedPoint();
@@ -276,8 +283,8 @@ class TaskProxy : Proxy<TaskProxy>
     {
         for (int i = 0; i < dailyTaskList.Count; i++)
         {
-            // The state is read from the list the server sent and is not updated here, so a task
-            // claimed just now may still count as unclaimed.
+            // The state is read from the list the server sent, with each task claimed since then
+            // marked by its reward reply.
             if (dailyTaskList[i].state == e_task_reward_state.finish_not_reward)
             {
                 return;

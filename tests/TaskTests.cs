@@ -195,6 +195,35 @@ public class TaskTests
         }
     }
 
+    // A daily task's reward claimed while every reached chest is opened: its reply (here with the
+    // panel already closed) marks the task claimed, so nothing is owed and the daily red dot clears.
+    [Fact]
+    public void LastClaimedDailyTaskClearsTheDailyRedDot()
+    {
+        InitGame();
+        try
+        {
+            // The systems open as the login leaves them, the daily tasks among them.
+            Proxy<SystemActiveProxy>.Instance.LoadSystemActiveData(new System.Collections.Generic.List<SystemActiveStruct.SystemActiveItem>());
+            Receive(new s2c_red_tip { red_tip_list = { new p_red_tip { key = (int)RedPointEnum.e_daily_task, num = 1 } } });
+            Receive(new s2c_get_daily_task_list
+            {
+                total_active = 40,
+                reward_active_id_list = { 1, 2 },
+                daily_task_list = { new p_daily_task { task_id = 70001, progress = 1, state = e_task_reward_state.finish_not_reward } },
+            });
+            Assert.True(Proxy<RedPointProxy>.Instance.IsRed(RedPointEnum.e_daily_task));
+            Receive(new s2c_task_daily_reward { code = e_code.ok, task_id = 70001 });
+            Assert.Equal(60, Proxy<TaskProxy>.Instance.ActivePoint);
+            Assert.False(Proxy<RedPointProxy>.Instance.IsRed(RedPointEnum.e_daily_task));
+        }
+        finally
+        {
+            Proxy<SqliteProxy>.Instance.CloseDB();
+            Player.Reset();
+        }
+    }
+
     // A server message handled as the socket hands it on.
     private static void Receive(ProtoBuf.IExtensible message)
     {
