@@ -70,13 +70,12 @@ class CardProxy : Proxy<CardProxy>
 
     public void OpenCardUI(object param = null)
     {
-        // The counter goes up even on the early return below.
-        Main.AddEventSystemCount();
         // Blocks a second prefab load while one is in progress or the card UI is open; only
         // OnCloseCardUI and Clear reset it.
         if (m_is_opening)
             return;
 
+        Main.AddEventSystemCount();
         m_is_opening = true;
         // param must be an int when given, or the cast throws.
         m_param = param == null ? 0 : (int)param;

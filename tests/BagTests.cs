@@ -137,7 +137,8 @@ public class BagTests
     // The card draw job: one draw with a talisman reveals the seeded quality-4 partner in
     // ui_card_get, the broadcast of it shows once it is revealed, and the card stays on the page, its
     // long press showing the partner's info;
-    // a ten-draw with two talismans and too few spirit stones for the rest is refused.
+    // a ten-draw with two talismans and too few spirit stones for the rest is refused; a story that
+    // opens the draw again while it is open leaves the screen taking clicks.
     [Fact]
     public void DrawingOnceShowsThePartnerAndTenWithoutTheCostIsRefused()
     {
@@ -161,7 +162,13 @@ public class BagTests
             Assert.NotEqual(-1f, game.WaitFor("b_text_temp \"Not enough Spirit Stones.\"", 2f));
             Assert.Contains("b_cash_num2 \"<color=#ff0000>2</color>/10\"", game.Screen);
             Assert.DoesNotContain("b_state2", game.Screen);
+            game.Send("click UIRoot/Canvas/test/btn_debug");
+            game.Send("type UIRoot/Canvas/test/m_panel/m_story_input 10501");
+            game.Send("click UIRoot/Canvas/test/m_panel/m_story");
+            game.Send("wait 1");
+            Assert.DoesNotContain("EventSystem is off", game.Send("click " + Card + "/b_state1/b_take_ten"));
             game.Quit();
+            Assert.Contains("Story ended: 10501", game.Log);
             Assert.DoesNotContain("Exception:", game.Log);
         }
     }
