@@ -152,7 +152,7 @@ public class MiniGameRulesTests : IDisposable
 
     // The clock starts at the level's TimeSec, runs only in battle and not while paused (a pause costs
     // no time); GM -设置小游戏时长 sets it, but not to 0. At 0 a DropGold round is lost, a DropStone
-    // round won.
+    // round won. A new round on the same manager starts its clock afresh.
     [Fact]
     public void ClockRunsInBattleAndItsEndDecidesTheRound()
     {
@@ -172,6 +172,11 @@ public class MiniGameRulesTests : IDisposable
         Run(1.1f);
         Assert.Equal(0f, MiniGameManager.GetInstance.TimeRemainSec);
         Assert.Equal(MiniGameState.Lose, MiniGameManager.GetInstance.GameState);
+        MiniGameManager.GetInstance.InitGame();
+        Run(0.5f);
+        MiniGameManager.GetInstance.GameState = MiniGameState.InBattle;
+        Run(0.5f);
+        Assert.InRange(MiniGameManager.GetInstance.TimeRemainSec, 29.4f, 29.6f);
 
         Enter(2);
         MiniGameManager.GetInstance.GameState = MiniGameState.Prepare;

@@ -293,6 +293,7 @@ namespace Game.MiniGame
             /// 	TimeRemain
             {
                 TimeRemainSec = MiniGameMain.TimeSec;
+                t_last_time = 0F;
                 LogHelper.Log("TimeRemainSec ==> " + TimeRemainSec);
 
                 // Pushes the new time to the proxy at once instead of waiting for the periodic
