@@ -113,12 +113,14 @@ internal class ViewControl : Singleton<ViewControl>
 
             if (m_openedPanel.TryGetValue(panelName, out panel) == true)
             {
+                // The closing panel's music is stopped first, so music that the panel below it
+                // starts again keeps playing.
+                DoUICloseLogic(panel);
+
                 // The stack must be updated before the full-screen check below, otherwise the
                 // closing panel would still count as full screen and the background music would
                 // stay muted.
                 UIStackOnCloseUI(panel);                                                                                                                      
-
-                DoUICloseLogic(panel);
 
                 if (!IsHaveFullScreen())
                 {
