@@ -47,11 +47,11 @@ public class GetTextIntAnimAdd : MonoBehaviour {
 
     public void doAnimPlay(bool play , int animValue = 0 , int fixedV = 0,int playTime = 2)
     {
-        fixedValue = 0;
         text = GetComponent<Text>();
         if (!text) { return; }
         // Stop any running count first, so the text read below shows its finished value.
         if (isPlay) { isPlay = false; }
+        fixedValue = 0;
         if(fixedV == 0)
         {
             // Keeps only the digits at the start of the text: "120 gold" gives "120".
